@@ -5,8 +5,6 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Data;
-	using ValroLix.PublishingExplorer2.GenericWindow.ControlWrapper;
-	using ValroLix.PublishingExplorer2.GenericWindow.Properties;
 	using System.Diagnostics.CodeAnalysis;
 
 	/// <summary>

@@ -3,7 +3,6 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 	using System;
 	using System.Data;
 	using System.Windows.Forms;
-	using ValroLix.PublishingExplorer2.GenericWindow.Properties;
 
 	/// <summary>
 	/// List of rows to pick a referenced item from.

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using ValroLix.PublishingExplorer2.PropertyWindowHandler.Binders;
 using ValroLix.PublishingExplorer2.PropertyWindowHandler.Editors;
 
 namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
