@@ -2,6 +2,7 @@ using System;
 using EnvDTE80;
 using System.Windows.Forms;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
+using ValroLix.PublishingExplorer2.AddinController.Helpers;
 
 namespace ValroLix.PublishingExplorer2.AddinController
 {

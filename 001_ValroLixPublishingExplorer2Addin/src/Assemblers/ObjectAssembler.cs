@@ -5,7 +5,6 @@ using System.Threading;
 using ValroLix.PublishingExplorer2.AddinController.Dialogs;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
 using ValroLix.PublishingExplorer2.AddinController.Helpers;
-using ValroLix.PublishingExplorer2.AddinController.SiteProvider;
 
 namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 {

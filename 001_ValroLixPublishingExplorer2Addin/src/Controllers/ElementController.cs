@@ -7,11 +7,9 @@ using System.Web.Services.Protocols;
 using System.Xml;
 using EnvDTE;
 using EnvDTE80;
-using TSTreeView;
 using ValroLix.PublishingExplorer2.AddinController.Loaders;
 using ValroLix.PublishingExplorer2.AddinController.Helpers;
 using ValroLix.PublishingExplorer2.AddinController.Dialogs;
-using ValroLix.PublishingExplorer2.AddinController.TablesCreatorWebService;
 using System.Data;
 
 namespace ValroLix.PublishingExplorer2.AddinController.Controllers
@@ -171,9 +169,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             get
             {
                 // Element type is worked out once from the depth of the tree path and cached.
-                // UNDIFINED means not yet computed. A depth that matches no rule stays UNDIFINED,
+                // UNDEFINED means not yet computed. A depth that matches no rule stays UNDEFINED,
                 // so the split runs again on every read.
-                if (elementType == ElementControllerPathHelper.ElementTypes.UNDIFINED)
+                if (elementType == ElementControllerPathHelper.ElementTypes.UNDEFINED)
                 {
                     // Depth is measured in path segments. Five segments means the template node
                     // itself. Segment 5 names the group folder under the template ("Template
@@ -187,7 +185,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     else
                     {
                         // With six segments pathCoords[5] exists but matches no length rule, so
-                        // the type stays UNDIFINED. Paths with fewer than five segments throw
+                        // the type stays UNDEFINED. Paths with fewer than five segments throw
                         // IndexOutOfRangeException here.
                         if (pathCoords[5].Equals("Template Objects"))
                         {
@@ -1014,7 +1012,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     dataTableName == "Template_Pages" ||
                     dataTableName == "Template_Objects" ||
                     dataTableName == "Page_Objects"
-                ) ? StandartOperations.AssembleAction : StandartOperations.None;
+                ) ? StandartOperations.Assemble : StandartOperations.None;
 
             standartOpertaions |= base.AllowGroupStandartOperation();
 
@@ -1053,11 +1051,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             }
             standartOpertaions |= (
                     BrowsablePresentation.AllowPreview ? StandartOperations.Preview : StandartOperations.None
-                    | (!BrowsablePresentation.DataTableName.Contains("_Object") ? StandartOperations.Rename : StandartOperations.None)
-                    | StandartOperations.AssembleAction
+                    | (!BrowsablePresentation.DataTableName.Contains("_Object") ? StandartOperations.CreateLike : StandartOperations.None)
+                    | StandartOperations.Assemble
                     | opArticles
                     | opFormatHistory
-                    | StandartOperations.GetDefaultCode
+                    | StandartOperations.SetDefaultValue
                 ) | base.AllowStandartOperation();
 
             return standartOpertaions;
@@ -1542,7 +1540,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
             // Files become read-only unless the current user holds the lock. This stops edits that
             // cannot be checked in.
-            if (Locked == LockedState.None || Locked == LockedState.LockedByAnotherUser)
+            if (Locked == LockedState.NonLocked || Locked == LockedState.LockedByAnotherUser)
                 File.SetAttributes(filePath, FileAttributes.ReadOnly);
             else
                 File.SetAttributes(filePath, FileAttributes.Normal);

@@ -243,7 +243,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 		public StandartOperations AllowGroupStandartOperation()
 		{
             if (this.ParentController.Locked == LockedState.Locked)
-                return StandartOperations.Open | StandartOperations.UpdateSourceCode;
+                return StandartOperations.Open | StandartOperations.SetDefaultValue;
 			return StandartOperations.Open;
 		}
 

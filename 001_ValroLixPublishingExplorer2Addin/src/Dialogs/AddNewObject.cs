@@ -58,7 +58,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 			comboObjectType.ValueMember = "OBJECT_TYPE_ID";
 			
 			decimal siteId = CommonUtils.GetSiteId(ParentRow);
-			CommonUtils.FillSubmission(ds, comboSubmission, siteId);
+			CommonUtils.FillSubmission(ds, comboSubmission, siteId, null);
 
 			DataView dv = new DataView(ds.Tables["Template_Objects"]);
 			dv.RowFilter = string.Format("[PAGE_TEMPLATE_ID] = {0}", ParentRow["PAGE_TEMPLATE_ID"]);
@@ -141,7 +141,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 					// CONTENT_FORM. Type 9 alone also uses a response page and the script option.
 					if (objectTypeId == 2 || objectTypeId == 9)
 					{
-						CommonUtils.FillContent(ParentRow.Table.DataSet, comboContent, objectTypeId == 2, CommonUtils.GetSiteId(ParentRow));
+						CommonUtils.FillContent(ParentRow.Table.DataSet, comboContent, objectTypeId == 2, CommonUtils.GetSiteId(ParentRow), null);
 						comboContent.Enabled = !cbOverrideParent.Checked;
 					}
 					else

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using ValroLix.PublishingExplorer2.AddinController.Forms;
 
 namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 {

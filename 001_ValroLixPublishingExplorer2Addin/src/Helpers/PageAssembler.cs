@@ -4,7 +4,6 @@ using System.Data;
 using System.Threading;
 using ValroLix.PublishingExplorer2.AddinController.Dialogs;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
-using ValroLix.PublishingExplorer2.AddinController.SiteProvider;
 
 namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 {

@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using ValroLix.PublishingExplorer2.AddinController.ControlsWrapper;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
 using ValroLix.PublishingExplorer2.AddinController.Helpers;
 using ValroLix.PublishingExplorer2.AddinController.QPWebService;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using ValroLix.PublishingExplorer2.AddinController.SiteProvider;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
 using System.Diagnostics.CodeAnalysis;
 

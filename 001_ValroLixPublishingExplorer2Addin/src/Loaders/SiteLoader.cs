@@ -7,7 +7,6 @@ using EnvDTE;
 using EnvDTE80;
 using VsWebSite;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
-using ValroLix.PublishingExplorer2.AddinController.SiteProvider;
 using ValroLix.PublishingExplorer2.AddinController.QPWebService;
 using System.Diagnostics.CodeAnalysis;
 
