@@ -58,19 +58,30 @@ namespace PublishingExplorer.Tests
         [Fact]
         public void ExpandedNodesAreRestoredByTheirPaths()
         {
-            MultiSelectTreeView tree = new MultiSelectTreeView();
-            AddinManager.Instance.Init(null, tree, new ProgressBar(), false);
-            TreeNode site = tree.Nodes.Add("conn", "conn").Nodes.Add("Sites", "Sites").Nodes.Add("Main Site", "Main Site");
-            site.Nodes.Add("Templates", "Templates").Nodes.Add("Main Template", "Main Template");
-            site.Parent.Parent.ExpandAll();
-            string[] saved = TreeStateSaver.SaveExpandedNodes(tree.Nodes[0]);
-            Assert.Contains(@"conn\Sites\Main Site\Templates", saved);
+            Ui.Run(() =>
+            {
+                Host.Open();
+                MultiSelectTreeView tree = Host.Tree;
+                TreeNode root = tree.Nodes.Add("paths", "paths");
+                try
+                {
+                    TreeNode site = root.Nodes.Add("Sites", "Sites").Nodes.Add("Main Site", "Main Site");
+                    site.Nodes.Add("Templates", "Templates").Nodes.Add("Main Template", "Main Template");
+                    root.ExpandAll();
+                    string[] saved = TreeStateSaver.SaveExpandedNodes(root);
+                    Assert.Contains(@"paths\Sites\Main Site\Templates", saved);
 
-            tree.CollapseAll();
-            TreeStateSaver.RestoreExpandedNodes(saved);
-            Assert.True(site.Nodes[0].IsExpanded);
-            Assert.Same(site, TreeStateSaver.GetTreeNodeByPath(@"conn\Sites\Main Site"));
-            Assert.Null(TreeStateSaver.GetTreeNodeByPath(@"conn\Sites\Gone"));
+                    root.Collapse(false);
+                    TreeStateSaver.RestoreExpandedNodes(saved);
+                    Assert.True(site.Nodes[0].IsExpanded);
+                    Assert.Same(site, TreeStateSaver.GetTreeNodeByPath(@"paths\Sites\Main Site"));
+                    Assert.Null(TreeStateSaver.GetTreeNodeByPath(@"paths\Sites\Gone"));
+                }
+                finally
+                {
+                    root.Remove();
+                }
+            });
         }
 
         [Fact]

@@ -136,7 +136,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             bool allowDeleteConnection = false;
             // With no selection, or with a selected node whose Tag is not a controller, this stays
             // NoOperation and every source-control and assemble button is disabled.
-            ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations allowedOperations = ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.NoOperation;
+            ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations allowedOperations = ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.None;
 
             TreeNode selectedNode = ((TreeView)this.treeView).SelectedNode;
             
@@ -155,11 +155,11 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                 allowDeleteConnection = (selectedNode.Parent == null);
             }
 
-            bool canGetVersion = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.GetVersion) > 0;
-            bool canCheckIn = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CheckIn) > 0;
-            bool canCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CheckOut) > 0;
-            bool canUndoCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UndoCheckOut) > 0;
-            bool canRebuildDll = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.RebuildDll) > 0;
+            bool canGetVersion = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.GetLatestVersion) > 0;
+            bool canCheckIn = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Checkin) > 0;
+            bool canCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Checkout) > 0;
+            bool canUndoCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UndoCheckout) > 0;
+            bool canRebuildDll = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Assemble) > 0;
 
             this.btnGetLatestVersion.Enabled = canGetVersion;
             this.btnCheckin.Enabled = canCheckIn;
@@ -209,28 +209,28 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                 
                 // When the controller allows nothing, the menu is cancelled rather than shown
                 // empty.
-                if (allowedOperations == ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.NoOperation)
+                if (allowedOperations == ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.None)
                 {
                     e.Cancel = true;
                     return;
                 }
 
-                bool canEdit = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Edit) > 0;
+                bool canEdit = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Open) > 0;
                 bool canUpdateReferences = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UpdateReferences) > 0;
                 bool canUpdateApp = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UpdateAppFolders) > 0;
                 bool canPreview = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Preview) > 0;
                 bool canDelete = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Delete) > 0;
                 bool canPromote = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.PromoteToTemplateLevel) > 0;                
-                bool canLinkToBackend = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.LinkToBackend) > 0;
-                bool canLinkToArticleListInBackend = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.LinkToArticleListInBackend) > 0;
-                bool canLinkToLiveFrontEnd = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.LinkToLiveFrontEnd) > 0;
-                bool canLinkToStageFrontEnd = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.LinkToStageFrontEnd) > 0;
-                bool canLinkToFormatHistory = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.LinkToFormatHistory) > 0;
-                bool canSetDefaultFormat = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.SetDefaultFormat) > 0;
+                bool canLinkToBackend = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenElementInBackend) > 0;
+                bool canLinkToArticleListInBackend = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenArticlesListInBackend) > 0;
+                bool canLinkToLiveFrontEnd = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenLiveFrontEnd) > 0;
+                bool canLinkToStageFrontEnd = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenStageFrontEnd) > 0;
+                bool canLinkToFormatHistory = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenFormatHistory) > 0;
+                bool canSetDefaultFormat = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.SetDefaultValue) > 0;
                 bool canCreateLike = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CreateLike) > 0;
                 bool canOpenWebConfig = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.OpenWebConfig) > 0;
 
-                bool canCheckOutRecursive = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CheckOutRecursive) > 0;
+                bool canCheckOutRecursive = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CheckoutRecursive) > 0;
 
                 this.open.Visible = canEdit;
                 // These four items copy the toolbar buttons' Enabled state, so they are only
