@@ -64,5 +64,135 @@ namespace PublishingExplorer.Tests
             ToolStripItem item = toolStrip.Items.Cast<ToolStripItem>().First(i => i.ToolTipText == name || i.Text == name);
             item.PerformClick();
         }
+
+        /// <summary>"Add new connection" with the backend stand-in's login, answering the dialogs.</summary>
+        public static void NewConnection(string name, string login, Answers answers, bool saveOffline = true, string password = null, Action<Answers> then = null)
+        {
+            ConnectionDialog(answers, form =>
+            {
+                FillConnection(form, name, login, password ?? login);
+                Answers.All(form).OfType<CheckBox>().First(c => c.Name == "cbSaveDataOffline").Checked = saveOffline;
+                Answers.Click(form, "OK");
+            });
+            if (then != null)
+                then(answers);
+            Button("Add new connection");
+            Ui.Pump(300);
+        }
+
+        /// <summary>Expects the NewConnection dialog (after the question to close an open solution).</summary>
+        public static void ConnectionDialog(Answers answers, Action<Form> fill)
+        {
+            if (((EnvDTE.Solution)Vs.Solution).Count > 0)
+                answers.Then("Open solution exists", "OK");
+            answers.Then("Add new connection", fill);
+        }
+
+        public static void FillConnection(Form form, string name, string login, string password)
+        {
+            Text(form, "txtConnectionName", name);
+            Text(form, "txtURL", BackendUrl);
+            Text(form, "txtLogin", login);
+            Text(form, "txtPassword", password);
+            Text(form, "txtCustomerCode", "qp");
+        }
+
+        /// <summary>A new connection with the editor's login; the dialogs must ask nothing else.</summary>
+        public static TreeNode NewConnection(string name, bool saveOffline = true)
+        {
+            using (Answers answers = new Answers())
+                NewConnection(name, "editor", answers, saveOffline);
+            return Tree.Nodes[name];
+        }
+
+        /// <summary>Loads a saved connection that was only listed (several connections are saved).</summary>
+        public static void Load(string name)
+        {
+            TreeNode placeholder = Tree.Nodes[name].Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == "Double click to load connection...");
+            if (placeholder != null)
+                DoubleClick(placeholder);
+        }
+
+        /// <summary>Deletes the connection through the toolbar.</summary>
+        public static void DeleteConnection(string name)
+        {
+            Select(Tree.Nodes[name]);
+            using (new Answers().Then("Attention", "OK"))
+            {
+                Button("Delete connection");
+                Ui.Pump(300);
+            }
+        }
+
+        public static void Text(Control form, string name, string text)
+        {
+            Answers.All(form).First(c => c.Name == name).Text = text;
+        }
+
+        /// <summary>The node at this path of node names below the tree's roots.</summary>
+        public static TreeNode Node(params string[] path)
+        {
+            TreeNodeCollection nodes = Tree.Nodes;
+            TreeNode node = null;
+            foreach (string name in path)
+            {
+                node = nodes.Cast<TreeNode>().First(n => n.Text == name || n.Name == name);
+                nodes = node.Nodes;
+            }
+            return node;
+        }
+
+        public static void Select(TreeNode node)
+        {
+            Tree.SelectedNode = node;
+            Ui.Pump(50);
+        }
+
+        /// <summary>A double click on the node, as the tree raises it.</summary>
+        public static void DoubleClick(TreeNode node)
+        {
+            Select(node);
+            typeof(Control).GetMethod("OnMouseDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Tree, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+        }
+
+        /// <summary>
+        /// Right-clicks the node and picks the context menu item with this text; false when the menu
+        /// does not offer it.
+        /// </summary>
+        public static bool Menu(TreeNode node, string item)
+        {
+            ToolStripMenuItem found = MenuItem(node, item);
+            if (found == null)
+                return false;
+            found.PerformClick();
+            Ui.Pump(100);
+            return true;
+        }
+
+        /// <summary>The context menu item that a right click on the node offers, or null.</summary>
+        public static ToolStripMenuItem MenuItem(TreeNode node, string item)
+        {
+            Select(node);
+            System.Drawing.Rectangle bounds = MultiSelectTreeView.GetNodeBounds(node);
+            System.Drawing.Point point = new System.Drawing.Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+            Cursor.Position = Tree.PointToScreen(point);
+            ContextMenuStrip menu = Tree.ContextMenuStrip;
+            menu.Show(Tree, point);
+            Ui.Pump(50);
+            ToolStripMenuItem found = Items(menu.Items).FirstOrDefault(i => i.Text == item && i.Available);
+            menu.Close();
+            return found;
+        }
+
+        static System.Collections.Generic.IEnumerable<ToolStripMenuItem> Items(ToolStripItemCollection items)
+        {
+            foreach (ToolStripMenuItem item in items.OfType<ToolStripMenuItem>())
+            {
+                yield return item;
+                foreach (ToolStripMenuItem child in Items(item.DropDownItems))
+                    yield return child;
+            }
+        }
     }
 }

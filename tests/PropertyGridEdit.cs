@@ -61,10 +61,8 @@ namespace PublishingExplorer.Tests
 
         public DialogResult ShowDialog(Form dialog)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate { timer.Stop(); answer(dialog); };
-            timer.Start();
-            return dialog.ShowDialog();
+            using (new Answers().Then(dialog.Text, form => answer(form)))
+                return dialog.ShowDialog();
         }
 
         public void CloseDropDown() { }

@@ -56,6 +56,28 @@ namespace PublishingExplorer.Tests
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
 
+        /// <summary>Holds a modifier key (xdotool's name, e.g. "ctrl") over the control while the action runs.</summary>
+        public static void HoldKey(Control over, string key, Action action)
+        {
+            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
+            Xdotool("mousemove " + center.X + " " + center.Y);
+            Xdotool("keydown " + key);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Xdotool("keyup " + key);
+            }
+        }
+
+        static void Xdotool(string arguments)
+        {
+            System.Diagnostics.Process.Start("xdotool", arguments).WaitForExit();
+            Pump(200);
+        }
+
         /// <summary>Lets the message loop run, e.g. for the timers of a dialog.</summary>
         public static void Pump(int milliseconds = 200)
         {

@@ -440,7 +440,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
                     }
 
                     this.ControlEnabled = false;
-                    foreach (TreeNode node in this.treeView.Nodes)
+                    foreach (TreeNode node in new System.Collections.ArrayList(this.treeView.Nodes))
                     {
                         ((ConnectionController)node.Tag).Close();
                     }
@@ -470,13 +470,13 @@ namespace ValroLix.PublishingExplorer2.AddinController
 
             TreeNode startNode = this.treeView.SelectedNode;
 
-            for (; startNode.Level != 0; startNode = startNode.Parent)
+            for (; startNode != null && startNode.Level != 0; startNode = startNode.Parent)
             {
             }
 
             List<Document> changedDocuments = new List<Document>();
 
-            IController controller = startNode.Tag as IController;
+            IController controller = startNode != null ? startNode.Tag as IController : null;
             if (controller != null)
             {
                 List<Document> list = controller.GetChangedSourceFiles(startNode);
@@ -577,6 +577,8 @@ namespace ValroLix.PublishingExplorer2.AddinController
                     if (Settings.Default.CommonAddinPath.Length > 0)
                     {
                         ControlEnabled = false;
+                        // Mono's TreeView keeps a cleared node selected; .NET's forgets it.
+                        this.treeView.SelectedNode = null;
                         this.treeView.Nodes.Clear();
                         DirectoryInfo dir = new DirectoryInfo(Settings.Default.CommonAddinPath);
                         if (!dir.Exists)
@@ -807,7 +809,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
             if (path.IndexOf(commonPath) != -1 && path.Contains(".ascx"))
             {
                 relativePath = path.Remove(0, commonPath.Length);
-                if (relativePath[0] == '\\')
+                if (relativePath[0] == Path.DirectorySeparatorChar)
                 {
                     relativePath = relativePath.Remove(0, 1);
                 }

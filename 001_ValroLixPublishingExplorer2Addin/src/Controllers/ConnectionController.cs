@@ -651,8 +651,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			List<Document> documents = new List<Document>();
 			IController iController;
 			List<Document> changedDocuments;
-			// Requires a child node keyed "Sites", or the indexer returns null and this throws.
-			foreach (System.Windows.Forms.TreeNode siteNode in controllersNode.Nodes["Sites"].Nodes)
+			// A connection that is only listed, or has no sites, has no "Sites" node.
+			System.Windows.Forms.TreeNode sitesNode = controllersNode.Nodes["Sites"];
+			if (sitesNode != null)
+			foreach (System.Windows.Forms.TreeNode siteNode in sitesNode.Nodes)
 			{
 				iController = siteNode.Tag as IController;
 				if (iController != null)

@@ -1498,11 +1498,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         {
             TreeNode targetNode = hierarchyElement;
 
-            FormatController presentationController = targetNode.Nodes["Presentation"].Tag as FormatController;
-            FormatController codebehindController = targetNode.Nodes["Code Behind"].Tag as FormatController;
+            FormatController presentationController = targetNode.Nodes["Presentation"]?.Tag as FormatController;
+            FormatController codebehindController = targetNode.Nodes["Code Behind"]?.Tag as FormatController;
 
             // Format files are generated only when both the presentation and code-behind format
-            // nodes exist.
+            // nodes exist; a format without a .NET language has neither.
             if (presentationController != null && codebehindController != null)
             {
                 // The format id must fit in a short, or Convert.ToInt16 throws.

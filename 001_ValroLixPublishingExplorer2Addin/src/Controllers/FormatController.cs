@@ -354,8 +354,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     if (!BrowsablePresentation.Row["Presentation"].ToString().Equals(formatUnframedSourceCode))
                     {
                         BrowsablePresentation.Row["Presentation"] = formatUnframedSourceCode;
-                        // For markup, FORMAT_BODY is kept equal to Presentation.
-                        BrowsablePresentation.Row["FORMAT_BODY"] = formatUnframedSourceCode;
+                        // For markup, the body column (TEMPLATE_BODY of a template, FORMAT_BODY of a
+                        // format) is kept equal to Presentation.
+                        BrowsablePresentation.Row[BrowsablePresentation.DataTableName == "Templates" ? "TEMPLATE_BODY" : "FORMAT_BODY"] = formatUnframedSourceCode;
                         this.ParentController.DataChanged = true;
                     }
                     break;

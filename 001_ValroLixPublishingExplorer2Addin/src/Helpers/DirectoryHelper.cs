@@ -234,6 +234,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		/// </summary>
 		private static void CopyDir(string sourceDirName, string destDirName, Progress progress)
 		{
+			Directory.CreateDirectory(destDirName);
 			string[] subdirs = Directory.GetDirectories(sourceDirName);
 			foreach (string subdir in subdirs)
 			{

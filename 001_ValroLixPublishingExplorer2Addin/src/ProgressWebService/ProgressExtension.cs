@@ -113,4 +113,19 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
 			System.GC.SuppressFinalize(this);
 		}
 	}
+
+	/// <summary>
+	/// Hooks ProgressExtension into a proxy method, so the reply of that call moves the progress
+	/// bar while it comes down.
+	/// </summary>
+	[System.AttributeUsage(System.AttributeTargets.Method)]
+	class ProgressExtensionAttribute : SoapExtensionAttribute
+	{
+		public override System.Type ExtensionType
+		{
+			get { return typeof(ProgressExtension); }
+		}
+
+		public override int Priority { get; set; }
+	}
 }

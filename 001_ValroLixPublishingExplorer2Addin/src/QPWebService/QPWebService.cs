@@ -34,6 +34,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
 
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetUserId", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public decimal GetUserId() {
             object[] results = this.Invoke("GetUserId", new object[0]);
@@ -41,6 +42,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetAllHierarchy", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetAllHierarchy() {
             object[] results = this.Invoke("GetAllHierarchy", new object[0]);
@@ -48,6 +50,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetLatestVersion", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet GetLatestVersion(OperationEntryPoint[] operationPoints) {
             object[] results = this.Invoke("GetLatestVersion", new object[] {
@@ -56,6 +59,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/CheckOut", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet CheckOut(OperationEntryPoint[] operationPoints, bool returnData) {
             object[] results = this.Invoke("CheckOut", new object[] {
@@ -65,6 +69,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/UndoCheckOut", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet UndoCheckOut(OperationEntryPoint[] operationPoints, bool returnData) {
             object[] results = this.Invoke("UndoCheckOut", new object[] {
@@ -74,6 +79,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/CheckIn", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void CheckIn(System.Data.DataSet ds, OperationEntryPoint[] operationPoints, bool keepCheckOut) {
             this.Invoke("CheckIn", new object[] {
@@ -83,6 +89,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/CreateElement", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public decimal CreateElement(System.Data.DataSet ds, bool copyDefaultFormat) {
             object[] results = this.Invoke("CreateElement", new object[] {
@@ -92,6 +99,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/DeleteElement", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public DeleteCompletedOperationParam DeleteElement(string hierarchyElementName, decimal id) {
             object[] results = this.Invoke("DeleteElement", new object[] {
@@ -101,6 +109,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/ChangeObjectType", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public System.Data.DataSet ChangeObjectType(decimal objectId, decimal newObjectTypeId, System.Data.DataSet objectParameters) {
             object[] results = this.Invoke("ChangeObjectType", new object[] {
@@ -111,6 +120,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/PromotePageObjectToTemplateLevel", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public void PromotePageObjectToTemplateLevel(decimal objectId) {
             this.Invoke("PromotePageObjectToTemplateLevel", new object[] {
@@ -127,6 +137,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetFormatDefaultValue", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetFormatDefaultValue(string hierarchyElementName, decimal id, string formatColumnName) {
             object[] results = this.Invoke("GetFormatDefaultValue", new object[] {
@@ -137,6 +148,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetElementInfoPageLocation", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetElementInfoPageLocation(string hierarchyElementName, decimal[] ids) {
             object[] results = this.Invoke("GetElementInfoPageLocation", new object[] {
@@ -146,6 +158,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetOpenFormatHistoryPageLocation", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetOpenFormatHistoryPageLocation(string hierarchyElementName, decimal[] ids) {
             object[] results = this.Invoke("GetOpenFormatHistoryPageLocation", new object[] {
@@ -155,6 +168,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetPreview", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public string GetPreview(string hierarchyElementName, decimal id) {
             object[] results = this.Invoke("GetPreview", new object[] {
@@ -164,6 +178,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetBinDlls", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public SiteBinDll[] GetBinDlls(decimal siteId) {
             object[] results = this.Invoke("GetBinDlls", new object[] {
@@ -172,6 +187,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
         
         [System.Web.Services.Protocols.SoapHeaderAttribute("SecurityHeaderValue")]
+        [ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressExtension()]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://valrolix.com/webservices/GetAppFolders", RequestNamespace="http://valrolix.com/webservices/", ResponseNamespace="http://valrolix.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         public SiteBinDll[] GetAppFolders(decimal siteId) {
             object[] results = this.Invoke("GetAppFolders", new object[] {
