@@ -142,6 +142,22 @@ namespace PublishingExplorer.Tests
             return node;
         }
 
+        /// <summary>The controller of the node at this path.</summary>
+        public static ValroLix.PublishingExplorer2.AddinController.Controllers.ControllerBase Controller(params string[] path)
+        {
+            return (ValroLix.PublishingExplorer2.AddinController.Controllers.ControllerBase)Node(path).Tag;
+        }
+
+        /// <summary>A web service client of the backend stand-in logged in as this user (login = password).</summary>
+        public static ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressClient Backend(string login)
+        {
+            ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressClient client = new ValroLix.PublishingExplorer2.AddinController.ProgressWebService.ProgressClient();
+            client.Progress = AddinManager.Instance.Progress;
+            client.Url = BackendUrl;
+            client.SecurityHeaderValue = new ValroLix.PublishingExplorer2.AddinController.QPWebService.SecurityHeader { Username = login, Password = login, CustomerCode = "qp" };
+            return client;
+        }
+
         public static void Select(TreeNode node)
         {
             Tree.SelectedNode = node;

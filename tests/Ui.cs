@@ -72,6 +72,15 @@ namespace PublishingExplorer.Tests
             }
         }
 
+        /// <summary>Types the text with the keyboard into the control under the mouse.</summary>
+        public static void Type(Control over, string text)
+        {
+            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
+            Xdotool("mousemove " + center.X + " " + center.Y);
+            over.Focus();
+            Xdotool("type --delay 50 " + text);
+        }
+
         static void Xdotool(string arguments)
         {
             System.Diagnostics.Process.Start("xdotool", arguments).WaitForExit();
@@ -147,7 +156,7 @@ namespace PublishingExplorer.Tests
             }
         }
 
-        static string Describe(Form form)
+        public static string Describe(Form form)
         {
             FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             return form.Text + (text != null ? ": " + text.GetValue(form) : "");
@@ -157,7 +166,8 @@ namespace PublishingExplorer.Tests
         {
             foreach (Form form in new List<Form>(EnumerateForms()))
             {
-                if (!form.Visible || !form.Modal || seen.Contains(form))
+                // The field check's window closes itself when the backend answers.
+                if (!form.Visible || !form.Modal || seen.Contains(form) || form.Name == "FieldChecker")
                     continue;
                 seen.Add(form);
                 string description = Describe(form);

@@ -349,7 +349,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                 // Any failure while moving or inserting sends the caret to the end of the document
                 // instead.
                 txtDoc.Selection.MoveToAbsoluteOffset(absoluteCharOffset, false);
-                if (string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(text))
                 {
                     txtDoc.Selection.Insert(text, (int)vsInsertFlags.vsInsertFlagsContainNewText);
                     txtDoc.Selection.MoveToAbsoluteOffset(absoluteCharOffset + text.Length, false);

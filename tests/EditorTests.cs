@@ -1,0 +1,110 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ValroLix.PublishingExplorer2.AddinController.Controllers;
+using ValroLix.PublishingExplorer2.AddinController.Properties;
+using ValroLix.PublishingExplorer2.AddinController.QPWebService;
+using VisualStudio;
+using Xunit;
+
+namespace PublishingExplorer.Tests
+{
+    /// <summary>Generated files in the host's editors: editing (J14), saving (J15), following (J16), Start (J17).</summary>
+    public class EditorTests
+    {
+        static readonly string[] Print = { "Sites", "Main Site", "Templates", "Print Template" };
+
+        static string[] At(string connection, params string[] path)
+        {
+            return new[] { connection }.Concat(Print).Concat(path).ToArray();
+        }
+
+        static void UndoCheckOutOnBackend()
+        {
+            Host.Backend("editor").UndoCheckOut(new[] { new OperationEntryPoint { HierarchyElementName = "Templates", Id = 2 } }, false);
+        }
+
+        [Fact]
+        public void EditingFileOfElementNotCheckedOutOffersCheckOut()
+        {
+            Ui.Run(() =>
+            {
+                Host.Open();
+                Host.NewConnection("Edit1");
+                try
+                {
+                    string[] presentation = At("Edit1", "Template Body", "Presentation");
+                    Host.DoubleClick(Host.Node(presentation));
+                    Editor editor = Host.Vs.ActiveEditor;
+                    string before = editor.Box.Text;
+                    using (new Answers().Then("CheckOut file", "No"))
+                        Ui.Type(editor.Box, "x");
+                    Assert.Equal(before, editor.Box.Text);
+
+                    using (new Answers().Then("CheckOut file", "Yes"))
+                        Ui.Type(editor.Box, "x");
+                    Assert.Equal(LockedState.Locked, Host.Controller(At("Edit1")).Locked);
+                    string file = ((FormatController)Host.Node(presentation).Tag).ProjectItemPath;
+                    Assert.Equal((FileAttributes)0, File.GetAttributes(file) & FileAttributes.ReadOnly);
+
+                    // A paste into a file left writable is put back after the check-out.
+                    UndoCheckOutOnBackend();
+                    Host.Select(Host.Node(At("Edit1")));
+                    using (new Answers().Then("Get latest version", "OK"))
+                        Host.Button("Get latest version");
+                    Host.DoubleClick(Host.Node(presentation));
+                    File.SetAttributes(file, FileAttributes.Normal);
+                    Clipboard.SetText("<b>pasted</b>");
+                    editor = Host.Vs.ActiveEditor;
+                    editor.Box.Select(editor.Box.Text.IndexOf("Print Template</div>"), 0);
+                    using (new Answers().Then("CheckOut file", "Yes"))
+                        Host.Vs.ExecuteCommand("Edit.Paste");
+                    Assert.Contains("<b>pasted</b>Print Template</div>", Host.Vs.ActiveEditor.Box.Text);
+                }
+                finally
+                {
+                    UndoCheckOutOnBackend();
+                    Host.DeleteConnection("Edit1");
+                }
+            });
+        }
+
+        [Fact]
+        public void SavingFollowingAndStartingWorkOnGeneratedFiles()
+        {
+            Ui.Run(() =>
+            {
+                Host.Open();
+                Host.NewConnection("Save1");
+                try
+                {
+                    Host.Select(Host.Node(At("Save1")));
+                    using (new Answers().Then("Check out", "OK"))
+                        Host.Button("Check out");
+                    Host.DoubleClick(Host.Node(At("Save1", "Template Body", "Presentation")));
+                    Editor print = Host.Vs.ActiveEditor;
+                    print.Box.Text = print.Box.Text.Replace("Print Template</div>", "Print Template, saved</div>");
+                    Host.Vs.ExecuteCommand("File.SaveSelectedItems");
+                    Assert.Equal("<div class=\"print\">Print Template, saved</div>\n", Host.Controller(At("Save1")).BrowsablePresentation.Row["Presentation"]);
+
+                    Host.DoubleClick(Host.Node("Save1", "Sites", "Main Site", "Templates", "Main Template", "Template Body", "Presentation"));
+                    print.Activate();
+                    Ui.Pump(100);
+                    Assert.Same(Host.Node(At("Save1", "Template Body", "Presentation")), Host.Tree.SelectedNode);
+
+                    print.Box.Text = print.Box.Text.Replace("saved", "started");
+                    using (new Answers().Then("Save changed files", "Yes"))
+                        Host.Vs.ExecuteCommand("Debug.Start");
+                    Assert.True(print.Saved);
+                    string webConfig = Path.Combine(Settings.Default.CommonAddinPath, "Save1", "Sites", "Site1", "web.config");
+                    Assert.Contains("InternalExpirationTime", File.ReadAllText(webConfig));
+                }
+                finally
+                {
+                    UndoCheckOutOnBackend();
+                    Host.DeleteConnection("Save1");
+                }
+            });
+        }
+    }
+}
