@@ -150,14 +150,12 @@ namespace PublishingExplorer.Tests
                 Host.NewConnection("ExitB");
                 string[] template = { "ExitB", "Sites", "Main Site", "Templates", "Print Template" };
                 Host.Select(Host.Node(template));
-                using (new Answers().Then("Check out", "OK"))
-                    Host.Button("Check out");
+                new Answers().Then("Check out", "OK").While(() => Host.Button("Check out"));
                 Host.DoubleClick(Host.Node(template.Concat(new[] { "Template Body", "Presentation" }).ToArray()));
                 VisualStudio.Editor editor = Host.Vs.ActiveEditor;
                 editor.Box.Text = editor.Box.Text.Replace("Print Template</div>", "Print Template, edited</div>");
 
-                using (new Answers().Then("Save changed files", "Yes"))
-                    Host.Button("Exit addin");
+                new Answers().Then("Save changed files", "Yes").While(() => Host.Button("Exit addin"));
                 Assert.False(Host.ToolWindow.Visible);
                 Assert.True(Host.Vs.SolutionExplorer.Visible);
                 Assert.False(Directory.Exists(Folder("ExitA")));
@@ -166,8 +164,7 @@ namespace PublishingExplorer.Tests
                 Host.Open();
                 Host.Load("ExitB");
                 Host.Select(Host.Node(template));
-                using (new Answers().Then("Undo check out", "OK"))
-                    Host.Button("Undo check out");
+                new Answers().Then("Undo check out", "OK").While(() => Host.Button("Undo check out"));
                 Host.DeleteConnection("ExitB");
             });
         }
@@ -183,18 +180,19 @@ namespace PublishingExplorer.Tests
                 string oldLocation = Settings.Default.CommonAddinPath;
                 string newLocation = Path.Combine(Host.Root, "moved" + Guid.NewGuid().ToString("N"));
                 Assert.True(File.Exists(Path.Combine(oldLocation, "RecentList.xml")));
-                using (new Answers()
+                new Answers()
                     .Then("Settings", form =>
                     {
                         Host.Text(form, "txtLocation", newLocation);
                         Answers.Click(form, "OK");
                     })
                     .Then("location was changed", "OK")
-                    .Then("Reload Visual Studio", "OK"))
-                {
-                    Host.Button("Settings");
-                    Ui.Pump(500);
-                }
+                    .Then("Reload Visual Studio", "OK")
+                    .While(() =>
+                    {
+                        Host.Button("Settings");
+                        Ui.Pump(500);
+                    });
                 Assert.Equal(newLocation, Settings.Default.CommonAddinPath);
                 Assert.True(File.Exists(Path.Combine(newLocation, "RecentList.xml")));
                 Assert.False(Directory.Exists(oldLocation));

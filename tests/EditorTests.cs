@@ -37,12 +37,10 @@ namespace PublishingExplorer.Tests
                     Host.DoubleClick(Host.Node(presentation));
                     Editor editor = Host.Vs.ActiveEditor;
                     string before = editor.Box.Text;
-                    using (new Answers().Then("CheckOut file", "No"))
-                        Ui.Type(editor.Box, "x");
+                    new Answers().Then("CheckOut file", "No").While(() => Ui.Type(editor.Box, "x"));
                     Assert.Equal(before, editor.Box.Text);
 
-                    using (new Answers().Then("CheckOut file", "Yes"))
-                        Ui.Type(editor.Box, "x");
+                    new Answers().Then("CheckOut file", "Yes").While(() => Ui.Type(editor.Box, "x"));
                     Assert.Equal(LockedState.Locked, Host.Controller(At("Edit1")).Locked);
                     string file = ((FormatController)Host.Node(presentation).Tag).ProjectItemPath;
                     Assert.Equal((FileAttributes)0, File.GetAttributes(file) & FileAttributes.ReadOnly);
@@ -50,15 +48,13 @@ namespace PublishingExplorer.Tests
                     // A paste into a file left writable is put back after the check-out.
                     UndoCheckOutOnBackend();
                     Host.Select(Host.Node(At("Edit1")));
-                    using (new Answers().Then("Get latest version", "OK"))
-                        Host.Button("Get latest version");
+                    new Answers().Then("Get latest version", "OK").While(() => Host.Button("Get latest version"));
                     Host.DoubleClick(Host.Node(presentation));
                     File.SetAttributes(file, FileAttributes.Normal);
                     Clipboard.SetText("<b>pasted</b>");
                     editor = Host.Vs.ActiveEditor;
                     editor.Box.Select(editor.Box.Text.IndexOf("Print Template</div>"), 0);
-                    using (new Answers().Then("CheckOut file", "Yes"))
-                        Host.Vs.ExecuteCommand("Edit.Paste");
+                    new Answers().Then("CheckOut file", "Yes").While(() => Host.Vs.ExecuteCommand("Edit.Paste"));
                     Assert.Contains("<b>pasted</b>Print Template</div>", Host.Vs.ActiveEditor.Box.Text);
                 }
                 finally
@@ -79,8 +75,7 @@ namespace PublishingExplorer.Tests
                 try
                 {
                     Host.Select(Host.Node(At("Save1")));
-                    using (new Answers().Then("Check out", "OK"))
-                        Host.Button("Check out");
+                    new Answers().Then("Check out", "OK").While(() => Host.Button("Check out"));
                     Host.DoubleClick(Host.Node(At("Save1", "Template Body", "Presentation")));
                     Editor print = Host.Vs.ActiveEditor;
                     print.Box.Text = print.Box.Text.Replace("Print Template</div>", "Print Template, saved</div>");
@@ -93,8 +88,7 @@ namespace PublishingExplorer.Tests
                     Assert.Same(Host.Node(At("Save1", "Template Body", "Presentation")), Host.Tree.SelectedNode);
 
                     print.Box.Text = print.Box.Text.Replace("saved", "started");
-                    using (new Answers().Then("Save changed files", "Yes"))
-                        Host.Vs.ExecuteCommand("Debug.Start");
+                    new Answers().Then("Save changed files", "Yes").While(() => Host.Vs.ExecuteCommand("Debug.Start"));
                     Assert.True(print.Saved);
                     string webConfig = Path.Combine(Settings.Default.CommonAddinPath, "Save1", "Sites", "Site1", "web.config");
                     Assert.Contains("InternalExpirationTime", File.ReadAllText(webConfig));

@@ -7,6 +7,7 @@ using ValroLix.PublishingExplorer2.AddinController.Properties;
 using ValroLix.PublishingExplorer2.Forms;
 using ValroLix.PublishingExplorer2.PublishingAddin2;
 using VisualStudio;
+using Xunit;
 
 namespace PublishingExplorer.Tests
 {
@@ -100,8 +101,8 @@ namespace PublishingExplorer.Tests
         /// <summary>A new connection with the editor's login; the dialogs must ask nothing else.</summary>
         public static TreeNode NewConnection(string name, bool saveOffline = true)
         {
-            using (Answers answers = new Answers())
-                NewConnection(name, "editor", answers, saveOffline);
+            Answers answers = new Answers();
+            answers.While(() => NewConnection(name, "editor", answers, saveOffline));
             return Tree.Nodes[name];
         }
 
@@ -117,11 +118,11 @@ namespace PublishingExplorer.Tests
         public static void DeleteConnection(string name)
         {
             Select(Tree.Nodes[name]);
-            using (new Answers().Then("Attention", "OK"))
+            new Answers().Then("Attention", "OK").While(() =>
             {
                 Button("Delete connection");
                 Ui.Pump(300);
-            }
+            });
         }
 
         public static void Text(Control form, string name, string text)
@@ -178,16 +179,29 @@ namespace PublishingExplorer.Tests
         /// </summary>
         public static bool Menu(TreeNode node, string item)
         {
-            ToolStripMenuItem found = MenuItem(node, item);
-            if (found == null)
-                return false;
-            found.PerformClick();
-            Ui.Pump(100);
-            return true;
+            return OpenMenu(node, item, true) != null;
         }
 
         /// <summary>The context menu item that a right click on the node offers, or null.</summary>
         public static ToolStripMenuItem MenuItem(TreeNode node, string item)
+        {
+            return OpenMenu(node, item, false);
+        }
+
+        /// <summary>Right-clicks a group node ("Templates", "Page Objects", ...) and picks "Create new element".</summary>
+        public static void CreateNew(TreeNode group)
+        {
+            Assert.Null(MenuItem(group, "Open"));
+            ContextMenuStrip creator = (ContextMenuStrip)typeof(ValroLix.PublishingExplorer2.AddinController.Helpers.ElementCreator)
+                .GetField("groupMenu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(ValroLix.PublishingExplorer2.AddinController.Helpers.ElementCreator.Instance);
+            Assert.True(creator.Visible);
+            creator.Items[0].PerformClick();
+            creator.Close();
+            Ui.Pump(100);
+        }
+
+        static ToolStripMenuItem OpenMenu(TreeNode node, string item, bool click)
         {
             Select(node);
             System.Drawing.Rectangle bounds = MultiSelectTreeView.GetNodeBounds(node);
@@ -196,8 +210,12 @@ namespace PublishingExplorer.Tests
             ContextMenuStrip menu = Tree.ContextMenuStrip;
             menu.Show(Tree, point);
             Ui.Pump(50);
-            ToolStripMenuItem found = Items(menu.Items).FirstOrDefault(i => i.Text == item && i.Available);
+            // The menu does not open for a group node.
+            ToolStripMenuItem found = menu.Visible ? Items(menu.Items).FirstOrDefault(i => i.Text == item && i.Available) : null;
+            if (found != null && click)
+                found.PerformClick();
             menu.Close();
+            Ui.Pump(100);
             return found;
         }
 

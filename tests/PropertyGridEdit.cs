@@ -61,8 +61,9 @@ namespace PublishingExplorer.Tests
 
         public DialogResult ShowDialog(Form dialog)
         {
-            using (new Answers().Then(dialog.Text, form => answer(form)))
-                return dialog.ShowDialog();
+            DialogResult result = DialogResult.None;
+            new Answers().Then(dialog.Text, form => answer(form)).While(() => result = dialog.ShowDialog());
+            return result;
         }
 
         public void CloseDropDown() { }

@@ -45,8 +45,7 @@ namespace PublishingExplorer.Tests
 
         static void Run(string toolbarButton, string dialog)
         {
-            using (new Answers().Then(dialog, "OK"))
-                Host.Button(toolbarButton);
+            new Answers().Then(dialog, "OK").While(() => Host.Button(toolbarButton));
         }
 
         [Fact]
@@ -96,8 +95,7 @@ namespace PublishingExplorer.Tests
 
                     // The backend refuses a lock that another user holds, and the add-in offers to reload.
                     Host.Select(Host.Node(shop));
-                    using (new Answers().Then("Check out", "OK").Then("Reload element(s)?", "OK"))
-                        Host.Button("Check out");
+                    new Answers().Then("Check out", "OK").Then("Reload element(s)?", "OK").While(() => Host.Button("Check out"));
                     Assert.Equal(LockedState.LockedByAnotherUser, Host.Controller(shop).Locked);
 
                     Host.Select(Host.Node(main));
@@ -152,8 +150,7 @@ namespace PublishingExplorer.Tests
                     ChangeAsOther(1, "TEMPLATE_NAME", "Print Layout");
                     Host.Select(Host.Node(Template("In1", "Main Site", "Print Layout")));
                     string refusal = null;
-                    using (new Answers().Then("Check in", "OK").Then("Error", form => { refusal = Answers.Describe(form); Answers.Click(form, "OK"); }))
-                        Host.Button("Check in");
+                    new Answers().Then("Check in", "OK").Then("Error", form => { refusal = Answers.Describe(form); Answers.Click(form, "OK"); }).While(() => Host.Button("Check in"));
                     Assert.Contains("Element type: Templates, name: Print Layout", refusal);
                     Assert.Equal("Print Template", Host.Backend("editor").GetLatestVersion(Point("Templates", 2)).Tables["Templates"].Rows.Find(2m)["TEMPLATE_NAME"]);
                 }

@@ -40,17 +40,18 @@ namespace PublishingExplorer.Tests
 
         static void SetBlockCommands(bool block)
         {
-            using (new Answers()
+            new Answers()
                 .Then("Settings", form =>
                 {
                     Answers.All(form).OfType<CheckBox>().First(c => c.Name == "cbBlockCommands").Checked = block;
                     Answers.Click(form, "OK");
                 })
-                .Then("Reload Visual Studio", "OK"))
-            {
-                Host.Button("Settings");
-                Ui.Pump(500);
-            }
+                .Then("Reload Visual Studio", "OK")
+                .While(() =>
+                {
+                    Host.Button("Settings");
+                    Ui.Pump(500);
+                });
         }
 
         [Fact]

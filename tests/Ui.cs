@@ -44,8 +44,7 @@ namespace PublishingExplorer.Tests
             {
                 try
                 {
-                    using (Answers unanswered = new Answers())
-                        action();
+                    new Answers().While(action);
                 }
                 catch (Exception e)
                 {
@@ -79,6 +78,15 @@ namespace PublishingExplorer.Tests
             Xdotool("mousemove " + center.X + " " + center.Y);
             over.Focus();
             Xdotool("type --delay 50 " + text);
+        }
+
+        /// <summary>Presses a key (xdotool's name, e.g. "Delete") in the control under the mouse.</summary>
+        public static void Press(Control over, string key)
+        {
+            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
+            Xdotool("mousemove " + center.X + " " + center.Y);
+            over.Focus();
+            Xdotool("key " + key);
         }
 
         static void Xdotool(string arguments)
@@ -167,7 +175,15 @@ namespace PublishingExplorer.Tests
             foreach (Form form in new List<Form>(EnumerateForms()))
             {
                 // The field check's window closes itself when the backend answers.
-                if (!form.Visible || !form.Modal || seen.Contains(form) || form.Name == "FieldChecker")
+                if (!form.Visible || !form.Modal || form.Name == "FieldChecker")
+                    continue;
+                // After an unexpected dialog every dialog is closed, so the job cannot hang.
+                if (unexpected.Count > 0)
+                {
+                    form.Close();
+                    continue;
+                }
+                if (seen.Contains(form))
                     continue;
                 seen.Add(form);
                 string description = Describe(form);
@@ -205,12 +221,31 @@ namespace PublishingExplorer.Tests
                 yield return form;
         }
 
+        bool failed;
+
+        /// <summary>Runs the action with these answers; an exception of the action wins over unanswered dialogs.</summary>
+        public void While(Action action)
+        {
+            using (this)
+            {
+                try
+                {
+                    action();
+                }
+                catch
+                {
+                    failed = true;
+                    throw;
+                }
+            }
+        }
+
         public void Dispose()
         {
             Ui.Current = outer;
             timer.Stop();
             timer.Dispose();
-            if (unexpected.Count > 0 || expected.Count > 0)
+            if (!failed && (unexpected.Count > 0 || expected.Count > 0))
                 throw new Xunit.Sdk.XunitException("Unexpected dialogs: [" + string.Join(" | ", unexpected) + "]; not shown: [" + string.Join(" | ", ExpectedTexts()) + "]");
         }
 

@@ -11,7 +11,7 @@ namespace QA_Assembling
 	{
 		/// <summary>
 		/// Wraps files read back from disk (FormatController hands them to GetInitialCode). The
-		/// folder is taken from the first file path that has one; RelativePath stays empty.
+		/// folder is taken from the first file path that has one; RelativePath is the site root.
 		/// </summary>
 		public Code(CodeFile presentation, CodeFile codeBehind, CodeFile systemCodeBehind)
 			: this(presentation, codeBehind, systemCodeBehind, FirstFolder(presentation, codeBehind, systemCodeBehind), string.Empty)
@@ -24,7 +24,8 @@ namespace QA_Assembling
 			CodeBehind = codeBehind;
 			SystemCodeBehind = systemCodeBehind;
 			AbsolutePath = absolutePath ?? string.Empty;
-			RelativePath = relativePath ?? string.Empty;
+			// The site root itself is ".\", so that the folder of the path is never asked of "".
+			RelativePath = string.IsNullOrEmpty(relativePath) ? ".\\" : relativePath;
 		}
 
 		/// <summary>
@@ -50,8 +51,8 @@ namespace QA_Assembling
 		public string AbsolutePath { get; private set; }
 
 		/// <summary>
-		/// The same folder relative to the site root, ending with a backslash, or empty for the
-		/// site root itself (e.g. "main\template_controls__Main\").
+		/// The same folder relative to the site root, ending with a backslash (e.g.
+		/// "main\template_controls__Main\", ".\" for the site root itself).
 		/// </summary>
 		public string RelativePath { get; private set; }
 

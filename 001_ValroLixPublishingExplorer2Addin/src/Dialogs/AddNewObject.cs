@@ -178,7 +178,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 				DataSet ds = Row.Table.DataSet;
 				DataRow dr = ds.Tables["Template_Objects"].Rows.Find(comboParentObject.SelectedValue);
 				int objectTypeId = Convert.ToInt32(dr["OBJECT_TYPE_ID"]); 
-				comboObjectType.SelectedValue = objectTypeId;
+				comboObjectType.SelectedValue = dr["OBJECT_TYPE_ID"];
 				comboObjectType_SelectedIndexChanged(this, EventArgs.Empty);
 				DataRow drCont = null;
 				if (objectTypeId == 2)

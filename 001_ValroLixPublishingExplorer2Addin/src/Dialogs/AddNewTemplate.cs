@@ -337,7 +337,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 			// The charset, locale and language tables are read from the DataSet that owns the
 			// parent row, so the parent row must belong to a table inside a DataSet.
 			DataSet ds = ParentRow.Table.DataSet;
-			PropertyWindowHandler.CommonUtils.FillNetLanguage(ds, comboLanguage, 1);
+			PropertyWindowHandler.CommonUtils.FillNetLanguage(ds, comboLanguage, 1m);
 			FillCharset(ds, comboCharset);
 			FillLocale(ds, comboLocale);
 

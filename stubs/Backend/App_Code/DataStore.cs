@@ -160,8 +160,10 @@ public static class DataStore
         rows.Add(row);
         if (recursive)
             foreach (DataRelation relation in row.Table.ChildRelations)
-                foreach (DataRow child in row.GetChildRows(relation))
-                    Walk(child, true, rows);
+                // Fields of objects are sent whole with every answer, like the lookup tables.
+                if (Elements.ContainsKey(relation.ChildTable.TableName))
+                    foreach (DataRow child in row.GetChildRows(relation))
+                        Walk(child, true, rows);
     }
 
     public static List<DataRow> ParameterRows(object objectId)
