@@ -219,7 +219,7 @@ namespace VisualStudio
         TextBox Box => editor.Box;
 
         public VirtualPoint ActivePoint => new EditorPoint(editor, Box.SelectionStart + Box.SelectionLength);
-        public void SelectAll() => Box.SelectAll();
+        public void SelectAll() => Box.Select(0, Box.TextLength);
         public void Cancel() => Box.Select(Box.SelectionStart + Box.SelectionLength, 0);
         public void EndOfDocument(bool Extend = false) => MoveTo(Box.TextLength, Extend);
         public void MoveToAbsoluteOffset(int Offset, bool Extend = false) => MoveTo(Offset - 1, Extend);

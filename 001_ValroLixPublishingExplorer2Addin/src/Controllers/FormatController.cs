@@ -19,6 +19,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 	internal class FormatController : IController
 	{
 		private TreeNode formatNode;
+		private string formatValue;
 		public string ProjectItemPath
 		{
 			get
@@ -165,15 +166,25 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			{
 				Window window = item.Open(EnvDTE.Constants.vsViewKindTextView);
 				window.Activate();
-				return (TextDocument)window.Document.Object("TextDocument");
+				TextDocument textDocument = (TextDocument)window.Document.Object("TextDocument");
+				if (formatValue != null)
+				{
+					ElementLoader.SetDataInDocument(textDocument, formatValue);
+					formatValue = null;
+				}
+				return textDocument;
 			}
 			else
 				MessageBox.Show("No source file's related to this tree node.", "Error when opening file", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			return null;
 		}
 
+		/// <summary>
+		/// The value is put into the document when it is opened next.
+		/// </summary>
 		public void SetFormatValue(string formatValue)
 		{
+			this.formatValue = formatValue;
 		}
         
 		public ElementController ParentController

@@ -83,7 +83,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
         /// </summary>
         private bool CanDrop(TreeNode formatNode)
         {
-            if (dragDropNode.FullPath.Contains(" Objects Fields\\"))
+            if (dragDropNode.FullPath.Contains(" Object Fields\\"))
             {
                 // Field nodes skip the site and page checks and need only a matching ancestor two
                 // levels above the field and three above the format.
