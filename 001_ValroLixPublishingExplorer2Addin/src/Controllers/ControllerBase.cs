@@ -322,7 +322,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                         // A format's grandparent node is checked to see whether it uses this
                         // format, since the parent object then needs a fresh copy.
                         ElementController parent = hierarchyElement.Parent.Parent.Tag as ElementController;
-                        if (parent != null && parent.dr["OBJECT_FORMAT_ID"] != null && System.Convert.ToDecimal(parent.dr["OBJECT_FORMAT_ID"]) == this.Id)
+                        if (parent != null && parent.dr["OBJECT_FORMAT_ID"] != DBNull.Value && System.Convert.ToDecimal(parent.dr["OBJECT_FORMAT_ID"]) == this.Id)
                         {
                             MessageBox.Show("Get latest version of parent object after format check-in", "Attention");
                         }

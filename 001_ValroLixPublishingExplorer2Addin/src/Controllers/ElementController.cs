@@ -1050,7 +1050,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 opFormatHistory = StandartOperations.OpenFormatHistory;
             }
             standartOpertaions |= (
-                    BrowsablePresentation.AllowPreview ? StandartOperations.Preview : StandartOperations.None
+                    (BrowsablePresentation.AllowPreview ? StandartOperations.Preview : StandartOperations.None)
                     | (!BrowsablePresentation.DataTableName.Contains("_Object") ? StandartOperations.CreateLike : StandartOperations.None)
                     | StandartOperations.Assemble
                     | opArticles
@@ -1556,8 +1556,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             
             // The open state is read before deletion, so the same editors can be reopened
             // afterwards.
-            bool isCodebehindOpened = exCodebehind.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
-            bool isPresentationOpened = exPresentation.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
+            // A format without a .NET language has no files.
+            bool isCodebehindOpened = exCodebehind != null && exCodebehind.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
+            bool isPresentationOpened = exPresentation != null && exPresentation.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
 
             if (withCacheSaving)
             {
@@ -1573,9 +1574,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 }
                 else
                 {
-                    exCodebehindController = hierarchyElement.Nodes["Code Behind"].
+                    exCodebehindController = hierarchyElement.Nodes["Code Behind"]?.
                         Tag as FormatController;
-                    exPresentationController = hierarchyElement.Nodes["Presentation"].
+                    exPresentationController = hierarchyElement.Nodes["Presentation"]?.
                         Tag as FormatController;
                 }
 

@@ -478,6 +478,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
       this.txtDynamicContentVariable.Name = "txtDynamicContentVariable";
       this.txtDynamicContentVariable.Size = new System.Drawing.Size(244, 20);
       this.txtDynamicContentVariable.TabIndex = 6;
+      this.txtDynamicContentVariable.TextChanged += new System.EventHandler(this.ObjectParametersDataChanged);
       // 
       // cbAllowDynamicContentChange
       // 
@@ -1077,12 +1078,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     }
     
     /// <summary>
-    /// Clears both stored levels and then reapplies the fallback selections.
+    /// Shows the stored levels again; the row gets the levels only from EndSuccessEdit, which
+    /// stores null for the disabled level combos of "return all".
     /// </summary>
     private void rbReturnAll_CheckedChanged(object sender, EventArgs e)
     {
-      ObjectParametersRow["START_LEVEL"] = DBNull.Value;
-      ObjectParametersRow["END_LEVEL"] = DBNull.Value;
       FillSecurityLevelValues();
     }
 
