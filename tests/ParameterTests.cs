@@ -68,6 +68,16 @@ namespace PublishingExplorer.Tests
 
                     EditParameters(newsList, dialog =>
                     {
+                        Answers.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbUseDefaultValues").Checked = true;
+                        DataView values = (DataView)Answers.All(dialog).OfType<DataGridView>().First(c => c.Name == "dgvDefaultValues").DataSource;
+                        values.Cast<DataRowView>().First(v => (string)v["VARIABLE_NAME"] == "PageSize")["VARIABLE_VALUE"] = "20";
+                        Answers.Click(dialog, "OK");
+                    });
+                    Assert.Single(data.Tables["OBJECT_VALUES"].Select("OBJECT_ID = 2 AND VARIABLE_NAME = 'PageSize' AND VARIABLE_VALUE = '20'"));
+                    Assert.Equal(1m, Host.Controller(newsList).BrowsablePresentation.Row["USE_DEFAULT_VALUES"]);
+
+                    EditParameters(newsList, dialog =>
+                    {
                         ListView statuses = Answers.All(dialog).OfType<ListView>().First(c => c.Name == "listStatus");
                         statuses.Items.Cast<ListViewItem>().First(i => !i.Checked).Checked = true;
                         Answers.Click(dialog, "OK");

@@ -925,10 +925,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
       SetEnableGroupBox(gbDefaultValues, cbUseDefaultValues.Checked);
       if (cbUseDefaultValues.Checked)
       {
-        this.dgvDefaultValues.DataSource = objectValues.DefaultView;
-        this.dgvDefaultValues.DataError += new DataGridViewDataErrorEventHandler(this.dgvDefaultValues_DataError);
+        // The columns are bound before the data comes, as Mono's grid fills only bound columns.
         this.columnName.DataPropertyName = "VARIABLE_NAME";
         this.columnValue.DataPropertyName = "VARIABLE_VALUE";
+        this.dgvDefaultValues.DataSource = objectValues.DefaultView;
+        this.dgvDefaultValues.DataError += new DataGridViewDataErrorEventHandler(this.dgvDefaultValues_DataError);
       }
       else
       {
