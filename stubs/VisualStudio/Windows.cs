@@ -54,8 +54,10 @@ namespace VisualStudio
                 }
                 else
                 {
-                    // Mono's tab control fails when its last page goes while it is shown.
+                    // Mono's tab control fails when its last page goes while it is shown, and paints
+                    // a page that is gone when the selected page was the last of several.
                     if (area.TabCount == 1 && Visible) area.Visible = false;
+                    else if (area.SelectedTab == Page) area.SelectedIndex = area.SelectedIndex == 0 ? 1 : area.SelectedIndex - 1;
                     area.TabPages.Remove(Page);
                 }
                 host.Arranging = false;

@@ -214,8 +214,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
             }
 
             DialogResult dialogResult = DialogResult.No;
-            // Unlike pages, Cancel here does not stop the assembly; it proceeds exactly as with
-            // No.
+            // No assembles without checking in; Cancel assembles nothing.
             if (hasChanges)
             {
                 dialogResult = DoCheckinBeforeAssemble();
@@ -228,7 +227,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
                     }
                 }                
             }
-            AssembleObjects();           
+            if (dialogResult == DialogResult.Cancel)
+            {
+                CompleteAssemble();
+            }
+            else
+            {
+                AssembleObjects();
+            }
         }
 
         public static void Assemble(ProgressWebService.ProgressClient qpWebService, DataTable objectsDataTable)

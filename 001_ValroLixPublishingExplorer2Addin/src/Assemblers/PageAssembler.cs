@@ -206,8 +206,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
             {
                 result = PageAssembler.DoCheckinBeforeAssemble();
 
-                // Yes checks everything in before building, and No builds without checking in.
-                // Cancel does not abort either, so assembly still runs.
+                // Yes checks everything in before building, No builds without checking in, and
+                // Cancel builds nothing.
                 if (result == DialogResult.Yes)
                 {
                     AddinManager.Instance.ControlEnabled = false;
@@ -218,7 +218,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
                     dataChanged = false;
                 }
             }
-            AssemblePages();
+            if (result == DialogResult.Cancel)
+                this.CompleteAssemble();
+            else
+                AssemblePages();
         }
 
         public static void Assemble(ProgressClient qpWebService, DataTable pagesDataTable)

@@ -242,7 +242,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
             }
 
             // No check-in is attempted without changes. When the prompt is shown, only Yes checks
-            // items in; any other answer leaves them locked and assembly still proceeds.
+            // items in; No leaves them locked and assembly still proceeds, Cancel assembles nothing.
             DialogResult result = DialogResult.No;
             if (doCheckin)
             {
@@ -260,7 +260,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
                     doCheckin = false;
                 }
             }
-            AssembleTemplates();
+            if (result == DialogResult.Cancel)
+                CompleteAssemble();
+            else
+                AssembleTemplates();
         }
 
         /// <summary>

@@ -267,8 +267,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 				i++;
 			}
 
-			// Cancel is not treated differently from No. In both cases the items stay locked and
-			// assembly continues.
+			// No leaves the items locked and assembly continues; Cancel assembles nothing.
 			DialogResult result = DialogResult.No;
 			if (showMsg)
 			{
@@ -291,7 +290,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 				}
 			}
 
-			AssembleTemplates();
+			if (result == DialogResult.Cancel)
+				CompleteAssemble();
+			else
+				AssembleTemplates();
 		}
 
 		public static void Assemble(ProgressClient qpWebService, DataTable templatesDataTable, DataTable pagesDataTable)

@@ -413,7 +413,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             else
             return StandartOperations.Open | StandartOperations.GetLatestVersion |
 				StandartOperations.Checkin | StandartOperations.Checkout |
-				StandartOperations.CheckoutRecursive | StandartOperations.UndoCheckout;
+				StandartOperations.CheckoutRecursive | StandartOperations.UndoCheckout | StandartOperations.Assemble;
 		}
 
 		public StandartOperations AllowGroupStandartOperation()

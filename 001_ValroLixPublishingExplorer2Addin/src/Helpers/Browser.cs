@@ -11,6 +11,22 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 	internal static class Browser
 	{
 		/// <summary>
+		/// Hands the URL to the browser. Mono finds the desktop's launcher for a URL but does not
+		/// start it, so there the launcher (xdg-open) is started as a program.
+		/// </summary>
+		private static void Start(string url)
+		{
+			try
+			{
+				Process.Start(url);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				Process.Start("xdg-open", url);
+			}
+		}
+
+		/// <summary>
 		/// Opens info about selected element in backend
 		/// </summary>
 		public static void OpenElementInBackend()
@@ -23,7 +39,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                     string res = controller.GetElementInfoPageLocation();
                     if (!string.IsNullOrEmpty(res))
                     {
-                        Process.Start(res);
+                        Start(res);
                     }
                 }
             }
@@ -41,7 +57,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 					string res = controller.GetArticleListPageLocation();
 					if (!string.IsNullOrEmpty(res))
 					{
-						Process.Start(res);
+						Start(res);
                         return;
 					}
                     // Shown only when a controller exists but gave no location.
@@ -71,7 +87,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                 }
                 else
                 {
-                    Process.Start(string.Format(@"http://{0}{1}", webSite, virtualRoot));
+                    Start(string.Format(@"http://{0}{1}", webSite, virtualRoot));
                 }
             }
             return error;
@@ -114,7 +130,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                     string res = controller.GetOpenFormatHistoryPageLocation();
                     if (!string.IsNullOrEmpty(res))
                     {
-                        Process.Start(res);
+                        Start(res);
                     }
                 }
             }
