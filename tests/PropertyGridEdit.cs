@@ -26,8 +26,17 @@ namespace PublishingExplorer.Tests
             this.answer = answer;
         }
 
+        /// <remarks>
+        /// Runs on the <see cref="Ui"/> thread: Mono posts every asynchronous completion to the
+        /// thread whose control came first, so no window may be made on a test's own thread.
+        /// </remarks>
         public static void Edit(object component, string propertyName, Action<Control> answer)
         {
+            if (!Ui.OnThread)
+            {
+                Ui.Run(() => Edit(component, propertyName, answer));
+                return;
+            }
             PropertyGridEdit edit = new PropertyGridEdit(component, propertyName, answer);
             UITypeEditor editor = (UITypeEditor)edit.property.GetEditor(typeof(UITypeEditor));
             object oldValue = edit.property.GetValue(component);

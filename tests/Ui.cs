@@ -37,6 +37,12 @@ namespace PublishingExplorer.Tests
         /// <summary>The answers of the running test; without them every dialog is unexpected.</summary>
         internal static Answers Current;
 
+        /// <summary>True on the UI thread.</summary>
+        public static bool OnThread
+        {
+            get { return !anchor.InvokeRequired; }
+        }
+
         public static void Run(Action action)
         {
             Exception error = null;
