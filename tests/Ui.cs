@@ -64,8 +64,7 @@ namespace PublishingExplorer.Tests
         /// <summary>Holds a modifier key (xdotool's name, e.g. "ctrl") over the control while the action runs.</summary>
         public static void HoldKey(Control over, string key, Action action)
         {
-            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
-            Xdotool("mousemove " + center.X + " " + center.Y);
+            MoveOver(over);
             Xdotool("keydown " + key);
             try
             {
@@ -80,8 +79,7 @@ namespace PublishingExplorer.Tests
         /// <summary>Types the text with the keyboard into the control under the mouse.</summary>
         public static void Type(Control over, string text)
         {
-            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
-            Xdotool("mousemove " + center.X + " " + center.Y);
+            MoveOver(over);
             over.Focus();
             Xdotool("type --delay 50 " + text);
         }
@@ -89,10 +87,15 @@ namespace PublishingExplorer.Tests
         /// <summary>Presses a key (xdotool's name, e.g. "Delete") in the control under the mouse.</summary>
         public static void Press(Control over, string key)
         {
-            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
-            Xdotool("mousemove " + center.X + " " + center.Y);
+            MoveOver(over);
             over.Focus();
             Xdotool("key " + key);
+        }
+
+        static void MoveOver(Control over)
+        {
+            System.Drawing.Point center = over.PointToScreen(new System.Drawing.Point(over.Width / 2, over.Height / 2));
+            Xdotool("mousemove " + center.X + " " + center.Y);
         }
 
         static void Xdotool(string arguments)
