@@ -34,10 +34,10 @@ namespace PublishingExplorer.Tests
         }
 
         /// <summary>Opens the "Object Parameters" property of the node in the Properties window.</summary>
-        static void EditParameters(string[] node, System.Action<Control> answer)
+        static void EditParameters(string[] node, System.Action<Form> answer)
         {
             Host.Select(Host.Node(node));
-            PropertyGridEdit.Edit(Host.Vs.PropertyGrid.SelectedObject, "Object_Parameters", answer);
+            PropertyGridEdit.EditRow("Object Parameters", answer);
         }
 
         [Fact]
@@ -126,7 +126,7 @@ namespace PublishingExplorer.Tests
 
                     CheckOut(site, false);
                     Host.Select(Host.Node(site));
-                    PropertyGridEdit.Edit(Host.Vs.PropertyGrid.SelectedObject, "OnScreen_Assembling_Parameters", dialog =>
+                    PropertyGridEdit.EditRow("OnScreen Assembling Parameters", dialog =>
                     {
                         PropertyGridEdit.Find<RadioButton>(dialog, "rbObjectBorderAlways").Checked = true;
                         Answers.Click(dialog, "OK");

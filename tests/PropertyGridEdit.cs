@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing.Design;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -43,6 +44,25 @@ namespace PublishingExplorer.Tests
             object newValue = editor.EditValue(edit, edit, oldValue);
             if (!edit.property.IsReadOnly && !Equals(oldValue, newValue))
                 edit.property.SetValue(component, newValue);
+        }
+
+        /// <summary>
+        /// Selects the row named <paramref name="label"/> in the host's Properties window and clicks
+        /// its "..." button, as the user does; the dialog that opens gets the answer.
+        /// </summary>
+        public static void EditRow(string label, Action<Form> answer)
+        {
+            PropertyGrid grid = Host.Vs.PropertyGrid;
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            GridItem row = root.GridItems.Cast<GridItem>().SelectMany(item => new[] { item }.Concat(item.GridItems.Cast<GridItem>()))
+                .FirstOrDefault(item => item.GridItemType == GridItemType.Property && item.Label == label);
+            if (row == null)
+                throw new InvalidOperationException("No row " + label + " in the Properties window");
+            row.Select();
+            Button dots = Answers.All(grid).OfType<Button>().First(b => b.Visible && b.TabIndex == 1);
+            new Answers().Then("", answer).While(dots.PerformClick);
         }
 
         /// <summary>Presses a key in a control as the user would.</summary>

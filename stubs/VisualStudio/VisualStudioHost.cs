@@ -48,7 +48,7 @@ namespace VisualStudio
         public readonly TabControl ToolArea = new TabControl { Dock = DockStyle.Left, Width = 380 };
         public readonly TabControl PropertiesArea = new TabControl { Dock = DockStyle.Right, Width = 320 };
         public readonly TabControl EditorArea = new TabControl { Dock = DockStyle.Fill };
-        public readonly PropertyGrid PropertyGrid = new PropertyGrid();
+        public readonly PropertyGrid PropertyGrid = new PropertiesGrid();
         public readonly ListBox SolutionList = new ListBox();
         /// <summary>Every window: tool windows (shown or hidden), editors and browser views.</summary>
         public readonly List<Pane> Panes = new List<Pane>();

@@ -1,8 +1,10 @@
 // The plain stand-in of Visual Studio (the host program), not a rebuild of it: its windows. A window is a
 // tab page in one of the main window's areas (tool windows left, Properties right, editors in the middle).
 using System;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.PropertyGridInternal;
 using EnvDTE;
 using EnvDTE80;
 using static VisualStudio.StandIn;
@@ -101,6 +103,24 @@ namespace VisualStudio
         public void Attach(IntPtr lWindowHandle) => throw NI;
         public void Close(vsSaveChanges SaveChanges) => throw NI;
         public void SetTabPicture(object Picture) => throw NI;
+    }
+
+    /// <summary>
+    /// The Properties window's grid. Mono's categorized layout takes a row whose name equals its
+    /// category for that category and loses it (the alphabetical view, laid out again from the
+    /// categorized one, then lacks it too); Visual Studio shows such a row under its category.
+    /// Here that category's name gets a trailing space, so the row stays.
+    /// </summary>
+    public class PropertiesGrid : PropertyGrid
+    {
+        protected override Type DefaultTabType => typeof(Tab);
+
+        public class Tab : PropertiesTab
+        {
+            public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object component, Attribute[] attributes) =>
+                new PropertyDescriptorCollection(base.GetProperties(context, component, attributes).Cast<PropertyDescriptor>()
+                    .Select(p => p.Category == p.DisplayName ? TypeDescriptor.CreateProperty(p.ComponentType, p, new CategoryAttribute(p.Category + " ")) : p).ToArray());
+        }
     }
 
     /// <summary>DTE.Windows.</summary>
