@@ -148,18 +148,18 @@ namespace PublishingExplorer.Tests
                 Host.Open();
                 Host.NewConnection("ExitA", false);
                 Host.NewConnection("ExitB");
-                string[] template = { "ExitB", "Sites", "Main Site", "Templates", "Print Template" };
+                string[] template = { "ExitB", "Sites", "Main Site", "Templates", "Main Template" };
                 Host.Select(Host.Node(template));
                 new Answers().Then("Check out", "OK").While(() => Host.Button("Check out"));
                 Host.DoubleClick(Host.Node(template.Concat(new[] { "Template Body", "Presentation" }).ToArray()));
                 VisualStudio.Editor editor = Host.Vs.ActiveEditor;
-                editor.Box.Text = editor.Box.Text.Replace("Print Template</div>", "Print Template, edited</div>");
+                editor.Box.Text = editor.Box.Text.Replace("Main Template</div>", "Main Template, edited</div>");
 
                 new Answers().Then("Save changed files", "Yes").While(() => Host.Button("Exit addin"));
                 Assert.False(Host.ToolWindow.Visible);
                 Assert.True(Host.Vs.SolutionExplorer.Visible);
                 Assert.False(Directory.Exists(Folder("ExitA")));
-                Assert.Contains("Print Template, edited", File.ReadAllText(Path.Combine(Folder("ExitB"), "ExitB.xml")));
+                Assert.Contains("Main Template, edited", File.ReadAllText(Path.Combine(Folder("ExitB"), "ExitB.xml")));
 
                 Host.Open();
                 Host.Load("ExitB");

@@ -1831,10 +1831,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT_FORMAT:
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
 
-                        if (!ProjectItemPresentation.Saved)
+                        if (ProjectItemPresentation != null && !ProjectItemPresentation.Saved)
                             changedSourceFilesPaths.Add(ProjectItemPresentation.Document);
 
-                        if (!ProjectItemCodeBehind.Saved)
+                        if (ProjectItemCodeBehind != null && !ProjectItemCodeBehind.Saved)
                             changedSourceFilesPaths.Add(ProjectItemCodeBehind.Document);
 
                         break;
@@ -1864,10 +1864,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 if (formatElementController != null)
                 {
-                    if (!formatElementController.ProjectItemPresentation.Saved)
+                    // A format without a .NET language has no files.
+                    if (formatElementController.ProjectItemPresentation != null && !formatElementController.ProjectItemPresentation.Saved)
                         changedSourceFilesPaths.Add(formatElementController.ProjectItemPresentation.Document);
 
-                    if (!formatElementController.ProjectItemCodeBehind.Saved)
+                    if (formatElementController.ProjectItemCodeBehind != null && !formatElementController.ProjectItemCodeBehind.Saved)
                         changedSourceFilesPaths.Add(formatElementController.ProjectItemCodeBehind.Document);
                 }
             }
