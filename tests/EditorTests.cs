@@ -90,8 +90,9 @@ namespace PublishingExplorer.Tests
                     print.Box.Text = print.Box.Text.Replace("saved", "started");
                     new Answers().Then("Save changed files", "Yes").While(() => Host.Vs.ExecuteCommand("Debug.Start"));
                     Assert.True(print.Saved);
-                    string webConfig = Path.Combine(Settings.Default.CommonAddinPath, "Save1", "Sites", "Site1", "web.config");
-                    Assert.Contains("InternalExpirationTime", File.ReadAllText(webConfig));
+                    string site = Path.Combine(Settings.Default.CommonAddinPath, "Save1", "Sites", "Site1");
+                    Assert.Contains("InternalExpirationTime", File.ReadAllText(Path.Combine(site, "Web.config")));
+                    Assert.Single(Directory.GetFiles(site, "*.config"));
                 }
                 finally
                 {

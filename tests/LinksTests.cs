@@ -201,8 +201,16 @@ namespace PublishingExplorer.Tests
                 {
                     Assert.True(Host.Menu(Host.Node("Config1", "Sites", "Shop Site"), "Open web.config"));
                     Editor editor = Host.Vs.ActiveEditor;
-                    Assert.Equal(Path.Combine(SiteFolder("Config1", 2), "web.config"), editor.FullName.Replace('\\', '/'));
+                    string webConfig = Path.Combine(SiteFolder("Config1", 2), "Web.config");
+                    Assert.Equal(webConfig, editor.FullName.Replace('\\', '/'));
                     Assert.Contains("<configuration", editor.Box.Text);
+
+                    // Typed and saved into the site's one web.config; the add-in has no node of it to refresh.
+                    editor.Box.Select(editor.Box.TextLength, 0);
+                    Ui.Type(editor.Box, "xy");
+                    new Answers().Then("Cache refresh error", "OK").While(() => Host.Vs.ExecuteCommand("File.SaveSelectedItems"));
+                    Assert.EndsWith("xy", File.ReadAllText(webConfig));
+                    Assert.Single(Directory.GetFiles(SiteFolder("Config1", 2), "*.config"));
                 }
                 finally
                 {

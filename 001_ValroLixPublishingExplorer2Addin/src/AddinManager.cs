@@ -922,7 +922,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
             try
             {
                 EnvDTE.Project project = SiteController.GetSiteController(siteNode).GetProject();
-                string webConfigPath = Path.Combine(Path.GetDirectoryName(project.FullName), "web.config");
+                string webConfigPath = Path.Combine(Path.GetDirectoryName(project.FullName), "Web.config");
 
                 ProjectItem projectItem = project.ProjectItems.AddFromFile(webConfigPath);
                 projectItem.Open("{00000000-0000-0000-0000-000000000000}");
@@ -939,7 +939,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
             try
             {
                 EnvDTE.Project project = ((object[])dte.ActiveSolutionProjects)[0] as EnvDTE.Project;
-                string webConfigPath = Path.Combine(Path.GetDirectoryName(project.FullName), "web.config");
+                string webConfigPath = Path.Combine(Path.GetDirectoryName(project.FullName), "Web.config");
 
                 XmlDocument xml = new XmlDocument();
                 xml.Load(webConfigPath);
