@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
+using ValroLix.PublishingExplorer2.AddinController.Properties;
 using ValroLix.PublishingExplorer2.AddinController.QPWebService;
 using Xunit;
 
@@ -46,7 +47,11 @@ namespace PublishingExplorer.Tests
                 Host.NewConnection("Create1");
                 try
                 {
-                    Create(new[] { "Create1", "Sites", "Main Site", "Templates" }, "Adding new template", form => Fill(form, "txtTemplateName", "Landing Template"));
+                    Create(new[] { "Create1", "Sites", "Main Site", "Templates" }, "Adding new template", form =>
+                    {
+                        Answers.All(form).OfType<CheckBox>().First(c => c.Name == "cbUseSeparateFolder").Checked = true;
+                        Fill(form, "txtTemplateName", "Landing Template", "txtFolderName", "landing");
+                    });
                     Assert.Equal(LockedState.Locked, Host.Controller(Path("Landing Template")).Locked);
 
                     Create(Path("Landing Template", "Template Pages"), "Adding new page", form => Fill(form, "txtPageName", "Landing", "txtFilename", "landing.aspx"));
@@ -110,6 +115,8 @@ namespace PublishingExplorer.Tests
                     new Answers().Then("remove the element(s)", "OK").While(() => Host.Menu(Host.Node(Path("Landing Template")), "Delete"));
                     Assert.Null(Host.Node(Path()).Nodes["Landing Template"]);
                     Assert.False(File.Exists(templateFile));
+                    string site1 = System.IO.Path.Combine(Settings.Default.CommonAddinPath, "Create1", "Sites", "Site1");
+                    Assert.Empty(Directory.GetFileSystemEntries(site1, "*anding*", SearchOption.AllDirectories));
                     Assert.Equal(0, Host.Backend("editor").GetAllHierarchy().Tables["Templates"].Select("TEMPLATE_NAME = 'Landing Template'").Length);
                 }
                 finally

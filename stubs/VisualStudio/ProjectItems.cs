@@ -81,12 +81,20 @@ namespace VisualStudio
         public bool get_IsOpen(string ViewKind = Constants.vsViewKindAny) => Document != null;
         public Window Open(string ViewKind = Constants.vsViewKindPrimary) => host.Open(path, this).Pane;
 
-        /// <summary>Removes the item from the project and from disk (its editor is closed).</summary>
+        /// <summary>
+        /// Removes the item from the project and from disk (its editor is closed), with the files that
+        /// Visual Studio nests under it as its dependents ("x.aspx.cs" under "x.aspx").
+        /// </summary>
         public void Delete()
         {
             host.FindEditor(path)?.Close(vsSaveChanges.vsSaveChangesNo);
             if (IsFolder) Directory.Delete(Disk(path), true);
-            else File.Delete(Disk(path));
+            else
+            {
+                foreach (var dependent in Directory.GetFiles(Path.GetDirectoryName(Disk(path))).Where(f => Path.GetFileName(f).StartsWith(Name + ".")))
+                    new FileItem(host, site, dependent).Delete();
+                File.Delete(Disk(path));
+            }
         }
 
         // Members the add-in does not call:

@@ -1113,10 +1113,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 if (WebService.DeleteElement(HierarchyElementName, Id, out needDownload))
                 {
-                    // The local data branch is removed first, then the files and tree node.
-                    DataTraverser.RemoveBranch(dr);
-
+                    // The files and tree node go first, while Delete still reads the row (the
+                    // personal folder), then the local data branch.
                     this.Delete();
+
+                    DataTraverser.RemoveBranch(dr);
 
                     if (needDownload)
                         MessageBox.Show("Get latest version (recursive) of parent element", "Get latest version",
