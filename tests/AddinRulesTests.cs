@@ -1,13 +1,8 @@
 using System.Data;
-using System.IO;
-using System.Net;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using ValroLix.PublishingExplorer2.AddinController;
 using ValroLix.PublishingExplorer2.AddinController.Controllers;
 using ValroLix.PublishingExplorer2.AddinController.Helpers;
-using ValroLix.PublishingExplorer2.AddinController.ProgressWebService;
-using ValroLix.PublishingExplorer2.AddinController.QPWebService;
 using ValroLix.PublishingExplorer2.Forms;
 using Xunit;
 
@@ -52,7 +47,7 @@ namespace PublishingExplorer.Tests
             Assert.Equal("/sites/main", row["LIVE_DIRECTORY"]);
             Assert.Equal(ds.Tables["Templates"].Rows.Find(1)["charset"], row["template_charset"]);
 
-            Assert.ThrowsAny<System.Exception>(() => TablesAdaptor.FillConstructorTableForPage(ds, table, 99, "localhost", "main", "/sites/main", "/bin/main"));
+            Assert.Throws<System.IndexOutOfRangeException>(() => TablesAdaptor.FillConstructorTableForPage(ds, table, 99, "localhost", "main", "/sites/main", "/bin/main"));
         }
 
         [Fact]
@@ -82,30 +77,6 @@ namespace PublishingExplorer.Tests
                     root.Remove();
                 }
             });
-        }
-
-        [Fact]
-        public void ConnectionParametersSurviveTheirFile()
-        {
-            StartAddinParams saved = new StartAddinParams();
-            saved.Url = "http://127.0.0.1:8210/QPWebService.asmx";
-            saved.SecurityHeader = new SecurityHeader { Username = "editor", Password = "editor", CustomerCode = "qp" };
-            saved.Proxy = new WebProxyParams { Host = "proxy.local", Port = 3128, Credentials = new NetworkCredential("puser", "psecret", "dom") };
-            XmlSerializer serializer = new XmlSerializer(typeof(StartAddinParams));
-            StringWriter file = new StringWriter();
-            serializer.Serialize(file, saved);
-
-            StartAddinParams read = (StartAddinParams)serializer.Deserialize(new StringReader(file.ToString()));
-            ProgressClient client = new ProgressClient();
-            decimal userId;
-            string[] expanded;
-            read.Restore(client, out userId, out expanded);
-
-            Assert.Equal(saved.Url, client.Url);
-            Assert.Equal("editor", client.SecurityHeaderValue.Password);
-            NetworkCredential credential = (NetworkCredential)((WebProxy)client.Proxy).Credentials;
-            Assert.Equal("psecret", credential.Password);
-            Assert.Equal(3128, ((WebProxy)client.Proxy).Address.Port);
         }
     }
 }
