@@ -18,21 +18,27 @@ namespace PublishingExplorer.Tests
         {
             Ui.Run(() =>
             {
-                ProgressBar progressBar = new ProgressBar();
+                WatchedProgressBar progressBar = new WatchedProgressBar();
                 ProgressClient client = new ProgressClient();
                 client.Progress = new Progress(progressBar);
                 client.Url = Host.BackendUrl;
                 client.SecurityHeaderValue = new SecurityHeader { Username = "editor", Password = "editor", CustomerCode = "qp" };
-                int progress = 0;
-                using (Timer sampler = new Timer { Interval = 1 })
-                {
-                    sampler.Tick += delegate { progress = Math.Max(progress, progressBar.Value); };
-                    sampler.Start();
-                    Assert.NotNull(client.GetAllHierarchy());
-                }
-                Assert.True(progress > 0);
+                Assert.NotNull(client.GetAllHierarchy());
+                Assert.True(progressBar.Highest > 0);
                 Assert.Equal(0, progressBar.Value);
             });
+        }
+
+        /// <summary>Keeps the highest value the bar showed: Mono's bar refreshes on every change of its value.</summary>
+        class WatchedProgressBar : ProgressBar
+        {
+            public int Highest;
+
+            public override void Refresh()
+            {
+                Highest = Math.Max(Highest, Value);
+                base.Refresh();
+            }
         }
 
         static string Folder(string connection)
