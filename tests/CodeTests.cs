@@ -89,6 +89,10 @@ namespace PublishingExplorer.Tests
                     string[] newsList = At("Template Objects", "News List");
                     string[] title = newsList.Concat(new[] { "Template Object Fields", "Title" }).ToArray();
 
+                    // With no document open the drop is refused, and the host's UI is left as it was.
+                    AddinManager.DoDrop(Host.Node(header));
+                    Assert.False(Host.Vs.SuppressUI);
+
                     // Not checked out, and the check-out that is offered declined: the drop is undone.
                     Host.DoubleClick(Host.Node(At("Template Body", "Presentation")));
                     Editor template = Host.Vs.ActiveEditor;

@@ -33,6 +33,10 @@ namespace PublishingExplorer.Tests
                 Host.NewConnection("Edit1");
                 try
                 {
+                    // A paste with no document open (in the tree) leaves the host's UI as it was.
+                    Host.Vs.ExecuteCommand("Edit.Paste");
+                    Assert.False(Host.Vs.SuppressUI);
+
                     string[] presentation = At("Edit1", "Template Body", "Presentation");
                     Host.DoubleClick(Host.Node(presentation));
                     Editor editor = Host.Vs.ActiveEditor;
@@ -44,6 +48,16 @@ namespace PublishingExplorer.Tests
                     Assert.Equal(LockedState.Locked, Host.Controller(At("Edit1")).Locked);
                     string file = ((FormatController)Host.Node(presentation).Tag).ProjectItemPath;
                     Assert.Equal((FileAttributes)0, File.GetAttributes(file) & FileAttributes.ReadOnly);
+
+                    // A key whose file cannot be read (the file is gone) leaves later keys working.
+                    editor = Host.Vs.ActiveEditor;
+                    File.Move(file, file + ".away");
+                    Ui.Type(editor.Box, "y");
+                    File.Move(file + ".away", file);
+                    string typed = editor.Box.Text;
+                    Ui.Type(editor.Box, "z");
+                    Assert.Equal(typed.Length + 1, editor.Box.Text.Length);
+                    new Answers().Then("unsaved changes", "No").While(() => Host.Vs.CloseByUser(editor));
 
                     // A paste into a file left writable is put back after the check-out.
                     UndoCheckOutOnBackend();

@@ -57,6 +57,19 @@ namespace PublishingExplorer.Tests
                     Create(Path("Landing Template", "Template Pages"), "Adding new page", form => Fill(form, "txtPageName", "Landing", "txtFilename", "landing.aspx"));
                     Assert.NotNull(Host.Node(Path("Landing Template", "Template Pages", "Landing")));
 
+                    // Overriding needs a template object to override: with none, OK keeps the dialog open.
+                    new Answers()
+                        .Then("Adding new object", form =>
+                        {
+                            Answers.All(form).OfType<CheckBox>().First(c => c.Name == "cbOverrideParent").Checked = true;
+                            Select(form, "comboObjectType", 1m);
+                            Answers.Click(form, "OK");
+                            Answers.Click(form, "Cancel");
+                        })
+                        .Then("Some fields are not filled out", "OK")
+                        .While(() => Host.CreateNew(Host.Node(Path("Landing Template", "Template Pages", "Landing", "Page Objects"))));
+                    Assert.Empty(Host.Node(Path("Landing Template", "Template Pages", "Landing", "Page Objects")).Nodes);
+
                     Create(Path("Landing Template", "Template Objects"), "Adding new object", form =>
                     {
                         Fill(form, "txtObjectName", "Latest News");
@@ -146,6 +159,7 @@ namespace PublishingExplorer.Tests
                     Assert.Equal("Copy_of_Print Template", copiedName);
                     TreeNode copy = Host.Node(templates.Concat(new[] { "Copy_of_Print Template" }).ToArray());
                     Assert.Equal("print", Host.Controller(templates.Concat(new[] { "Copy_of_Print Template" }).ToArray()).BrowsablePresentation.Row["TEMPLATE_FOLDER"]);
+                    Assert.Equal(false, Host.Controller(templates.Concat(new[] { "Copy_of_Print Template" }).ToArray()).BrowsablePresentation.Row["ENABLE_VIEWSTATE"]);
                     new Answers().Then("remove the element(s)", "OK").While(() => Host.Menu(copy, "Delete"));
 
                     string[] home = templates.Concat(new[] { "Main Template", "Template Pages", "Home", "Page Objects" }).ToArray();

@@ -66,6 +66,15 @@ namespace PublishingExplorer.Tests
                     });
                     Assert.Equal("news_content_2", container["DYNAMIC_CONTENT_VARIABLE"]);
 
+                    // The count of articles to show must be a positive integer.
+                    EditParameters(newsList, dialog =>
+                    {
+                        Answers.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbShowAll").Checked = false;
+                        Host.Text(dialog, "txtCount", "ten");
+                        new Answers().Then(dialog.Text, open => { }).Then("Count must be a positive integer", "OK").While(() => Answers.Click(dialog, "OK"));
+                        Answers.Click(dialog, "Cancel");
+                    });
+
                     EditParameters(newsList, dialog =>
                     {
                         Answers.All(dialog).OfType<CheckBox>().First(c => c.Name == "cbUseDefaultValues").Checked = true;

@@ -133,6 +133,11 @@ namespace PublishingExplorer.Tests
                     // container's parameters can be edited at once.
                     new Answers().Then("", form => Answers.Click(form, "OK")).While(() => Pick(footer, "OBJECT_TYPE_ID", "2"));
                     Assert.Equal(2m, Host.Backend("editor").GetAllHierarchy().Tables["Template_Objects"].Rows.Find(10m)["OBJECT_TYPE_ID"]);
+
+                    // Cancelling a move to a form keeps the type and the container's parameters.
+                    new Answers().Then("", form => Answers.Click(form, "Cancel")).While(() => Pick(footer, "OBJECT_TYPE_ID", "9"));
+                    Assert.Equal(2m, Host.Controller(footer).BrowsablePresentation.Row["OBJECT_TYPE_ID"]);
+                    Assert.NotNull(Host.Controller(footer).BrowsablePresentation.DataSet.Tables["CONTAINER"].Rows.Find(10m));
                     Host.Select(Host.Node(footer));
                     PropertyGridEdit.Edit(Host.Vs.PropertyGrid.SelectedObject, "Object_Parameters", dialog =>
                     {

@@ -633,8 +633,8 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             if (tableAcceptObjects.Rows.Count == 0) {
                 return;
             }
-            // The site-filtered templates serve only as this emptiness check. The lookup in the
-            // loop below searches the full template table.
+            // Only objects of this site's templates are taken: the lookup in the loop below
+            // searches the site-filtered templates.
             FillTableCompletely(tableCacheTemplates, tableAcceptPageTemplates, string.Format("{0} = {1}", SqlHelper.column_SiteId, siteId));
             if (tableAcceptPageTemplates.Rows.Count == 0) {
                 return;
@@ -643,7 +643,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             foreach (DataRow row in tableAcceptObjects.Rows) {
                 DataRow[] objectsFormatsRows = tableCacheObjectFormats.Select(string.Format("object_id = {0}", row[SqlHelper.column_ObjectId]));
                 if (objectsFormatsRows.Length != 0) {
-                    DataRow[] templatesRows = tableCacheTemplates.Select(string.Format("{0} = {1}", SqlHelper.column_PageTemplateId, row[SqlHelper.column_PageTemplateId]));
+                    DataRow[] templatesRows = tableAcceptPageTemplates.Select(string.Format("{0} = {1}", SqlHelper.column_PageTemplateId, row[SqlHelper.column_PageTemplateId]));
                     if (templatesRows.Length != 0) {
                         foreach (DataRow itmRow in objectsFormatsRows) {
                             // There are twelve positional values per row. Only the first matching

@@ -113,8 +113,8 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 
 		/// <summary>
 		/// Walks parent relations depth first and returns the first ancestor from the "Sites"
-		/// table, or null. A null parent row from a relation is passed on to the recursive call,
-		/// which returns null for it, so the walk goes on to the next relation.
+		/// table, or null. A relation with no parent row (e.g. a null key) gives null to the
+		/// recursive call, which returns null for it, so the walk goes on to the next relation.
 		/// </summary>
 		public static DataRow GetSiteRow(DataRow dr)
 		{
@@ -124,7 +124,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				foreach (DataRelation rel in dr.Table.ParentRelations)
 				{
 					DataRow parentRow = dr.GetParentRow(rel);
-					if (parentRow.Table.TableName == "Sites")
+					if (parentRow != null && parentRow.Table.TableName == "Sites")
 						retVal = parentRow;
 					else
 						retVal = GetSiteRow(parentRow);

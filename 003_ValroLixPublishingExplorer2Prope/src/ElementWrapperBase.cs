@@ -95,6 +95,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 			if (row!=null)
 			{
 				bool checkPresence = false;
+				DataRow oldParametersRow = null;
 				// Rows.Find below needs a primary key on CONTAINER and CONTENT_FORM; without one
 				// it throws.
 				DataTable CONTAINER = row.Table.DataSet.Tables["CONTAINER"];
@@ -103,7 +104,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				{
 					// When the type stays a container, only a missing settings row needs the
 					// dialog. When the type moves away from container, the old settings row is
-					// dropped.
+					// dropped once the change is accepted (below).
 					DataRow containerRow = CONTAINER.Rows.Find(objectId);
 					if (newValue == PublishingContainerObjectTypeId)
 					{
@@ -111,10 +112,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 					}
 					else
 					{
-						// The removal happens before the dialog and is not undone if the dialog is
-						// cancelled.
-						if (containerRow != null)
-							CONTAINER.Rows.Remove(containerRow);
+						oldParametersRow = containerRow;
 					}
 				}
 				else if (currentValue == PublishingFormObjectTypeId)
@@ -126,8 +124,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 					}
 					else
 					{
-						if (formRow != null)
-							CONTENT_FORM.Rows.Remove(formRow);
+						oldParametersRow = formRow;
 					}
 				}
 
@@ -137,7 +134,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 					currentValue != PublishingFormObjectTypeId && newValue == PublishingFormObjectTypeId || 
 					checkPresence) 
 				{
-					ChangeObjectParametersType dialog = new ChangeObjectParametersType();
+					using (ChangeObjectParametersType dialog = new ChangeObjectParametersType())
 					// Cancel returns false so the caller can reject the type change. A move to any
 					// other type never reaches the dialog and returns true.
 					if (System.Windows.Forms.DialogResult.OK == dialog.ShowDialog(row, newValue))
@@ -173,6 +170,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 						return false;
 					}
 				}
+				// A cancelled dialog returned above and keeps the old settings row.
+				if (oldParametersRow != null)
+					oldParametersRow.Table.Rows.Remove(oldParametersRow);
 			}
 			return true;
 		}

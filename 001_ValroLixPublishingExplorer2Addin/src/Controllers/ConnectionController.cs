@@ -124,9 +124,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 					catch (ArgumentException ex)
 					{
 						// This only runs when a check has failed. If no tree node matches the row,
-						// fullNode is null and this line throws a NullReferenceException in place
-						// of the ArgumentException.
+						// the check's own message goes on without the element's name.
 						System.Windows.Forms.TreeNode fullNode = FindNodeByRow(dr, AddinManager.Instance.Tree.Nodes);
+						if (fullNode == null)
+							throw;
 						ElementWrapperBase presentation = ((IController) fullNode.Tag).BrowsablePresentation;
 						throw new ArgumentException(ex.Message + Environment.NewLine + string.Format("Element type: {0}, name: {1}", presentation.DataTableName, presentation.Name));
 					}
@@ -233,9 +234,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 		public void Preview(string hierarchyElementName, decimal id)
 		{
 			string content = webService.GetPreview(hierarchyElementName, id);
-			// The temp file made by GetTempFileName keeps its original .tmp name on disk and is
-			// left behind. Only the renamed .htm path gets written, and it is never deleted.
-			string fileName = Path.ChangeExtension(Path.GetTempFileName(), "htm");
+			// The empty .tmp file made by GetTempFileName only gives the name and goes at once; the
+			// .htm file stays for the browser that shows it.
+			string tempFileName = Path.GetTempFileName();
+			string fileName = Path.ChangeExtension(tempFileName, "htm");
+			File.Delete(tempFileName);
 			File.WriteAllText(fileName, content);
 			AddinManager.Instance.Solution.DTE.ExecuteCommand("View.WebBrowser", new Uri(fileName).AbsoluteUri);
 		}
@@ -428,25 +431,31 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			if (recursive)
 			{
                     AddinManager.Instance.State.BeginInteractWithSolutionExplorer();
-				    Dictionary<decimal, SiteBinDll[]> references = new Dictionary<decimal, SiteBinDll[]>();
-				    Dictionary<decimal, SiteBinDll[]> appfolders = new Dictionary<decimal, SiteBinDll[]>();
-				    // Replaces the local data, so uncommitted changes are lost. If this returns
-				    // null, Reload still runs and rebuilds from a null DataSet with empty
-				    // reference maps.
-				    loadedData = webService.GetAllHierarchy();
-                    if (loadedData != null)
+                    try
                     {
-                        DataTable sites = loadedData.Tables["Sites"];
-                        decimal siteid;
-                        foreach (DataRow dr in sites.Rows)
+					    Dictionary<decimal, SiteBinDll[]> references = new Dictionary<decimal, SiteBinDll[]>();
+					    Dictionary<decimal, SiteBinDll[]> appfolders = new Dictionary<decimal, SiteBinDll[]>();
+					    // Replaces the local data, so uncommitted changes are lost. If this returns
+					    // null, Reload still runs and rebuilds from a null DataSet with empty
+					    // reference maps.
+					    loadedData = webService.GetAllHierarchy();
+                        if (loadedData != null)
                         {
-                            siteid = Convert.ToDecimal(dr[sites.PrimaryKey[0].ColumnName]);
-                            references[siteid] = webService.GetBinDlls(siteid);
-                            appfolders[siteid] = webService.GetAppFolders(siteid);
+                            DataTable sites = loadedData.Tables["Sites"];
+                            decimal siteid;
+                            foreach (DataRow dr in sites.Rows)
+                            {
+                                siteid = Convert.ToDecimal(dr[sites.PrimaryKey[0].ColumnName]);
+                                references[siteid] = webService.GetBinDlls(siteid);
+                                appfolders[siteid] = webService.GetAppFolders(siteid);
+                            }
                         }
+					Reload(references, appfolders);
                     }
-				Reload(references, appfolders);
-                    AddinManager.Instance.State.EndInteractWithSolutionExplorer();
+                    finally
+                    {
+                        AddinManager.Instance.State.EndInteractWithSolutionExplorer();
+                    }
 				
 				if (saveDataOffline)
 					SaveDataOffline();
@@ -491,9 +500,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 		{
 			if (recursive)
 			{
-				// GetChanges returns null when nothing changed, and CheckFields then throws on the
-				// null DataSet.
-				DataSet changedData = loadedData.GetChanges();
+				// GetChanges returns null when nothing changed; an empty DataSet is then sent, so the
+				// locks are still released.
+				DataSet changedData = loadedData.GetChanges() ?? new DataSet();
 				CheckFields(changedData);
 				try
 				{

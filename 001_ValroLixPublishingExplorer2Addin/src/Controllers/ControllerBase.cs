@@ -496,12 +496,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 TreeNode[] processingNodes = GetProcessingNodes();
                 DataSet ds = WebService.GetLatestVersion(GetOperationPoints(processingNodes, recursive));
                 GetLatestVersion(processingNodes, ds, recursive);
-                // This end call is skipped when an exception is thrown, while the restore and end
-                // event in the finally block still run.
-                AddinManager.Instance.State.EndInteractWithSolutionExplorer();
             }
             finally
             {
+                AddinManager.Instance.State.EndInteractWithSolutionExplorer();
                 treeStateSaver.Restore();
                 AddinManager.Instance.FireOnEndVersionCommandEvent();
             }
@@ -564,11 +562,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                         DataRow newRow = newTable.NewRow();
                         newRow.ItemArray = currentRow.ItemArray;
                         newTable.Rows.Add(newRow);
-                        ds.Merge(newTable);
-                        // The copy is accepted and then marked Modified so the service sees an
-                        // update rather than an insert.
+                        // The copy is accepted and then marked Modified before it is merged, so the
+                        // service sees an update rather than an insert.
                         newRow.AcceptChanges();
                         newRow.SetModified();
+                        ds.Merge(newTable);
                     }
                 }
                 // Fields are checked for every node through the first node's connection, which

@@ -279,7 +279,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             string root = prjFullPath;
             Uri urlUri = new Uri(prjBrowseUrl);
             string host = string.Format("{0}://{1}", urlUri.Scheme, urlUri.Authority);
-            string virtualRoot = string.Format("{0}/", urlUri.AbsolutePath);
+            string virtualRoot = string.Format("{0}/", urlUri.AbsolutePath.TrimEnd('/'));
             string binFolder = Path.Combine(root, "bin");
 
             // Only templates and pages get a wrapper. For any other type the call leaves the
@@ -1070,35 +1070,40 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         {
             AddinManager.Instance.State.BeginInteractWithSolutionExplorer();
 
-            QPWebService.OperationEntryPoint operationEntryPoint = new ValroLix.PublishingExplorer2.AddinController.QPWebService.OperationEntryPoint();
-            operationEntryPoint.HierarchyElementName = HierarchyElementName;
-            operationEntryPoint.Id = Id;
-            operationEntryPoint.Recursive = true;
-
-            DataSet downloadedDS = webService.GetLatestVersion(new QPWebService.OperationEntryPoint[] { operationEntryPoint });
-            string tableName = dr.Table.TableName;
-            // The primary key is taken before the merge, because the merge may replace the row
-            // object that dr points to.
-            object primaryKey = dr[dr.Table.PrimaryKey[0].ColumnName];
-
-            DataMerger.Merge(currentDS, downloadedDS);
-
-            DataTable dataTable = currentDS.Tables[tableName];
-
-            if (dataTable != null)
+            try
             {
-                // If the row is missing after the merge, nothing is reloaded and the controller
-                // keeps a null row.
-                dr = dataTable.Rows.Find(primaryKey);
+                QPWebService.OperationEntryPoint operationEntryPoint = new ValroLix.PublishingExplorer2.AddinController.QPWebService.OperationEntryPoint();
+                operationEntryPoint.HierarchyElementName = HierarchyElementName;
+                operationEntryPoint.Id = Id;
+                operationEntryPoint.Recursive = true;
 
-                if (dr != null)
+                DataSet downloadedDS = webService.GetLatestVersion(new QPWebService.OperationEntryPoint[] { operationEntryPoint });
+                string tableName = dr.Table.TableName;
+                // The primary key is taken before the merge, because the merge may replace the row
+                // object that dr points to.
+                object primaryKey = dr[dr.Table.PrimaryKey[0].ColumnName];
+
+                DataMerger.Merge(currentDS, downloadedDS);
+
+                DataTable dataTable = currentDS.Tables[tableName];
+
+                if (dataTable != null)
                 {
-                    dr.AcceptChanges();
-                    this.Reload(true, true);
+                    // If the row is missing after the merge, nothing is reloaded and the controller
+                    // keeps a null row.
+                    dr = dataTable.Rows.Find(primaryKey);
+
+                    if (dr != null)
+                    {
+                        dr.AcceptChanges();
+                        this.Reload(true, true);
+                    }
                 }
             }
-
-            AddinManager.Instance.State.EndInteractWithSolutionExplorer();
+            finally
+            {
+                AddinManager.Instance.State.EndInteractWithSolutionExplorer();
+            }
         }
 
         public void DeleteFromDatabase()
@@ -1422,9 +1427,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                             dr.AcceptChanges();
                             this.Reload(true, true);
                         }
-                        else
+                        else if (hierarchyElement != null)
                         {
-                            // If the server data lacks the promoted row, nothing is reloaded here.
+                            // If the server data lacks the promoted row, nothing is reloaded here;
+                            // the node and files went with the Delete above.
                             this.Delete();
                         }
                     }

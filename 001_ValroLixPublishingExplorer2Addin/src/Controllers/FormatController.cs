@@ -115,9 +115,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 				string[] formatProjectItems = formatProjectItemPath.Split(Path.DirectorySeparatorChar);
 				ProjectItem formatProjectItem = FormatController.CreateOrLoadProjectItem(addedProject, formatProjectItems[0]);
 				// The last segment is the file name, so only the segments before it become
-				// folders.
-				for (int i = 1; i < formatProjectItems.Length - 1; i++)
+				// folders. A folder that cannot be made (null) skips the file.
+				for (int i = 1; formatProjectItem != null && i < formatProjectItems.Length - 1; i++)
 					formatProjectItem = FormatController.CreateOrLoadProjectItem(formatProjectItem, formatProjectItems[i]);
+				if (formatProjectItem == null)
+					return null;
                 // создаем файл (если его не существовало)
 				if (!File.Exists(formatFilePath))
 				{

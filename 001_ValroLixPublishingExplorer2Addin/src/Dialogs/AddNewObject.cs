@@ -204,6 +204,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 				// Setting Cancel keeps the dialog open with nothing written to Row. The name is
 				// required only while it is editable, because an override takes the parent's name.
 				e.Cancel = ((txtObjectName.Enabled && LoaderStrategy.NormalizeTreeNodeName(txtObjectName.Text).Length == 0)
+					|| (cbOverrideParent.Checked && comboParentObject.SelectedValue == null)
 					|| objectTypeId < 0 || ((objectTypeId == 2 || objectTypeId == 9) && comboContent.SelectedValue == null)
 					|| (objectTypeId == 9 && comboSubmission.SelectedValue == null));
 
@@ -213,8 +214,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 
 					if (cbOverrideParent.Checked)
 					{
-						// Validation does not check that a parent object is selected. If none is
-						// selected, Find returns null here.
+						// Validation above keeps the dialog open until a parent object is selected.
 						DataRow drTemp = ds.Tables["Template_Objects"].Rows.Find(comboParentObject.SelectedValue);
 						Row["OBJECT_NAME"] = drTemp["OBJECT_NAME"];
 						Row["NET_OBJECT_NAME"] = drTemp["NET_OBJECT_NAME"];

@@ -311,6 +311,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 				txtDescription.Text = Row["DESCRIPTION"].ToString();
 				comboCharset.SelectedValue = Row["CHARSET"];
 				comboLocale.SelectedValue = Row["LOCALE"];
+				cbEnableViewState.Checked = Row["ENABLE_VIEWSTATE"] != DBNull.Value && Convert.ToBoolean(Row["ENABLE_VIEWSTATE"]);
+				cbSetLastModifiedHeader.Checked = Row["SET_LAST_MODIFIED_HEADER"] != DBNull.Value && Convert.ToBoolean(Row["SET_LAST_MODIFIED_HEADER"]);
 				// A copy must not keep the source page's id; setting it to -1 marks the row as
 				// new, so the values loaded above are shown with a "copy of" prefix.
 				Row["PAGE_ID"] = -1;

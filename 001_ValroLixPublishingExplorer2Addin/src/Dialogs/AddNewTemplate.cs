@@ -362,6 +362,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
                 this.comboLanguage.SelectedValue = Row["NET_LANGUAGE_ID"];
                 this.comboCharset.SelectedValue = Row["charset"];
                 this.comboLocale.SelectedValue = Row["locale"];
+                this.cbEnableViewState.Checked = Row["ENABLE_VIEWSTATE"] != DBNull.Value && Convert.ToBoolean(Row["ENABLE_VIEWSTATE"]);
                 Row["PAGE_TEMPLATE_ID"] = -1;
             }
 		}

@@ -90,9 +90,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs {
 		/// Checking is done
 		/// </summary>
 		public static void webService_CheckElementFieldsCompleted(object sender, ValroLix.PublishingExplorer2.AddinController.QPWebService.CheckElementFieldsCompletedEventArgs e) {
-			// Cleared before Close so FormClosing does not cancel the close.
+			// Cleared before Close so FormClosing does not cancel the close. A failed call has no
+			// result; its error's message fails the check.
 			fieldChecker.checking = false;
-			fieldChecker.errorMessage = e.Result;
+			fieldChecker.errorMessage = e.Error != null ? e.Error.Message : e.Result;
 			fieldChecker.Close();
 		}
 	}

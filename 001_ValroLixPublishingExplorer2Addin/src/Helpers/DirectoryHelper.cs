@@ -39,7 +39,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		}
 
 		/// <summary>
-		/// Retries without pause until the folder is gone, so it never returns while any file stays
+		/// Retries every 100 ms until the folder is gone, so it never returns while any file stays
 		/// locked; only IO and access errors are swallowed.
 		/// </summary>
 		private static void DeleteDirectory(object folderPath)
@@ -53,11 +53,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				}
 				catch (IOException)
 				{
-					
+					Thread.Sleep(100);
 				}
 				catch (UnauthorizedAccessException)
 				{
-					
+					Thread.Sleep(100);
 				}
 			}
 			deleteDirectoryComplete = true;
@@ -97,8 +97,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 					}
 					else
 					{
-						// OK starts a second worker while the first keeps running, since the first
-						// is not aborted.
+						// OK stops this worker and starts a new one, so only one worker runs.
+						thread.Abort();
 						DeleteDirectory(folderPath, tryOnLock);
 					}
 				}
@@ -189,12 +189,13 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 
 				try
 				{
-					// The source is deleted only after the copy returns; a too-long path rolls
-					// back the destination and leaves the source.
+					// The source is deleted only after the copy returns; a file that cannot be
+					// copied (a too-long path, a locked file) rolls back the destination and leaves
+					// the source.
 					CopyDir(sourceDirName, destDirName, progress);
 					DeleteFolder(sourceDirName, tryOnLock);
 				}
-				catch (PathTooLongException)
+				catch (IOException)
 				{
 					DeleteFolder(destDirName, tryOnLock);
 					hasError = true;
@@ -229,8 +230,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		#region Private methods
 
 		/// <summary>
-		/// Copies folders depth first, then files; each file failure is ignored, yet progress still
-		/// advances, so a failed copy is followed by deleting its source.
+		/// Copies folders depth first, then files; a file that cannot be copied stops the copy with
+		/// its exception.
 		/// </summary>
 		private static void CopyDir(string sourceDirName, string destDirName, Progress progress)
 		{
@@ -250,19 +251,15 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 			foreach (string subfile in subfiles)
 			{
 				string subfilename = Path.GetFileName(subfile);
-				try
-				{
-					File.Copy(subfile, Path.Combine(destDirName, subfilename));
-				}
-				catch
-				{ }
+				File.Copy(subfile, Path.Combine(destDirName, subfilename));
 				AddinManager.Instance.Progress.Next();
 			}
 		}
 
 		/// <summary>
 		/// Refuses when either path is the other or lies inside it; separators are appended so
-		/// "C:\a" is not taken as containing "C:\ab". The comparison is case-sensitive.
+		/// "C:\a" is not taken as containing "C:\ab". The comparison ignores case, following the
+		/// Windows file system.
 		/// </summary>
 		public static bool CanMove(string sourceDirName, string destDirName)
 		{
@@ -270,8 +267,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 			sourceDirName = sourceDirName.TrimEnd(dsc);
 			destDirName = destDirName.TrimEnd(dsc);
 
-			return !(string.Concat(sourceDirName, dsc).StartsWith(string.Concat(destDirName, dsc)) ||
-					string.Concat(destDirName, dsc).StartsWith(string.Concat(sourceDirName, dsc)));
+			return !(string.Concat(sourceDirName, dsc).StartsWith(string.Concat(destDirName, dsc), StringComparison.OrdinalIgnoreCase) ||
+					string.Concat(destDirName, dsc).StartsWith(string.Concat(sourceDirName, dsc), StringComparison.OrdinalIgnoreCase));
 		}
 		#endregion
 	}

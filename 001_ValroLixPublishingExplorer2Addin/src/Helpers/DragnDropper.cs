@@ -152,8 +152,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 
 		private void DoDrop()
 		{
-            // Suppressed for the whole drop; every return path below resets it.
+            // Suppressed for the whole drop; the finally below resets it, after an exception too.
             dte.SuppressUI = true;
+            try
+            {
 			if (CanDrop())
 			{
                 TextSelection textSelection = activeDocument.Selection;
@@ -256,12 +258,17 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 					activeDocument.Parent.Undo();
 				}
 			}
-			else
+			else if (activeDocument != null)
 			{
-				 // Any refused drop undoes what the editor already inserted.
+				 // Any refused drop undoes what the editor already inserted; with no document
+				 // open there is nothing to undo.
 				 activeDocument.Parent.Undo();
 			}
-            dte.SuppressUI = false;
+            }
+            finally
+            {
+                dte.SuppressUI = false;
+            }
 		}
 
         public static void DoDrop(TreeNode dragDropNode)

@@ -56,7 +56,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				elementController = (ElementController)node.Tag;
 				elementType = ElementTypes.TEMPLATE;
 			}
-			else if (node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray())[5].Equals("Template Objects"))
+			else if (node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray()).Length > 5 && node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray())[5].Equals("Template Objects"))
 			{
 
 				// Определяем параметры и тип элемента по пути на дереве
@@ -76,7 +76,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 					elementType = ElementTypes.TEMPLATE_OBJECT_FORMAT;
 				}
 			}
-			else if (node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray())[5].Equals("Template Pages"))
+			else if (node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray()).Length > 5 && node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray())[5].Equals("Template Pages"))
 			{
 				if (node.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray()).Length == 7)
 				{
@@ -381,9 +381,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		}
 
 		/// <summary>
-		/// A page's markup file is the page file name itself, with no control subfolder. Objects
-		/// and formats are named "&lt;object&gt;_&lt;format&gt;.ascx" inside the owner's control
-		/// folder.
+		/// A page's markup file is the page file name itself, with no control subfolder. An object
+		/// is named "&lt;object&gt;.ascx" and a format "&lt;object&gt;_&lt;format&gt;.ascx" inside
+		/// the owner's control folder.
 		/// </summary>
 		public string EnclosedPresentationFileName
 		{
@@ -393,9 +393,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				{
 					case ElementTypes.TEMPLATE: return string.Format("{0}template_controls__{1}\\{1}.ascx", OwnerTemplateFolderName, ElementName);
 					case ElementTypes.TEMPLATE_PAGE: return string.Format("{0}{1}", OwnerPageFolderName, ElementName);
-					case ElementTypes.TEMPLATE_OBJECT:
+					case ElementTypes.TEMPLATE_OBJECT: return string.Format("{0}template_controls__{1}\\{2}.ascx", OwnerTemplateFolderName, OwnerTemplateName, ElementName);
 					case ElementTypes.TEMPLATE_OBJECT_FORMAT: return string.Format("{0}template_controls__{1}\\{2}_{3}.ascx", OwnerTemplateFolderName, OwnerTemplateName, OwnerObjectName, ElementName);
-					case ElementTypes.TEMPLATE_PAGE_OBJECT:
+					case ElementTypes.TEMPLATE_PAGE_OBJECT: return string.Format("{0}page_controls__{1}\\{2}.ascx", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), ElementName);
 					case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT: return string.Format("{0}page_controls__{1}\\{2}_{3}.ascx", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), OwnerObjectName, ElementName);
 					default: return "undefined";
 				}
@@ -403,8 +403,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		}
 
 		/// <summary>
-		/// Unlike the cached version, this separates objects from formats. An object file here is
-		/// "&lt;object&gt;.ascx", and a format file is "&lt;object&gt;_&lt;format&gt;.ascx".
+		/// As the cached version, from the current rows: an object file is "&lt;object&gt;.ascx",
+		/// and a format file is "&lt;object&gt;_&lt;format&gt;.ascx".
 		/// </summary>
 		public string ActualEnclosedPresentationFileName
 		{
@@ -435,9 +435,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				{
 					case ElementTypes.TEMPLATE: return string.Format("{0}template_controls__{1}\\{1}.ascx.cs", OwnerTemplateFolderName, ElementName);
 					case ElementTypes.TEMPLATE_PAGE: return string.Format("{0}{1}.vb", OwnerPageFolderName, ElementName);
-					case ElementTypes.TEMPLATE_OBJECT:
+					case ElementTypes.TEMPLATE_OBJECT: return string.Format("{0}template_controls__{1}\\{2}.ascx.{3}", OwnerTemplateFolderName, OwnerTemplateName, ElementName, ElementNETLanguage);
 					case ElementTypes.TEMPLATE_OBJECT_FORMAT: return string.Format("{0}template_controls__{1}\\{2}_{3}.ascx.{4}", OwnerTemplateFolderName, OwnerTemplateName, OwnerObjectName, ElementName, ElementNETLanguage);
-					case ElementTypes.TEMPLATE_PAGE_OBJECT:
+					case ElementTypes.TEMPLATE_PAGE_OBJECT: return string.Format("{0}page_controls__{1}\\{2}.ascx.{3}", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), ElementName, ElementNETLanguage);
 					case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT: return string.Format("{0}page_controls__{1}\\{2}_{3}.ascx.{4}", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), OwnerObjectName, ElementName, ElementNETLanguage);
 					default: return "undefined";
 				}
@@ -471,9 +471,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				switch (elementType)
 				{
 					case ElementTypes.TEMPLATE: return string.Format("{0}template_controls__{1}\\{1}.ascx_partial.cs", OwnerTemplateFolderName, ElementName);
-					case ElementTypes.TEMPLATE_OBJECT:
+					case ElementTypes.TEMPLATE_OBJECT: return string.Format("{0}template_controls__{1}\\{2}.ascx_partial.{3}", OwnerTemplateFolderName, OwnerTemplateName, ElementName, ElementNETLanguage);
 					case ElementTypes.TEMPLATE_OBJECT_FORMAT: return string.Format("{0}template_controls__{1}\\{2}_{3}.ascx_partial.{4}", OwnerTemplateFolderName, OwnerTemplateName, OwnerObjectName, ElementName, ElementNETLanguage);
-					case ElementTypes.TEMPLATE_PAGE_OBJECT:
+					case ElementTypes.TEMPLATE_PAGE_OBJECT: return string.Format("{0}page_controls__{1}\\{2}.ascx_partial.{3}", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), ElementName, ElementNETLanguage);
 					case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT: return string.Format("{0}page_controls__{1}\\{2}_{3}.ascx_partial.{4}", OwnerPageFolderName, OwnerPageName.Replace(".", "_"), OwnerObjectName, ElementName, ElementNETLanguage);
 					default: return "undefined";
 				}

@@ -10,7 +10,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 	{
 		/// <summary>
 		/// Shows every public instance property and its value in a message box; null target shows
-		/// nothing. A getter that throws, or an indexed property, makes GetValue throw.
+		/// nothing. Indexed properties (an indexer) have no single value and are skipped; a getter
+		/// that throws makes GetValue throw.
 		/// </summary>
 		public static void ViewObjectProperties(object targetObject)
 		{
@@ -21,6 +22,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				PropertyInfo[] properties = type.GetProperties();
 				foreach (PropertyInfo property in properties)
 				{
+					if (property.GetIndexParameters().Length > 0)
+						continue;
 					string propertyName = property.Name;
 					object value = property.GetValue(targetObject, null);
 					sb.AppendLine(string.Format("{0}: {1}", propertyName, value ?? "null"));

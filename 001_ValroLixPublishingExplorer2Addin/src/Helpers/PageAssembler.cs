@@ -230,7 +230,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
         private void Assemble()
         {
             // Data-change notifications are turned off for the whole operation and turned back on
-            // in CompleteAssemble, after a Cancel too.
+            // in CompleteAssemble, after a Cancel or a selection that assembles nothing too.
             ConnectionController.GetConnectionController(AddinManager.Instance.Tree.SelectedNode).UnSubscribeToLoadedDataChange();
             DialogResult dialogResult = DialogResult.No;
             if (AddinManager.Instance.Tree.SingleSelection)
@@ -310,6 +310,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                     AssemblePages(ids);
                 }
             }            
+            else
+            {
+                CompleteAssemble();
+            }
             if (dialogResult == DialogResult.Cancel)
             {
                 CompleteAssemble();

@@ -88,52 +88,56 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
         public static void UpdateFormats(TreeNode node)
         {
             // Despite its name, this flag is true when SuppressUI was off, meaning this method
-            // turned it on and must turn it off again. An exception before the end leaves
-            // SuppressUI on.
+            // turned it on and must turn it off again, after an exception too.
             bool oldSuppressUi = !AddinManager.Instance.Solution.DTE.SuppressUI;
             if (oldSuppressUi)
             {
                 AddinManager.Instance.Solution.DTE.SuppressUI = true;
             }
 
-            ElementController ec = (ElementController) node.Tag;
-            ElementWrapperBase row1 = ec.BrowsablePresentation;
-            if (row1.FormatColumnNames.Count > 0)
+            try
             {
-                TreeNode formatGroupTreeNode = node;
-                // Only level-4 nodes whose parent text does not contain "FORMAT" keep their
-                // formats under a separate group node.
-                if (!formatGroupTreeNode.Parent.Text.ToUpper(CultureInfo.InvariantCulture).Contains("FORMAT")
-                    && formatGroupTreeNode.Level == 4)
+                ElementController ec = (ElementController) node.Tag;
+                ElementWrapperBase row1 = ec.BrowsablePresentation;
+                if (row1.FormatColumnNames.Count > 0)
                 {
-                    // Returns null when there is not exactly one group node; the null check below
-                    // covers that case.
-                    formatGroupTreeNode = LoadGroupTreeNode(formatGroupTreeNode);
-                }
-
-                if (formatGroupTreeNode != null && formatGroupTreeNode.Nodes.Count > 0)
-                {
-                    foreach (TreeNode fnode in formatGroupTreeNode.Nodes)
+                    TreeNode formatGroupTreeNode = node;
+                    // Only level-4 nodes whose parent text does not contain "FORMAT" keep their
+                    // formats under a separate group node.
+                    if (!formatGroupTreeNode.Parent.Text.ToUpper(CultureInfo.InvariantCulture).Contains("FORMAT")
+                        && formatGroupTreeNode.Level == 4)
                     {
-                        FormatController fc = fnode.Tag as FormatController;
-                        if (fc != null)
-                        {
-                            fc.Reload();
+                        // Returns null when there is not exactly one group node; the null check below
+                        // covers that case.
+                        formatGroupTreeNode = LoadGroupTreeNode(formatGroupTreeNode);
+                    }
 
-                            // The controller is rebuilt only when its file exists on disk, which
-                            // refreshes the node's image index.
-                            if (File.Exists(fc.ProjectItemPath))
+                    if (formatGroupTreeNode != null && formatGroupTreeNode.Nodes.Count > 0)
+                    {
+                        foreach (TreeNode fnode in formatGroupTreeNode.Nodes)
+                        {
+                            FormatController fc = fnode.Tag as FormatController;
+                            if (fc != null)
                             {
-                                CreateFormatController(fnode);
+                                fc.Reload();
+
+                                // The controller is rebuilt only when its file exists on disk, which
+                                // refreshes the node's image index.
+                                if (File.Exists(fc.ProjectItemPath))
+                                {
+                                    CreateFormatController(fnode);
+                                }
                             }
                         }
                     }
                 }
             }
-
-            if (oldSuppressUi)
+            finally
             {
-                AddinManager.Instance.Solution.DTE.SuppressUI = false;
+                if (oldSuppressUi)
+                {
+                    AddinManager.Instance.Solution.DTE.SuppressUI = false;
+                }
             }
         }
 

@@ -27,12 +27,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
         private int transferSize;
         /// <summary>
         /// Shared slot through which each worker thread hands its result back to the public
-        /// wrapper. It is overwritten on every call, so the wrapper must read it before the next
-        /// call starts.
+        /// wrapper. Workers run one at a time, and each call sets it to its own result just before
+        /// it returns to the wrapper.
         /// </summary>
         private object operationResult;
         
-        private Thread t;
+        private readonly object workerLock = new object();
         /// <summary>
         /// Exception caught on the worker thread, kept so it can be rethrown on the calling thread
         /// once the worker has stopped.
@@ -93,19 +93,32 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
         private void StartAsyncOperation(ParameterizedThreadStart startProc, object parameter)
         {
             // Both fields are cleared before every call so that an earlier call's result or error
-            // never leaks into this one.
-            ex                     = null;
-            operationResult        = null;
-            t                      = new Thread(startProc);
+            // never leaks into this one. The workers run one at a time, and each keeps its own
+            // result and error.
+            object result          = null;
+            Exception error        = null;
+            Thread t               = new Thread(delegate(object p)
+            {
+                lock (workerLock)
+                {
+                    ex              = null;
+                    operationResult = null;
+                    startProc(p);
+                    result          = operationResult;
+                    error           = ex;
+                }
+            });
             t.Start(parameter);
             
             // Busy-waits on the UI thread and pumps messages so the editor keeps repainting while
-            // the worker runs. This can re-enter the add-in, and a nested call would overwrite t,
-            // ex and operationResult.
+            // the worker runs. This can re-enter the add-in; a nested call waits for this worker
+            // and returns its own result.
             while (t.ThreadState != ThreadState.Stopped)
             {
                 Application.DoEvents();
             }
+            operationResult = result;
+            ex              = error;
             
             if (ex != null)
             {

@@ -62,6 +62,13 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
 									client.Progress.Complete();
 							}
 						}
+						else
+						{
+							// A reply of no or unknown length (e.g. chunked) is copied whole,
+							// without progress steps.
+							this.oldStream.CopyTo(this.newStream);
+							this.newStream.Seek(0, SeekOrigin.Begin);
+						}
 
 						break;
 				}

@@ -1089,9 +1089,10 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 
     private void rbReturnOnlyMatching_CheckedChanged(object sender, EventArgs e)
     {
-      // Level combos are editable only for matching-records mode, and EndSuccessEdit stores levels
-      // only from enabled combos.
-      comboStartLevel.Enabled = comboEndLevel.Enabled = rbReturnOnlyMatching.Checked;
+      // Level combos are editable only for matching-records mode while the radio itself is
+      // enabled (backend security on, form editable), and EndSuccessEdit stores levels only from
+      // enabled combos.
+      comboStartLevel.Enabled = comboEndLevel.Enabled = rbReturnOnlyMatching.Checked && rbReturnOnlyMatching.Enabled;
       ObjectParametersDataChanged(sender, e);
     }
     
@@ -1639,7 +1640,8 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
       {
         error = "Please enter Dynamic Content Variable.";
       }
-      if (!cbShowAll.Checked && txtCount.Text.Length == 0)
+      int count;
+      if (!cbShowAll.Checked && (!int.TryParse(this.txtCount.Text, out count) || count < 1))
       {
         error = "Please enter Show Articles Count.\nCount must be a positive integer.";
       }

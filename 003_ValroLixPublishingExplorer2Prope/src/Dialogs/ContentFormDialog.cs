@@ -209,6 +209,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 		public override void Init(DataRow row, bool enable)
 		{
 			base.Init(row, enable);
+			// Without a row or its parameters row the base leaves the form disabled.
+			if (ObjectParametersRow == null)
+				return;
 			
 			DataSet dataSet = ObjectRow.Table.DataSet;
 			decimal siteId = CommonUtils.GetSiteId(ObjectRow);

@@ -137,8 +137,11 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                     case (int)VSConstants.VSStd97CmdID.Cut:
                     case (int)VSConstants.VSStd97CmdID.Delete:
                     case (int)VSConstants.VSStd97CmdID.Paste:
-                        // SuppressUI is turned on for the whole check and turned off again at the
-                        // end of the case.
+                        // With no active document (e.g. in a tool window) there is no file to
+                        // check. SuppressUI is turned on for the whole check and turned off again
+                        // at the end of the case.
+                        if (_dte.ActiveDocument == null)
+                            break;
                         _dte.SuppressUI = true;
 
                         // Проверяем не ридонли ли файл? Если ридонли, то активная разметка не может быть изменена
@@ -255,37 +258,43 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             else
             {
                 // The flag guards against re-entry while this handler changes the document; it is
-                // cleared below on the normal path.
+                // cleared below, after an exception too.
                 _isProcessKeyPress = true;
                 _dte.SuppressUI = true;
 
-                // Если пользователь ввел печатный символ, то проверяем, можно ли его вводить
-                if (IsPrintChar(Keypress[0]))
+                try
                 {
-                    // Проверяем не ридонли ли файл? Если ридонли, то активная разметка не может быть изменена
-                    // запоминаем буфер обмена
-                    bool isWrite = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
-                    int offset = GetCharOffsetOfActiveDocument();
-                    CancelKeypress = ProcessKeyPressedInDocument();
-                    string data = Keypress;
-                    if (!isWrite)
+                    // Если пользователь ввел печатный символ, то проверяем, можно ли его вводить
+                    if (IsPrintChar(Keypress[0]))
                     {
-                        data = string.Empty;
-                    }
+                        // Проверяем не ридонли ли файл? Если ридонли, то активная разметка не может быть изменена
+                        // запоминаем буфер обмена
+                        bool isWrite = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
+                        int offset = GetCharOffsetOfActiveDocument();
+                        CancelKeypress = ProcessKeyPressedInDocument();
+                        string data = Keypress;
+                        if (!isWrite)
+                        {
+                            data = string.Empty;
+                        }
 
-                    // при заблокированной редактируемой зоне, восстанавливаем
-                    if (CancelKeypress && (Keypress.Length == 1) && (Keypress[0] != 0x08))
-                    {
-                        SetDataInActiveDocument(offset, data);
-                    }
-                    // при ридонли файле ничего не даем сделать; вообще
-                    if (!CancelKeypress && (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
-                    {
-                        CancelKeypress = true;
+                        // при заблокированной редактируемой зоне, восстанавливаем
+                        if (CancelKeypress && (Keypress.Length == 1) && (Keypress[0] != 0x08))
+                        {
+                            SetDataInActiveDocument(offset, data);
+                        }
+                        // при ридонли файле ничего не даем сделать; вообще
+                        if (!CancelKeypress && (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
+                        {
+                            CancelKeypress = true;
+                        }
                     }
                 }
-                _isProcessKeyPress = false;
-                _dte.SuppressUI = false;
+                finally
+                {
+                    _isProcessKeyPress = false;
+                    _dte.SuppressUI = false;
+                }
             }
         }
 
@@ -316,6 +325,9 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
         /// <param name="Window">Закрываемое окно</param>
         private void winEvents_WindowClosing(Window Window)
         {
+            // A tool window has no document to save.
+            if (Window.Document == null)
+                return;
             _dte.SuppressUI = true;
 
             // A read-only document is closed without saving, which discards its changes.

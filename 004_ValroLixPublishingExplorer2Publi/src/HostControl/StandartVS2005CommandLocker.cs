@@ -314,6 +314,8 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             // The shell holds this object as a priority target. From now on it receives
             // QueryStatus before any other target in the shell.
             regPriCmdTarget = (IVsRegisterPriorityCommandTarget)Marshal.GetObjectForIUnknown(service);
+            // The wrapper holds its own reference; the one QueryService handed out is released.
+            Marshal.Release(service);
             // Registering sets both the cookie and the flag. If this call throws, registered stays
             // false.
             regPriCmdTarget.RegisterPriorityCommandTarget(0, this, out vsCookie);
