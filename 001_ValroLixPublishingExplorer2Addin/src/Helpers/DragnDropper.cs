@@ -207,14 +207,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                             // An unusable selection means the editor state cannot take an insert,
                             // so the text the drop already placed is undone.
                             activeDocument.Parent.Undo();
-				            dte.SuppressUI = false;
                             return;
 				        }
 		            }
 		            catch (COMException)
 		            {
                         activeDocument.Parent.Undo();
-                        dte.SuppressUI = false;
                         return;
 		            }
 
@@ -225,7 +223,6 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                         activeDocument.Parent.Undo();
                         // Moves back one column, to where the caret sat before the drop.
                         activeDocument.Selection.MoveToLineAndOffset(line, lineCharOffset - 1, false);
-                        dte.SuppressUI = false;
                         return;
                     }
 
