@@ -97,8 +97,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     return;
                 }
 
-                // A failing file is skipped silently, so one bad entry does not stop the rest of
-                // the copy.
+                // A failing file is reported and skipped, so one bad entry does not stop the rest
+                // of the copy.
                 foreach (SiteBinDll sbd in siteReferences)
                 {
                     try
@@ -124,8 +124,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                         }
                         ((VSWebSite)project.Object).References.AddFromFile(dllPath);
                     }
-                    catch
+                    catch (Exception error)
                     {
+                        MessageBox.Show(string.Format("{0}\n{1}\n{2}\n{3}", sbd.DllName, error.Message, error.InnerException, error.StackTrace), "Error");
                     }
                 }
 
@@ -197,8 +198,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                             fs.Write(sbd.DllBody, 0, sbd.DllBody.Length);
                         }
                     }
-                    catch
+                    catch (Exception error)
                     {
+                        MessageBox.Show(string.Format("{0}\n{1}\n{2}\n{3}", sbd.DllName, error.Message, error.InnerException, error.StackTrace), "Error");
                     }
                 }
 
