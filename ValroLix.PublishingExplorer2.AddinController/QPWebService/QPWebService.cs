@@ -269,7 +269,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.QPWebService {
         }
     }
     
-    // The delegates of AddinController.cs name these; no operation of the add-in raises them.
+    // The delegates of CompletedEventHandlers.cs name these; no operation of the add-in raises them.
 
     public partial class AssembleObjectCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs { private AssembleObjectCompletedEventArgs() : base(null, false, null) { } }
     public partial class AssemblePageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs { private AssemblePageCompletedEventArgs() : base(null, false, null) { } }
