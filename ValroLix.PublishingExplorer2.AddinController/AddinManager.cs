@@ -222,26 +222,26 @@ namespace ValroLix.PublishingExplorer2.AddinController
                     sh.CustomerCode = cp.txtCustomerCode.Text.Trim();
 
                     // Заполнение версии бэкэнда
-                    Assembly currentAssemply = Assembly.GetAssembly(this.GetType());
-                    sh.BEVersion = currentAssemply.GetName().Version.ToString();
+                    Assembly currentAssembly = Assembly.GetAssembly(this.GetType());
+                    sh.BEVersion = currentAssembly.GetName().Version.ToString();
 
                     // Заполнение параметров для QP
-                    StartAddinParams stap = new StartAddinParams();
-                    stap.SecurityHeader = sh;
-                    stap.Url = cp.txtURL.Text.Trim();
+                    StartAddinParams startParams = new StartAddinParams();
+                    startParams.SecurityHeader = sh;
+                    startParams.Url = cp.txtURL.Text.Trim();
 
                     if (cp.cbUseProxy.Checked)
                     {
-                        stap.Proxy = new WebProxyParams();
-                        stap.Proxy.Host = cp.txtHost.Text.Trim();
-                        stap.Proxy.Port = Convert.ToInt32(cp.txtPort.Text.Trim());
-                        stap.Proxy.Credentials = new NetworkCredential(cp.txtCredentialUserName.Text.Trim(), cp.txtCredentialPassword.Text.Trim(), cp.txtCredentialDomain.Text.Trim());
+                        startParams.Proxy = new WebProxyParams();
+                        startParams.Proxy.Host = cp.txtHost.Text.Trim();
+                        startParams.Proxy.Port = Convert.ToInt32(cp.txtPort.Text.Trim());
+                        startParams.Proxy.Credentials = new NetworkCredential(cp.txtCredentialUserName.Text.Trim(), cp.txtCredentialPassword.Text.Trim(), cp.txtCredentialDomain.Text.Trim());
                     }
 
                     ConnectionController cc = null;
                     try
                     {
-                        cc = new ConnectionController(saveOffline, connectionName, stap);
+                        cc = new ConnectionController(saveOffline, connectionName, startParams);
                         cc.GetLatestVersion(true);
                     }
                     catch (Exception ex)
@@ -363,7 +363,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
             {
                 if (!this.state.IsLoading && this.OnNewSelection != null)
                 {
-                    object temp = null;
+                    object selection = null;
                     IController controller = node.Tag as IController;
 
                     if (controller != null)
@@ -371,15 +371,15 @@ namespace ValroLix.PublishingExplorer2.AddinController
                         ConnectionController cc = controller as ConnectionController;
                         if (cc != null)
                         {
-                            temp = cc.ConnectionPresentation;
+                            selection = cc.ConnectionPresentation;
                         }
                         else
                         {
-                            temp = controller.BrowsablePresentation;
+                            selection = controller.BrowsablePresentation;
                         }
                     }
 
-                    this.OnNewSelection(this, new SelectionEventArgs(temp, openPropertiesWindow));
+                    this.OnNewSelection(this, new SelectionEventArgs(selection, openPropertiesWindow));
                 }
             }
             catch (Exception ex)
@@ -667,8 +667,8 @@ namespace ValroLix.PublishingExplorer2.AddinController
         {
             if (this.treeView.SingleSelection)
             {
-                ElementWrapperBase temp = ((IController)this.treeView.SelectedNode.Tag).BrowsablePresentation as ElementWrapperBase;
-                ConnectionController.GetConnectionController(this.treeView.SelectedNode).Preview(temp.DataTableName, temp.Id);
+                ElementWrapperBase element = ((IController)this.treeView.SelectedNode.Tag).BrowsablePresentation as ElementWrapperBase;
+                ConnectionController.GetConnectionController(this.treeView.SelectedNode).Preview(element.DataTableName, element.Id);
             }
         }
 
@@ -751,15 +751,15 @@ namespace ValroLix.PublishingExplorer2.AddinController
 
                 if (controller != null)
                 {
-                    TreeNode isLockedNode = node.Parent;
+                    TreeNode elementNode = node.Parent;
 
-                    for (; isLockedNode != null && !(isLockedNode.Tag is ElementController); isLockedNode = isLockedNode.Parent)
+                    for (; elementNode != null && !(elementNode.Tag is ElementController); elementNode = elementNode.Parent)
                     {
                     }
 
-                    if (isLockedNode != null)
+                    if (elementNode != null)
                     {
-                        ElementController parentElement = isLockedNode.Tag as ElementController;
+                        ElementController parentElement = elementNode.Tag as ElementController;
 
                         if (parentElement != null && parentElement.Locked == LockedState.Locked)
                         {

@@ -59,7 +59,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
         public const string column_FormatName = "format_name";
         public const string column_FormatBody = "format_body";
         public const string column_NetLanguageId = "net_language_id";
-        public const string column_ContenId = "content_id";
+        public const string column_ContentId = "content_id";
         public const string column_ContentName = "content_name";
         public const string column_VirtualType = "virtual_type";
         public const string column_AttributeId = "attribute_id";

@@ -19,15 +19,15 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             // The filter strings built by the callers insert values without quotes. Every id they
             // compare must therefore be numeric, or the expression fails to parse.
             DataRow[] rows = cacheTable.Select(selectString);
-            List<object> word = new List<object>();
+            List<object> rowValues = new List<object>();
             foreach (DataRow row in rows) {
                 foreach (DataColumn column in row.Table.Columns) {
-                    word.Add(row[column]);
+                    rowValues.Add(row[column]);
                 }
                 // Each call appends rows and never clears the result table. Callers that loop over
                 // several keys rely on this to accumulate the rows.
-                resultTable.Rows.Add(word.ToArray());
-                word.Clear();
+                resultTable.Rows.Add(rowValues.ToArray());
+                rowValues.Clear();
             }
 
         }
@@ -522,7 +522,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             DataTable tableAcceptContentAttribute = tableCacheContentAttribute.Clone();
 
             foreach (DataRow row in tableAcceptContent.Rows) {
-                FillTableCompletely(tableCacheContentAttribute, tableAcceptContentAttribute, string.Format("{0} = {1}", SqlHelper.column_ContenId, row[SqlHelper.column_ContenId]));
+                FillTableCompletely(tableCacheContentAttribute, tableAcceptContentAttribute, string.Format("{0} = {1}", SqlHelper.column_ContentId, row[SqlHelper.column_ContentId]));
             }
             DataTable tableSelectiveContentAttribute = cacheDataSet.Tables[SqlHelper.table_contentAttributes].Clone();
             // The filter is an expression over the attribute type column. Only these three type
@@ -543,7 +543,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
                     itemArray.AddRange(rowPersistent.ItemArray);
                     //item properties
                     itemArray.Add(row[SqlHelper.column_UseSiteLibrary]);
-                    itemArray.Add(row[SqlHelper.column_ContenId]);
+                    itemArray.Add(row[SqlHelper.column_ContentId]);
                     resultTable.Rows.Add(itemArray.ToArray());
                     itemArray.Clear();
                 }
@@ -598,21 +598,21 @@ namespace ValroLix.PublishingExplorer2.AddinController {
         /// <param name="resultTable">The result table.</param>
         /// <param name="siteId">The site id.</param>
         /// <param name="pageId">The page id.</param>
-        /// <param name="objectsTableName">Name of the objects table.</param>
-        static void FillObjectsTable(DataSet cacheDataSet, DataTable resultTable, short siteId, short pageId, string objectsTableName) {
+        /// <param name="objectsTablePrefix">"Page" or "Template", the prefix of the objects table names.</param>
+        static void FillObjectsTable(DataSet cacheDataSet, DataTable resultTable, short siteId, short pageId, string objectsTablePrefix) {
             // Produces one row per object format of each matching object. An object without
             // formats, or without a known template, yields no row.
-            DataTable tableCacheObjects = cacheDataSet.Tables[string.Format("{0}_Objects", objectsTableName)];
+            DataTable tableCacheObjects = cacheDataSet.Tables[string.Format("{0}_Objects", objectsTablePrefix)];
             if (tableCacheObjects == null) {
-                throw new Exception("Table " + string.Format("{0}_Objects", objectsTableName) + " is absent in local data cache. Operation aborted.");
+                throw new Exception("Table " + string.Format("{0}_Objects", objectsTablePrefix) + " is absent in local data cache. Operation aborted.");
             }
             DataTable tableAcceptObjects = tableCacheObjects.Clone();
-            DataTable tableCacheObjectFormats = cacheDataSet.Tables[string.Format("{0}_Object_Formats", objectsTableName)];
+            DataTable tableCacheObjectFormats = cacheDataSet.Tables[string.Format("{0}_Object_Formats", objectsTablePrefix)];
             // A missing formats table is reported in a message box, and the method returns leaving
             // the result table unchanged. The caller cannot tell this case apart from "no
             // objects".
             if (tableCacheObjectFormats == null) {
-                System.Windows.Forms.MessageBox.Show("Table "+string.Format("{0}_Object_Formats",objectsTableName)+" is absent in local data cache. Process will be continued.", "Inforamtion", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                System.Windows.Forms.MessageBox.Show("Table "+string.Format("{0}_Object_Formats",objectsTablePrefix)+" is absent in local data cache. Process will be continued.", "Inforamtion", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 return;
             }
             DataTable tableAcceptObjectFormats = tableCacheObjectFormats.Clone();
@@ -757,10 +757,10 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             // from the content form. If both exist, the form's content id is not used for this
             // lookup, although it is still written at the end of the row.
             if (tableAcceptContainer.Rows.Count != 0) {
-                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContenId, tableAcceptContainer.Rows[0][SqlHelper.column_ContenId]));
+                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContentId, tableAcceptContainer.Rows[0][SqlHelper.column_ContentId]));
             }
             else if (tableAcceptContentForm.Rows.Count != 0) {
-                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContenId, tableAcceptContentForm.Rows[0][SqlHelper.column_ContenId]));
+                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContentId, tableAcceptContentForm.Rows[0][SqlHelper.column_ContentId]));
             }
             DataRow rowContent = null;
             if (tableAcceptContent.Rows.Count != 0) {
@@ -802,7 +802,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             row.Add(rowPageTemplate[SqlHelper.column_customClassForContainers]);
             row.Add(rowPageTemplate[SqlHelper.column_customClassForForms]);
             if (rowContent != null) {
-                row.Add(rowContent[SqlHelper.column_ContenId]);
+                row.Add(rowContent[SqlHelper.column_ContentId]);
                 row.Add(rowContent[SqlHelper.column_ContentName]);
                 row.Add(rowContent[SqlHelper.column_SiteId]);
                 row.Add(rowContent[SqlHelper.column_VirtualType]);
@@ -837,7 +837,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
                 row.Add(rowContainer[SqlHelper.column_EndLevel]);
                 row.Add(rowContainer[SqlHelper.column_UseLevelFiltration]);
                 row.Add(rowContainer[SqlHelper.column_ReturnLastModified]);
-                row.Add(rowContainer[SqlHelper.column_ContenId]);
+                row.Add(rowContainer[SqlHelper.column_ContentId]);
             }
             else {
                 // There are eighteen nulls here, one for each container value in the branch above.
@@ -863,7 +863,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
                 row.Add(null);
             }
             if (rowContentForm != null) {
-                row.Add(rowContentForm[SqlHelper.column_ContenId]);
+                row.Add(rowContentForm[SqlHelper.column_ContentId]);
             }
             else {
                 row.Add(null);
@@ -944,10 +944,10 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             // from the content form. If both exist, the form's content id is not used for this
             // lookup, although it is still written at the end of the row.
             if (tableAcceptContainer.Rows.Count != 0) {
-                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContenId, tableAcceptContainer.Rows[0][SqlHelper.column_ContenId]));
+                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContentId, tableAcceptContainer.Rows[0][SqlHelper.column_ContentId]));
             }
             else if (tableAcceptContentForm.Rows.Count != 0) {
-                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContenId, tableAcceptContentForm.Rows[0][SqlHelper.column_ContenId]));
+                FillTableCompletely(tableCacheContent, tableAcceptContent, string.Format("{0} = {1}", SqlHelper.column_ContentId, tableAcceptContentForm.Rows[0][SqlHelper.column_ContentId]));
             }
             DataRow rowContent = null;
             if (tableAcceptContent.Rows.Count != 0) {
@@ -986,7 +986,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
             row.Add(rowPageTemplate[SqlHelper.column_customClassForContainers]);
             row.Add(rowPageTemplate[SqlHelper.column_customClassForForms]);
             if (rowContent != null) {
-                row.Add(rowContent[SqlHelper.column_ContenId]);
+                row.Add(rowContent[SqlHelper.column_ContentId]);
                 row.Add(rowContent[SqlHelper.column_ContentName]);
                 row.Add(rowContent[SqlHelper.column_SiteId]);
                 row.Add(rowContent[SqlHelper.column_VirtualType]);
@@ -1021,7 +1021,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
                 row.Add(rowContainer[SqlHelper.column_EndLevel]);
                 row.Add(rowContainer[SqlHelper.column_UseLevelFiltration]);
                 row.Add(rowContainer[SqlHelper.column_ReturnLastModified]);
-                row.Add(rowContainer[SqlHelper.column_ContenId]);
+                row.Add(rowContainer[SqlHelper.column_ContentId]);
             }
             else {
                 // There are eighteen nulls here, one for each container value in the branch above.
@@ -1047,7 +1047,7 @@ namespace ValroLix.PublishingExplorer2.AddinController {
                 row.Add(null);
             }
             if (rowContentForm != null) {
-                row.Add(rowContentForm[SqlHelper.column_ContenId]);
+                row.Add(rowContentForm[SqlHelper.column_ContentId]);
             }
             else {
                 row.Add(null);

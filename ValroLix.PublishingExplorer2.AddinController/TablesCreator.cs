@@ -8,7 +8,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
     public class TablesCreator
     {
         /// <summary>
-        /// Held from construction; no member shown here reads or writes it.
+        /// Held from construction; no member reads or writes it.
         /// </summary>
         DataSet cacheDataSet;
 
@@ -272,7 +272,7 @@ namespace ValroLix.PublishingExplorer2.AddinController
             table.Columns.Add("NET_TEMPLATE_NAME", typeof(string));
             table.Columns.Add("NET_LANGUAGE_ID", typeof(decimal));
             table.Columns.Add("TEMPLATE_FOLDER", typeof(string));
-            // Appears to be the template-level counterpart of CHARSET above, which is stored
+            // The template-level counterpart of CHARSET above, which is stored
             // separately in this table.
             table.Columns.Add("charset", typeof(string));
             table.Columns.Add("locale", typeof(decimal));

@@ -37,13 +37,13 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
         private void CompleteAssemble()
         {
             AddinManager.Instance.Progress.Complete();
-            ((Control)AddinManager.Instance.Tree).Invoke(new InvokeDelegate(() =>
+            AddinManager.Instance.Tree.Invoke(new InvokeDelegate(() =>
             {
                 if (!String.IsNullOrEmpty(selectedNodePathBeforeAssemble))
                 {
-                    ((TreeView)AddinManager.Instance.Tree).SelectedNode = TreeStateSaver.GetTreeNodeByPath(selectedNodePathBeforeAssemble);
+                    AddinManager.Instance.Tree.SelectedNode = TreeStateSaver.GetTreeNodeByPath(selectedNodePathBeforeAssemble);
                 }
-                ConnectionController.GetConnectionController(((TreeView)AddinManager.Instance.Tree).SelectedNode).SubscribeToLoadedDataChange();
+                ConnectionController.GetConnectionController(AddinManager.Instance.Tree.SelectedNode).SubscribeToLoadedDataChange();
                 AddinManager.Instance.ControlEnabled = true;
             }));
         }
@@ -118,7 +118,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
             {
                 // The selection is cleared during assembly and restored by its path afterwards,
                 // since nodes may be rebuilt.
-                selectedNodePathBeforeAssemble = ((TreeView)AddinManager.Instance.Tree).SelectedNode.FullPath;
+                selectedNodePathBeforeAssemble = AddinManager.Instance.Tree.SelectedNode.FullPath;
                 AddinManager.Instance.NewNullSelection();
                 AddinManager.Instance.Progress.Initialize(pageIds.Length);
                 assembleMessageBox = new AssembleMessageBox();
@@ -154,8 +154,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
             }
             else
             {
-                ControllerBase control = node.Tag as ControllerBase;
-                result = control != null && control.Locked == LockedState.Locked && control.DataChanged;
+                ControllerBase controller = node.Tag as ControllerBase;
+                result = controller != null && controller.Locked == LockedState.Locked && controller.DataChanged;
             }
 
             // A node is dirty if it or any descendant has changes. The search stops at the first
@@ -176,12 +176,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
         {
             // Data-change notifications are switched off for the whole run and switched back on in
             // CompleteAssemble.
-            ConnectionController.GetConnectionController(((TreeView)AddinManager.Instance.Tree).SelectedNode).UnSubscribeToLoadedDataChange();
+            ConnectionController.GetConnectionController(AddinManager.Instance.Tree.SelectedNode).UnSubscribeToLoadedDataChange();
             TreeNode[] nodes;
             if (AddinManager.Instance.Tree.SingleSelection)
             {
                 nodes = new TreeNode[1];
-                nodes[0] = ((TreeView)AddinManager.Instance.Tree).SelectedNode;
+                nodes[0] = AddinManager.Instance.Tree.SelectedNode;
             }
             else
                 nodes = AddinManager.Instance.Tree.SelectedNodes;

@@ -39,14 +39,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 		private void CompleteAssemble()
 		{
 			AddinManager.Instance.Progress.Complete();
-			((TreeView)AddinManager.Instance.Tree).Invoke(new InvokeDelegate(
+			AddinManager.Instance.Tree.Invoke(new InvokeDelegate(
 				() =>
 					{
 						if (!string.IsNullOrEmpty(selectedNodePathBeforeAssemble))
 						{
-							((TreeView)AddinManager.Instance.Tree).SelectedNode = TreeStateSaver.GetTreeNodeByPath(selectedNodePathBeforeAssemble);
+							AddinManager.Instance.Tree.SelectedNode = TreeStateSaver.GetTreeNodeByPath(selectedNodePathBeforeAssemble);
 						}
-						ConnectionController.GetConnectionController(((TreeView)AddinManager.Instance.Tree).SelectedNode).SubscribeToLoadedDataChange();
+						ConnectionController.GetConnectionController(AddinManager.Instance.Tree.SelectedNode).SubscribeToLoadedDataChange();
 						AddinManager.Instance.ControlEnabled = true;
 					}
 				));
@@ -162,7 +162,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 			{
 				// The path is kept, not the node, because the tree may be rebuilt while the run is
 				// in progress. The node is found again by its path afterwards.
-				selectedNodePathBeforeAssemble = ((TreeView)AddinManager.Instance.Tree).SelectedNode.FullPath;
+				selectedNodePathBeforeAssemble = AddinManager.Instance.Tree.SelectedNode.FullPath;
 
 				AddinManager.Instance.NewNullSelection();
 				AddinManager.Instance.Progress.Initialize(templateIds.Length);
@@ -193,10 +193,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 
 				if (elementController.Locked == LockedState.Locked && File.Exists(path))
 				{
-					string frameCode = formatController.GetFormatUnframedSourceCode();
+					string fileSourceCode = formatController.GetFormatUnframedSourceCode();
 
-					string originalCode = elementController.BrowsablePresentation.Row[formatController.FullElementName].ToString();
-					dataChanged = frameCode != originalCode;
+					string backendSourceCode = elementController.BrowsablePresentation.Row[formatController.FullElementName].ToString();
+					dataChanged = fileSourceCode != backendSourceCode;
 				}
 			}
 			else
@@ -219,12 +219,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Assemblers
 
 		private void Assemble()
 		{
-			ConnectionController.GetConnectionController(((TreeView)AddinManager.Instance.Tree).SelectedNode).UnSubscribeToLoadedDataChange();
+			ConnectionController.GetConnectionController(AddinManager.Instance.Tree.SelectedNode).UnSubscribeToLoadedDataChange();
 
 			TreeNode[] selectedNodes;
 			if (AddinManager.Instance.Tree.SingleSelection)
 			{
-				selectedNodes = new TreeNode[] { ((TreeView)AddinManager.Instance.Tree).SelectedNode };
+				selectedNodes = new TreeNode[] { AddinManager.Instance.Tree.SelectedNode };
 			}
 			else
 			{

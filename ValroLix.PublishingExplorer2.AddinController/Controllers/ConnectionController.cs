@@ -305,11 +305,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
 			using (StreamWriter streamWriter = new StreamWriter(loader.AddinParamsPath))
 			{
-				StartAddinParams outputClass = new StartAddinParams();
-				outputClass.
+				StartAddinParams addinParams = new StartAddinParams();
+				addinParams.
 					Save(webService, userId, TreeStateSaver.SaveExpandedNodes(loader.ConnectionNode));
 				var serializer = new XmlSerializer(typeof(StartAddinParams));
-				serializer.Serialize(streamWriter, outputClass);
+				serializer.Serialize(streamWriter, addinParams);
 			}
 		}
 
@@ -349,9 +349,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			using (StreamReader streamReader = new StreamReader(loader.AddinParamsPath))
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(StartAddinParams));
-				StartAddinParams inputClass = (StartAddinParams)serializer.
+				StartAddinParams addinParams = (StartAddinParams)serializer.
 					Deserialize(streamReader);
-				inputClass.
+				addinParams.
 					Restore(webService, out userId, out expandedTreeNodes);
 			}
 			loadedData = new DataSet();
@@ -385,7 +385,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 		#region IController implementation
 		public int ImageIndex
 		{
-			get { return 2; }
+			get { return (int)TreeViewImageIndex.Connection; }
 		}
 
 		public string FullElementName {

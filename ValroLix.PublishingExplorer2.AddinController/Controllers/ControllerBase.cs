@@ -223,14 +223,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         }
 
         /// <summary>
-        /// Only object types 2 and 9 send their current row to the server; other types send null
-        /// data.
+        /// Only container and form object types send their current row to the server; other types
+        /// send null data.
         /// </summary>
         private void OnChangeObjectType(decimal objectId, decimal objectTypeId)
         {
             string tableName = string.Empty;
-            if (objectTypeId == 2) tableName = "CONTAINER";
-            else if (objectTypeId == 9) tableName = "CONTENT_FORM";
+            if (objectTypeId == ElementWrapperBase.PublishingContainerObjectTypeId) tableName = "CONTAINER";
+            else if (objectTypeId == ElementWrapperBase.PublishingFormObjectTypeId) tableName = "CONTENT_FORM";
 
             DataSet objectData = null;
             if (!string.IsNullOrEmpty(tableName))

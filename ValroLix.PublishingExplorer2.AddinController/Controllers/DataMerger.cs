@@ -89,8 +89,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             // These lookup tables are taken wholesale from the new data: the cached copy is
             // dropped when a fresh one exists, so the final Merge adds the new table rather than
             // combining rows.
-            string[] deleteFromNew = new string[]{"CHARSET", "LOCALE", "NET_LANGUAGES", "OBJECT_TYPE", "USERS", "OBJECT_FORMAT", "Page_Object_Fields", "Template_Object_Fields", "CONTENT", "CONTENT_ATTRIBUTE"};
-            foreach (string tName in deleteFromNew)
+            string[] replacedTableNames = new string[]{"CHARSET", "LOCALE", "NET_LANGUAGES", "OBJECT_TYPE", "USERS", "OBJECT_FORMAT", "Page_Object_Fields", "Template_Object_Fields", "CONTENT", "CONTENT_ATTRIBUTE"};
+            foreach (string tName in replacedTableNames)
             {
                 if (currentData.Tables.Contains(tName) && newData.Tables.Contains(tName))
                 {

@@ -58,14 +58,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 try
                 {
-                    switch (ParentElementController.ElementType)
+                    switch (TemplateOrPageController.ElementType)
                     {
                         case ElementControllerPathHelper.ElementTypes.TEMPLATE:
-                            personalFolderName = ParentElementController.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
+                            personalFolderName = TemplateOrPageController.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
                             break;
 
                         case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE:
-                            personalFolderName = ParentElementController.BrowsablePresentation.Row["page_folder"].ToString();
+                            personalFolderName = TemplateOrPageController.BrowsablePresentation.Row["page_folder"].ToString();
                             break;
 
                         default:
@@ -84,7 +84,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
         public string ControlsFolderName
         {
-            get { return ParentElementController.AssembleControllerWrapper.ControlsFolderName; }
+            get { return TemplateOrPageController.AssembleControllerWrapper.ControlsFolderName; }
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         /// </summary>
         public string ControlsFolderPath
         {
-            get { return Path.GetDirectoryName(ParentElementController.AssembleControllerWrapper.ControlsFolderPath); }
+            get { return Path.GetDirectoryName(TemplateOrPageController.AssembleControllerWrapper.ControlsFolderPath); }
         }
 
         public string AbsoluteSourceFilesPath
@@ -137,10 +137,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         }
 
         /// <summary>
-        /// FillPathrelatedFiels must run after each code generation and before the *FullFileName
+        /// FillPathRelatedFields must run after each code generation and before the *FullFileName
         /// properties are used. Those properties are only set here.
         /// </summary>
-        public void FillPathrelatedFiels(QA_Assembling.Code generatedCode)
+        public void FillPathRelatedFields(QA_Assembling.Code generatedCode)
         {
             absoluteSourceFilesPath = Path.GetDirectoryName(generatedCode.AbsolutePath);
             relativeSourceFilesPath = Path.GetDirectoryName(generatedCode.RelativePath);
@@ -235,7 +235,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     ElementType == ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT ||
                     ElementType == ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT ||
                     ElementType == ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT_FORMAT))
-                    return ParentElementController.AssembleControllerWrapper;
+                    return TemplateOrPageController.AssembleControllerWrapper;
                 else
                     return assembleControllerWrapper;
             }
@@ -340,7 +340,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT:
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
-                        return ParentElementController.ParentPage;
+                        return TemplateOrPageController.ParentPage;
                     
                     default:
                         throw new Exception("Can't get parent PAGE ElementController object for TEMPLATE's child object.");
@@ -362,7 +362,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT:
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT_FORMAT:
-                        return ParentElementController.ParentTemplate;
+                        return TemplateOrPageController.ParentTemplate;
 
                     default:
                         return null;
@@ -371,10 +371,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         }
 
         /// <summary>
-        /// Despite the name, this returns the nearest template or page controller: for those two
-        /// types it is the element itself.
+        /// Returns the nearest template or page controller: for those two types it is the element
+        /// itself.
         /// </summary>
-        public ElementController ParentElementController
+        public ElementController TemplateOrPageController
         {
             get
             {
@@ -392,7 +392,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                         // grouping folder node. The recursion climbs two levels at a time until it
                         // reaches a template or page. A folder node whose Tag is not an
                         // ElementController gives a NullReferenceException.
-                        return (hierarchyElement.Parent.Parent.Tag as ElementController).ParentElementController;
+                        return (hierarchyElement.Parent.Parent.Tag as ElementController).TemplateOrPageController;
 
                     default:
                         return null;
@@ -490,7 +490,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         /// </summary>
         private static ProjectItem FindProjectItem(ProjectItems projectItems, string projectItemPath, bool recursive)
         {
-            ProjectItem findedProjectItem = null;
+            ProjectItem foundProjectItem = null;
 
             foreach (ProjectItem projectItem in projectItems)
             {
@@ -500,20 +500,20 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 // This stops the loop once a recursive call below has found a match. Without it,
                 // the next sibling would overwrite the result.
-                if (findedProjectItem != null)
+                if (foundProjectItem != null)
                     break;
 
                 if (projectItemPath == projItemPath)
                 {
-                    findedProjectItem = projectItem;
+                    foundProjectItem = projectItem;
                     break;
                 }
 
                 if (recursive && projectItem.ProjectItems != null)
-                    findedProjectItem = FindProjectItem(projectItem.ProjectItems, projectItemPath, true);
+                    foundProjectItem = FindProjectItem(projectItem.ProjectItems, projectItemPath, true);
             }
 
-            return findedProjectItem;
+            return foundProjectItem;
         }
 
         /// <summary>
@@ -611,7 +611,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                     DeleteProjectItem(ProjectItemPresentation);
 
-                    string controlsFolderPathh = ControlsFolderPath;
+                    string pageControlsFolderPath = ControlsFolderPath;
 
                     if (ProjectItemControlsFolder != null)
                         DeleteProjectItem(ProjectItemControlsFolder);
@@ -621,7 +621,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     // Если используется персональная папка страницы
                     if (PersonalFolderName != string.Empty)
                     {
-                        DirectoryInfo di = new DirectoryInfo(controlsFolderPathh);
+                        DirectoryInfo di = new DirectoryInfo(pageControlsFolderPath);
                         string parentFolderPath = di.Parent.FullName;
 
                         // Если последний вложенный в нее каталог
@@ -732,7 +732,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                     DeleteProjectItem(ProjectItemPresentation);
 
-                    string controlsFolderPathh = ControlsFolderPath;
+                    string pageControlsFolderPath = ControlsFolderPath;
 
                     if (ProjectItemControlsFolder != null)
                         DeleteProjectItem(ProjectItemControlsFolder);
@@ -742,7 +742,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     // Если используется персональная папка страницы
                     if (PersonalFolderName != string.Empty)
                     {
-                        DirectoryInfo di = new DirectoryInfo(controlsFolderPathh);
+                        DirectoryInfo di = new DirectoryInfo(pageControlsFolderPath);
                         string parentFolderPath = di.Parent.FullName;
 
                         // Если последний вложенный в нее каталог
@@ -824,15 +824,15 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 // and each document that was open is reopened.
                 ElementLoader.UpdateFormats(hierarchyElement);
 
-                ProjectItem cbExistProjectItem = this.ProjectItemCodeBehind;
+                ProjectItem codeBehindProjectItem = this.ProjectItemCodeBehind;
                 // Whether each file is open must be read before Delete. After removal the item can
                 // no longer be asked.
-                bool projectItemIsOpenedInEditor = cbExistProjectItem.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
-                this.DeleteProjectItem(cbExistProjectItem);
+                bool codeBehindIsOpenedInEditor = codeBehindProjectItem.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
+                this.DeleteProjectItem(codeBehindProjectItem);
 
-                ProjectItem presentationExistProjectItem = this.ProjectItemPresentation;
-                bool presentationIsOpenedInEditor = presentationExistProjectItem.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
-                this.DeleteProjectItem(presentationExistProjectItem);
+                ProjectItem presentationProjectItem = this.ProjectItemPresentation;
+                bool presentationIsOpenedInEditor = presentationProjectItem.get_IsOpen(EnvDTE.Constants.vsViewKindPrimary);
+                this.DeleteProjectItem(presentationProjectItem);
 
                 this.DeleteProjectItem(this.ProjectItemPartial);
 
@@ -848,7 +848,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 CreateSourceFiles();
 
-                if (projectItemIsOpenedInEditor)
+                if (codeBehindIsOpenedInEditor)
                 {
                     ProjectItem projectItem = ProjectItemCodeBehind;
 
@@ -1000,34 +1000,34 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
         public override StandartOperations AllowGroupStandartOperation()
         {
-            StandartOperations standartOpertaions = 0;
+            StandartOperations operations = StandartOperations.None;
 
             // Delete is offered unless another user holds the lock.
-            standartOpertaions |= (this.Locked != LockedState.LockedByAnotherUser) ? StandartOperations.Delete : StandartOperations.None;
+            operations |= (this.Locked != LockedState.LockedByAnotherUser) ? StandartOperations.Delete : StandartOperations.None;
 
             string dataTableName = BrowsablePresentation.DataTableName;
 
-            standartOpertaions |= (
+            operations |= (
                     dataTableName == "Templates" ||
                     dataTableName == "Template_Pages" ||
                     dataTableName == "Template_Objects" ||
                     dataTableName == "Page_Objects"
                 ) ? StandartOperations.Assemble : StandartOperations.None;
 
-            standartOpertaions |= base.AllowGroupStandartOperation();
+            operations |= base.AllowGroupStandartOperation();
 
-            return standartOpertaions;
+            return operations;
         }
 
         public override StandartOperations AllowStandartOperation()
         {
             DataTable table = dr.Table;
 
-            StandartOperations standartOpertaions = 0;
+            StandartOperations operations = StandartOperations.None;
 
             // Promotion to template level applies only to rows of Page_Objects that are not locked
             // by someone else.
-            standartOpertaions |= this.Locked != LockedState.LockedByAnotherUser &&
+            operations |= this.Locked != LockedState.LockedByAnotherUser &&
                 table.TableName == "Page_Objects" ? StandartOperations.PromoteToTemplateLevel : StandartOperations.None;
 
             StandartOperations opArticles = StandartOperations.None;
@@ -1049,7 +1049,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             {
                 opFormatHistory = StandartOperations.OpenFormatHistory;
             }
-            standartOpertaions |= (
+            operations |= (
                     (BrowsablePresentation.AllowPreview ? StandartOperations.Preview : StandartOperations.None)
                     | (!BrowsablePresentation.DataTableName.Contains("_Object") ? StandartOperations.CreateLike : StandartOperations.None)
                     | StandartOperations.Assemble
@@ -1058,7 +1058,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                     | StandartOperations.SetDefaultValue
                 ) | base.AllowStandartOperation();
 
-            return standartOpertaions;
+            return operations;
         }
 
         /// <summary>
@@ -1482,7 +1482,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             QA_Assembling.Code aspxCode;
 
             aspxCode = AssembleControllerWrapper.GetControllerCode();
-            FillPathrelatedFiels(aspxCode);
+            FillPathRelatedFields(aspxCode);
 
             if (!Directory.Exists(AbsoluteSourceFilesPath))
                 Directory.CreateDirectory(AbsoluteSourceFilesPath);
@@ -1503,10 +1503,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
         private void CreateSourceCodeForFormat()
         {
-            TreeNode targetNode = hierarchyElement;
-
-            FormatController presentationController = targetNode.Nodes["Presentation"]?.Tag as FormatController;
-            FormatController codebehindController = targetNode.Nodes["Code Behind"]?.Tag as FormatController;
+            FormatController presentationController = hierarchyElement.Nodes["Presentation"]?.Tag as FormatController;
+            FormatController codebehindController = hierarchyElement.Nodes["Code Behind"]?.Tag as FormatController;
 
             // Format files are generated only when both the presentation and code-behind format
             // nodes exist; a format without a .NET language has neither.
@@ -1516,7 +1514,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 short formatId = Convert.ToInt16(Id);
 
                 QA_Assembling.Code aspxCode = AssembleControllerWrapper.GetFormatCode(formatId);
-                FillPathrelatedFiels(aspxCode);
+                FillPathRelatedFields(aspxCode);
 
                 if (!Directory.Exists(AbsoluteSourceFilesPath))
                     Directory.CreateDirectory(AbsoluteSourceFilesPath);
@@ -1699,11 +1697,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                 case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE:
 
-                    string controlsFolderPatth = ControlsFolderPath;
-                    ProjectItem projectItemControlsFolderr = ProjectItemControlsFolder;
+                    string pageControlsFolderPath = ControlsFolderPath;
+                    ProjectItem pageProjectItemControlsFolder = ProjectItemControlsFolder;
 
-                    DirectoryInfo dii = new DirectoryInfo(ControlsFolderPath);
-                    string parentFolderPathh = dii.Parent.FullName;
+                    DirectoryInfo pageControlsFolder = new DirectoryInfo(ControlsFolderPath);
+                    string pageParentFolderPath = pageControlsFolder.Parent.FullName;
 
                     DeleteSourceFiles();
                     CreateAssembleControllerWrapper();
@@ -1718,17 +1716,17 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                             pageObject.Recreate(withCacheSaving);
                     }
 
-                    if (Directory.Exists(controlsFolderPatth) && Directory.GetFiles(controlsFolderPatth).Length == 0)
-                        DeleteProjectItem(projectItemControlsFolderr);
+                    if (Directory.Exists(pageControlsFolderPath) && Directory.GetFiles(pageControlsFolderPath).Length == 0)
+                        DeleteProjectItem(pageProjectItemControlsFolder);
 
-                    if (Directory.Exists(parentFolderPathh) &&
-                        (Directory.GetDirectories(parentFolderPathh, "*").Length == 0) &&
-                        (Directory.GetFiles(parentFolderPathh, "*").Length == 0))
+                    if (Directory.Exists(pageParentFolderPath) &&
+                        (Directory.GetDirectories(pageParentFolderPath, "*").Length == 0) &&
+                        (Directory.GetFiles(pageParentFolderPath, "*").Length == 0))
                     {
-                        ProjectItem projectItemParentFolderPathh = FindProjectItem(ParentProject.ProjectItems, parentFolderPathh, true);
+                        ProjectItem projectItemPageParentFolder = FindProjectItem(ParentProject.ProjectItems, pageParentFolderPath, true);
 
-                        if (projectItemParentFolderPathh != null)
-                            DeleteProjectItem(projectItemParentFolderPathh);
+                        if (projectItemPageParentFolder != null)
+                            DeleteProjectItem(projectItemPageParentFolder);
                     }
 
                     break;
@@ -1768,7 +1766,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
         /// </summary>
         public override List<Document> GetChangedSourceFiles(TreeNode controllersNode)
         {
-            List<Document> changedSourceFilesPaths = new List<Document>();
+            List<Document> changedDocuments = new List<Document>();
 
             try
             {
@@ -1779,10 +1777,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                         // For templates, only the template's own files and its object and
                         // page-object formats are checked. Page files themselves are not included.
                         if (!ProjectItemPresentation.Saved)
-                            changedSourceFilesPaths.Add(ProjectItemPresentation.Document);
+                            changedDocuments.Add(ProjectItemPresentation.Document);
 
                         if (!ProjectItemCodeBehind.Saved)
-                            changedSourceFilesPaths.Add(ProjectItemCodeBehind.Document);
+                            changedDocuments.Add(ProjectItemCodeBehind.Document);
 
                         foreach (TreeNode templateObjectTreeNode in hierarchyElement.Nodes["Template Objects"].Nodes)
                         {
@@ -1790,7 +1788,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                             if (templateObject != null)
                             {
-                                changedSourceFilesPaths.AddRange(templateObject.GetChangedSourceFilesByFilter("Template Object Formats"));
+                                changedDocuments.AddRange(templateObject.GetChangedSourceFilesByFilter("Template Object Formats"));
                             }
                         }
 
@@ -1802,7 +1800,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                                 if (pageObject != null)
                                 {
-                                    changedSourceFilesPaths.AddRange(pageObject.GetChangedSourceFilesByFilter(
+                                    changedDocuments.AddRange(pageObject.GetChangedSourceFilesByFilter(
                                         "Page Object Formats"));
                                 }
                             }
@@ -1812,7 +1810,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT:
 
-                        changedSourceFilesPaths.AddRange(GetChangedSourceFilesByFilter("Template Object Formats"));
+                        changedDocuments.AddRange(GetChangedSourceFilesByFilter("Template Object Formats"));
                         break;
 
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE:
@@ -1823,7 +1821,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                             if (pageObject != null)
                             {
-                                changedSourceFilesPaths.AddRange(pageObject.GetChangedSourceFilesByFilter(
+                                changedDocuments.AddRange(pageObject.GetChangedSourceFilesByFilter(
                                     "Page Object Formats"));
                             }
                         }
@@ -1832,17 +1830,17 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT:
 
-                        changedSourceFilesPaths.AddRange(GetChangedSourceFilesByFilter("Page Object Formats"));
+                        changedDocuments.AddRange(GetChangedSourceFilesByFilter("Page Object Formats"));
                         break;
 
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_OBJECT_FORMAT:
                     case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
 
                         if (ProjectItemPresentation != null && !ProjectItemPresentation.Saved)
-                            changedSourceFilesPaths.Add(ProjectItemPresentation.Document);
+                            changedDocuments.Add(ProjectItemPresentation.Document);
 
                         if (ProjectItemCodeBehind != null && !ProjectItemCodeBehind.Saved)
-                            changedSourceFilesPaths.Add(ProjectItemCodeBehind.Document);
+                            changedDocuments.Add(ProjectItemCodeBehind.Document);
 
                         break;
 
@@ -1852,35 +1850,35 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
             }
             catch
             {
-                changedSourceFilesPaths = null;
+                changedDocuments = null;
             }
 
-            return changedSourceFilesPaths;
+            return changedDocuments;
         }
 
-        private List<Document> GetChangedSourceFilesByFilter(string nodesFilter)
+        private List<Document> GetChangedSourceFilesByFilter(string formatsFolderName)
         {
-            List<Document> changedSourceFilesPaths = new List<Document>();
+            List<Document> changedDocuments = new List<Document>();
             ElementController formatElementController;
 
             // Formats are reached through the named folder node. A missing folder throws, and the
             // caller turns that into a null result.
-            foreach (TreeNode templateObjectFormatTreeNode in hierarchyElement.Nodes[nodesFilter].Nodes)
+            foreach (TreeNode formatTreeNode in hierarchyElement.Nodes[formatsFolderName].Nodes)
             {
-                formatElementController = templateObjectFormatTreeNode.Tag as ElementController;
+                formatElementController = formatTreeNode.Tag as ElementController;
 
                 if (formatElementController != null)
                 {
                     // A format without a .NET language has no files.
                     if (formatElementController.ProjectItemPresentation != null && !formatElementController.ProjectItemPresentation.Saved)
-                        changedSourceFilesPaths.Add(formatElementController.ProjectItemPresentation.Document);
+                        changedDocuments.Add(formatElementController.ProjectItemPresentation.Document);
 
                     if (formatElementController.ProjectItemCodeBehind != null && !formatElementController.ProjectItemCodeBehind.Saved)
-                        changedSourceFilesPaths.Add(formatElementController.ProjectItemCodeBehind.Document);
+                        changedDocuments.Add(formatElementController.ProjectItemCodeBehind.Document);
                 }
             }
 
-            return changedSourceFilesPaths;
+            return changedDocuments;
         }
 
         public override void Assemble()
@@ -1903,9 +1901,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
                 case ElementControllerPathHelper.ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
                     
                     // Formats assemble through their nearest ancestor that has an
-                    // ElementController. That node is selected first, presumably so the assembler
-                    // works on it. The loop assumes such an ancestor exists, or it fails at the
-                    // root.
+                    // ElementController. That node is selected first, because the assemblers
+                    // work on the tree's selected node. The loop assumes such an ancestor exists,
+                    // or it fails at the root.
                     TreeNode parentNode = hierarchyElement.Parent;
                     ElementController parentElementController = parentNode.Tag as ElementController;
 

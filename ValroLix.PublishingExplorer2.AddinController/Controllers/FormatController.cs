@@ -103,17 +103,17 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 		{
 			string formatFilePath = this.ProjectItemPath;
 			ProjectItem newProjectItem = null;
-			Project addedProject = SiteController.GetSiteController(formatNode).GetProject();
+			Project siteProject = SiteController.GetSiteController(formatNode).GetProject();
 
 			// Files outside the site project folder are not added and null is returned; a null
 			// site controller or project throws here.
-			if (formatFilePath.StartsWith(addedProject.FileName))
+			if (formatFilePath.StartsWith(siteProject.FileName))
 			{
 				// отрезаем путь до функциональной папки сборки для того, чтобы организовать иерархию
-				string formatProjectItemPath = formatFilePath.Remove(0, addedProject.FileName.Length);
+				string formatProjectItemPath = formatFilePath.Remove(0, siteProject.FileName.Length);
 				// делаем иерархию дочерних под-projectItem'ов
 				string[] formatProjectItems = formatProjectItemPath.Split(Path.DirectorySeparatorChar);
-				ProjectItem formatProjectItem = FormatController.CreateOrLoadProjectItem(addedProject, formatProjectItems[0]);
+				ProjectItem formatProjectItem = FormatController.CreateOrLoadProjectItem(siteProject, formatProjectItems[0]);
 				// The last segment is the file name, so only the segments before it become
 				// folders. A folder that cannot be made (null) skips the file.
 				for (int i = 1; formatProjectItem != null && i < formatProjectItems.Length - 1; i++)
@@ -150,8 +150,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			{
 				// An empty path from ProjectItemPath generally finds nothing, so Open then shows
 				// its error.
-				ProjectItem formatProjectItem = AddinManager.Instance.Solution.FindProjectItem(ProjectItemPath);
-				return formatProjectItem;
+				return AddinManager.Instance.Solution.FindProjectItem(ProjectItemPath);
 			}
 		}
 

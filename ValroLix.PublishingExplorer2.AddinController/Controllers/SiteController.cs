@@ -138,8 +138,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 			if (!recursive)
 			{
 				// restore design connection
-				foreach (TreeNode controllersNode in hierarchyElement.Nodes["Templates"].Nodes)
-					foreach (TreeNode pageNode in controllersNode.Nodes["Template Pages"].Nodes)
+				foreach (TreeNode templateNode in hierarchyElement.Nodes["Templates"].Nodes)
+					foreach (TreeNode pageNode in templateNode.Nodes["Template Pages"].Nodes)
 					{
 						ElementController childController = pageNode.Tag as ElementController;
 						if (childController != null)
@@ -222,11 +222,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Controllers
 					}
 
 					// The name is built as table name, then "_Live" or "_Stage", then an optional
-					// lock suffix, for example "Sites_Live_Locked"; Enum.Parse throws if no such
+					// lock suffix, for example "SITE_Live_Locked"; Enum.Parse throws if no such
 					// member exists, so the null check never applies.
-					object iindex = Enum.Parse(typeof(TreeViewImageIndex), imageIndexString);
-					if (iindex != null)
-						imageIndex = (int) iindex;
+					object parsedImageIndex = Enum.Parse(typeof(TreeViewImageIndex), imageIndexString);
+					if (parsedImageIndex != null)
+						imageIndex = (int) parsedImageIndex;
 				}
 
 				return imageIndex;

@@ -174,7 +174,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
         {
             // SetData must have been called with a non-null parent before the form loads.
             System.Data.DataSet ds = ParentRow.Table.DataSet;
-            CommonUtils.FillNetLanguage(ds, this.comboLanguage, 1m);
+            CommonUtils.FillNetLanguage(ds, this.comboLanguage, (decimal)ElementLoader.CSharpLanguageId);
 
             // A positive id means Row was copied from an existing format. The fields are prefilled
             // as "Copy_of_…", and the id is reset to -1, the same placeholder SetData gives new

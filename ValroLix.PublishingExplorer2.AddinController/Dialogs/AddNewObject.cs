@@ -90,34 +90,34 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 				comboObjectType.SelectedValue = Row["OBJECT_TYPE_ID"];
 				txtDescription.Text = Row["DESCRIPTION"].ToString();
 
-				DataTable dt1 = Row.Table.DataSet.Tables["CONTAINER"];
-				DataRow dr1 = dt1.Rows.Find(Row["OBJECT_ID"]);
+				DataTable containerTable = Row.Table.DataSet.Tables["CONTAINER"];
+				DataRow containerRow = containerTable.Rows.Find(Row["OBJECT_ID"]);
 
-				if (dr1 != null)
+				if (containerRow != null)
 				{
-					comboContent.SelectedValue = dr1["CONTENT_ID"];
+					comboContent.SelectedValue = containerRow["CONTENT_ID"];
 					// The table is looked up by OBJECT_ID, so earlier placeholder rows are cleared
 					// before a new -1 row is added. A second -1 row would clash with the key.
-					DataMerger.ClearObjectParametersFantomRows(dt1);
-					DataRow newRow1 = dt1.NewRow();
-					newRow1.ItemArray = dr1.ItemArray;
+					DataMerger.ClearObjectParametersFantomRows(containerTable);
+					DataRow containerCopy = containerTable.NewRow();
+					containerCopy.ItemArray = containerRow.ItemArray;
 					// The copy gets the placeholder key -1 so it belongs to the new object. Row's
 					// own OBJECT_ID is switched to -1 only afterwards, at the end of this block.
-					newRow1["OBJECT_ID"] = -1;
-					dt1.Rows.Add(newRow1);
+					containerCopy["OBJECT_ID"] = -1;
+					containerTable.Rows.Add(containerCopy);
 				}
 
-				DataTable dt2 = Row.Table.DataSet.Tables["CONTENT_FORM"];
-				DataRow dr2 = dt2.Rows.Find(Row["OBJECT_ID"]);
+				DataTable contentFormTable = Row.Table.DataSet.Tables["CONTENT_FORM"];
+				DataRow contentFormRow = contentFormTable.Rows.Find(Row["OBJECT_ID"]);
 
-				if (dr2 != null)
+				if (contentFormRow != null)
 				{
-					comboSubmission.SelectedValue = dr2["thank_you_page_id"];
-					DataMerger.ClearObjectParametersFantomRows(dt2);
-					DataRow newRow2 = dt2.NewRow();
-					newRow2.ItemArray = dr2.ItemArray;
-					newRow2["OBJECT_ID"] = -1;
-					dt2.Rows.Add(newRow2);
+					comboSubmission.SelectedValue = contentFormRow["thank_you_page_id"];
+					DataMerger.ClearObjectParametersFantomRows(contentFormTable);
+					DataRow contentFormCopy = contentFormTable.NewRow();
+					contentFormCopy.ItemArray = contentFormRow.ItemArray;
+					contentFormCopy["OBJECT_ID"] = -1;
+					contentFormTable.Rows.Add(contentFormCopy);
 				}
 
 				// This must come after both Find calls, which still need the source object's id to
@@ -215,10 +215,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 					if (cbOverrideParent.Checked)
 					{
 						// Validation above keeps the dialog open until a parent object is selected.
-						DataRow drTemp = ds.Tables["Template_Objects"].Rows.Find(comboParentObject.SelectedValue);
-						Row["OBJECT_NAME"] = drTemp["OBJECT_NAME"];
-						Row["NET_OBJECT_NAME"] = drTemp["NET_OBJECT_NAME"];
-						Row["PARENT_OBJECT_ID"] = drTemp["OBJECT_ID"];
+						DataRow parentObjectRow = ds.Tables["Template_Objects"].Rows.Find(comboParentObject.SelectedValue);
+						Row["OBJECT_NAME"] = parentObjectRow["OBJECT_NAME"];
+						Row["NET_OBJECT_NAME"] = parentObjectRow["NET_OBJECT_NAME"];
+						Row["PARENT_OBJECT_ID"] = parentObjectRow["OBJECT_ID"];
 					}
 					else
 					{
@@ -259,7 +259,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 								dr["generate_update_script"] = cbGenerateScript.Checked ? 1 : 0;
 								dr["thank_you_page_id"] = comboSubmission.SelectedValue;
 								dr["NET_LANGUAGE_ID"] = cbOverrideParent.Checked
-									? 1 : Convert.ToInt32(ds.Tables["Templates"].Rows.Find(Row["PAGE_TEMPLATE_ID"])["NET_LANGUAGE_ID"]);
+									? ElementLoader.CSharpLanguageId : Convert.ToInt32(ds.Tables["Templates"].Rows.Find(Row["PAGE_TEMPLATE_ID"])["NET_LANGUAGE_ID"]);
 							}
 							if (dt != null)
 							{

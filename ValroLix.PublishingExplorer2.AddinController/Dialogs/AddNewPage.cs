@@ -15,7 +15,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 		private System.Windows.Forms.Label lblFilename;
 		private System.Windows.Forms.Label lblFolderName;
 		private System.Windows.Forms.Label lblDescription;
-		private System.Windows.Forms.GroupBox gbInernational;
+		private System.Windows.Forms.GroupBox gbInternational;
 		private System.Windows.Forms.ComboBox comboCharset;
 		private System.Windows.Forms.Label lblCharset;
 		private System.Windows.Forms.Label lblLocale;
@@ -46,7 +46,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.lblFilename = new System.Windows.Forms.Label();
             this.lblFolderName = new System.Windows.Forms.Label();
             this.lblDescription = new System.Windows.Forms.Label();
-            this.gbInernational = new System.Windows.Forms.GroupBox();
+            this.gbInternational = new System.Windows.Forms.GroupBox();
             this.comboCharset = new System.Windows.Forms.ComboBox();
             this.lblCharset = new System.Windows.Forms.Label();
             this.lblLocale = new System.Windows.Forms.Label();
@@ -55,7 +55,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.cbUseSeparateFolder = new System.Windows.Forms.CheckBox();
             this.cbEnableViewState = new System.Windows.Forms.CheckBox();
             this.cbSetLastModifiedHeader = new System.Windows.Forms.CheckBox();
-            this.gbInernational.SuspendLayout();
+            this.gbInternational.SuspendLayout();
             this.gbParameters.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -146,18 +146,18 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.lblDescription.TabIndex = 7;
             this.lblDescription.Text = "Description:";
             // 
-            // gbInernational
+            // gbInternational
             // 
-            this.gbInernational.Controls.Add(this.comboCharset);
-            this.gbInernational.Controls.Add(this.lblCharset);
-            this.gbInernational.Controls.Add(this.lblLocale);
-            this.gbInernational.Controls.Add(this.comboLocale);
-            this.gbInernational.Location = new System.Drawing.Point(8, 178);
-            this.gbInernational.Name = "gbInernational";
-            this.gbInernational.Size = new System.Drawing.Size(538, 113);
-            this.gbInernational.TabIndex = 1;
-            this.gbInernational.TabStop = false;
-            this.gbInernational.Text = "Regional and Language Settings";
+            this.gbInternational.Controls.Add(this.comboCharset);
+            this.gbInternational.Controls.Add(this.lblCharset);
+            this.gbInternational.Controls.Add(this.lblLocale);
+            this.gbInternational.Controls.Add(this.comboLocale);
+            this.gbInternational.Location = new System.Drawing.Point(8, 178);
+            this.gbInternational.Name = "gbInternational";
+            this.gbInternational.Size = new System.Drawing.Size(538, 113);
+            this.gbInternational.TabIndex = 1;
+            this.gbInternational.TabStop = false;
+            this.gbInternational.Text = "Regional and Language Settings";
             // 
             // comboCharset
             // 
@@ -263,7 +263,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(553, 335);
             this.Controls.Add(this.gbParameters);
-            this.Controls.Add(this.gbInernational);
+            this.Controls.Add(this.gbInternational);
             this.Name = "AddNewPage";
             this.ShowInTaskbar = false;
             this.Text = "Adding new page";
@@ -271,10 +271,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AddNewPage_FormClosing);
             this.Controls.SetChildIndex(this.btnCancel, 0);
             this.Controls.SetChildIndex(this.btnOK, 0);
-            this.Controls.SetChildIndex(this.gbInernational, 0);
+            this.Controls.SetChildIndex(this.gbInternational, 0);
             this.Controls.SetChildIndex(this.gbParameters, 0);
-            this.gbInernational.ResumeLayout(false);
-            this.gbInernational.PerformLayout();
+            this.gbInternational.ResumeLayout(false);
+            this.gbInternational.PerformLayout();
             this.gbParameters.ResumeLayout(false);
             this.gbParameters.PerformLayout();
             this.ResumeLayout(false);

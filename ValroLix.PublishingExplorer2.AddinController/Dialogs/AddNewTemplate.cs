@@ -32,7 +32,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
     private Label lblLocale;
     private ComboBox comboCharset;
     private ComboBox comboLocale;
-    private GroupBox gbInernational;
+    private GroupBox gbInternational;
     private GroupBox gbParameters;
     private TextBox txtFolderName;
     private TextBox txtDescription;
@@ -52,7 +52,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.lblLocale = new System.Windows.Forms.Label();
             this.comboCharset = new System.Windows.Forms.ComboBox();
             this.comboLocale = new System.Windows.Forms.ComboBox();
-            this.gbInernational = new System.Windows.Forms.GroupBox();
+            this.gbInternational = new System.Windows.Forms.GroupBox();
             this.gbParameters = new System.Windows.Forms.GroupBox();
             this.lblFolderName = new System.Windows.Forms.Label();
             this.txtFolderName = new System.Windows.Forms.TextBox();
@@ -64,7 +64,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.lblNETLanguage = new System.Windows.Forms.Label();
             this.lblNETTemplateName = new System.Windows.Forms.Label();
             this.cbEnableViewState = new System.Windows.Forms.CheckBox();
-            this.gbInernational.SuspendLayout();
+            this.gbInternational.SuspendLayout();
             this.gbParameters.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -136,18 +136,18 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.comboLocale.Size = new System.Drawing.Size(523, 21);
             this.comboLocale.TabIndex = 3;
             // 
-            // gbInernational
+            // gbInternational
             // 
-            this.gbInernational.Controls.Add(this.comboCharset);
-            this.gbInernational.Controls.Add(this.lblCharset);
-            this.gbInernational.Controls.Add(this.lblLocale);
-            this.gbInernational.Controls.Add(this.comboLocale);
-            this.gbInernational.Location = new System.Drawing.Point(5, 237);
-            this.gbInernational.Name = "gbInernational";
-            this.gbInernational.Size = new System.Drawing.Size(538, 113);
-            this.gbInernational.TabIndex = 1;
-            this.gbInernational.TabStop = false;
-            this.gbInernational.Text = "Inernational";
+            this.gbInternational.Controls.Add(this.comboCharset);
+            this.gbInternational.Controls.Add(this.lblCharset);
+            this.gbInternational.Controls.Add(this.lblLocale);
+            this.gbInternational.Controls.Add(this.comboLocale);
+            this.gbInternational.Location = new System.Drawing.Point(5, 237);
+            this.gbInternational.Name = "gbInternational";
+            this.gbInternational.Size = new System.Drawing.Size(538, 113);
+            this.gbInternational.TabIndex = 1;
+            this.gbInternational.TabStop = false;
+            this.gbInternational.Text = "Inernational";
             // 
             // gbParameters
             // 
@@ -281,7 +281,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(549, 399);
             this.Controls.Add(this.gbParameters);
-            this.Controls.Add(this.gbInernational);
+            this.Controls.Add(this.gbInternational);
             this.Name = "AddNewTemplate";
             this.ShowInTaskbar = false;
             this.Text = "Adding new template";
@@ -289,10 +289,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.AddNewTemplate_FormClosing);
             this.Controls.SetChildIndex(this.btnCancel, 0);
             this.Controls.SetChildIndex(this.btnOK, 0);
-            this.Controls.SetChildIndex(this.gbInernational, 0);
+            this.Controls.SetChildIndex(this.gbInternational, 0);
             this.Controls.SetChildIndex(this.gbParameters, 0);
-            this.gbInernational.ResumeLayout(false);
-            this.gbInernational.PerformLayout();
+            this.gbInternational.ResumeLayout(false);
+            this.gbInternational.PerformLayout();
             this.gbParameters.ResumeLayout(false);
             this.gbParameters.PerformLayout();
             this.ResumeLayout(false);
@@ -307,9 +307,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 		{
 			if (ds != null && comboCharset != null)
 			{
-				comboCharset.DataSource = ds.Tables[(string)"CHARSET"];
-				comboCharset.DisplayMember = (string)"CHARSET_NAME";
-				comboCharset.ValueMember = (string)"CHARSET";
+				comboCharset.DataSource = ds.Tables["CHARSET"];
+				comboCharset.DisplayMember = "CHARSET_NAME";
+				comboCharset.ValueMember = "CHARSET";
 				// Preselects the default charset from settings; a copied template overrides it
 				// later in Load.
 				comboCharset.SelectedValue = ValroLix.PublishingExplorer2.AddinController.Properties.Settings.Default.DefaultCharset;
@@ -324,9 +324,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 		{
 			if (ds != null && comboLocale != null)
 			{
-				comboLocale.DataSource = ds.Tables[(string)"LOCALE"];
-				comboLocale.DisplayMember = (string)"LOCALE_NAME";
-				comboLocale.ValueMember = (string)"LCID";
+				comboLocale.DataSource = ds.Tables["LOCALE"];
+				comboLocale.DisplayMember = "LOCALE_NAME";
+				comboLocale.ValueMember = "LCID";
 				comboLocale.SelectedValue = ValroLix.PublishingExplorer2.AddinController.Properties.Settings.Default.DefaultLocale;
 			}
 		}
@@ -337,7 +337,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 			// The charset, locale and language tables are read from the DataSet that owns the
 			// parent row, so the parent row must belong to a table inside a DataSet.
 			DataSet ds = ParentRow.Table.DataSet;
-			PropertyWindowHandler.CommonUtils.FillNetLanguage(ds, comboLanguage, 1m);
+			PropertyWindowHandler.CommonUtils.FillNetLanguage(ds, comboLanguage, (decimal)Loaders.ElementLoader.CSharpLanguageId);
 			FillCharset(ds, comboCharset);
 			FillLocale(ds, comboLocale);
 

@@ -60,7 +60,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
             return CheckFullnessControls(f.Controls);
         }
 
-        public static bool IsPathValide(string path)
+        public static bool IsPathValid(string path)
         {
             // The path must be rooted and longer than its root. For example, "C:\data" passes,
             // while "C:\" and "data\x" fail.

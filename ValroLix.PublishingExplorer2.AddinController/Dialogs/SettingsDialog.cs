@@ -60,7 +60,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs
 			if (this.DialogResult == DialogResult.OK)
 				e.Cancel = !FormChecker.Check(this) ||
 					!FormChecker.CheckOnChangeDirectory(oldLocation, txtLocation.Text) ||
-					!FormChecker.IsPathValide(txtLocation.Text );
+					!FormChecker.IsPathValid(txtLocation.Text );
 		}
 
 	}

@@ -71,17 +71,17 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs {
 						if (tb.AutoCompleteMode != AutoCompleteMode.None) {
 							// Entries are keyed by the text box Name, so boxes sharing a name in
 							// different containers share one list.
-							XmlNode name = document.SelectSingleNode(string.Format("//root/{0}", tb.Name));
-							if ((name != null) && (name.ChildNodes.Count > 0)) {
-								string[] recentFilesArray = new string[name.ChildNodes.Count];
-								for (int i = 0; i < recentFilesArray.Length; i++) {
-									recentFilesArray[i] = name.ChildNodes[i].Attributes["value"].Value;
+							XmlNode boxNode = document.SelectSingleNode(string.Format("//root/{0}", tb.Name));
+							if ((boxNode != null) && (boxNode.ChildNodes.Count > 0)) {
+								string[] recentValues = new string[boxNode.ChildNodes.Count];
+								for (int i = 0; i < recentValues.Length; i++) {
+									recentValues[i] = boxNode.ChildNodes[i].Attributes["value"].Value;
 								}
-								tb.AutoCompleteCustomSource.AddRange(recentFilesArray);
+								tb.AutoCompleteCustomSource.AddRange(recentValues);
 								// Exactly one remembered value also pre-fills the box; with two or
 								// more they are only offered as suggestions.
-								if (recentFilesArray.Length == 1) {
-									tb.Text = recentFilesArray[0];
+								if (recentValues.Length == 1) {
+									tb.Text = recentValues[0];
 								}
 							}
 						}
@@ -105,28 +105,28 @@ namespace ValroLix.PublishingExplorer2.AddinController.Dialogs {
 					if (tb != null) {
 						// Boxes with autocomplete off or with empty text are not recorded.
 						if ((tb.AutoCompleteMode != AutoCompleteMode.None) && (tb.Text.Length > 0)) {
-							XmlNode name = document.SelectSingleNode(string.Format("//root/{0}", tb.Name));
-							XmlNode value = null;
-							if (name == null) {
-								name = document.CreateNode(XmlNodeType.Element, tb.Name, string.Empty);
-								document.DocumentElement.AppendChild(name);
+							XmlNode boxNode = document.SelectSingleNode(string.Format("//root/{0}", tb.Name));
+							XmlNode itemNode = null;
+							if (boxNode == null) {
+								boxNode = document.CreateNode(XmlNodeType.Element, tb.Name, string.Empty);
+								document.DocumentElement.AppendChild(boxNode);
 							} else {
 								// An item is appended only when no existing item has the same
 								// value, so each text is kept once per box in first-entered order.
-								foreach (XmlNode item in name.SelectNodes("item")) {
+								foreach (XmlNode item in boxNode.SelectNodes("item")) {
 									XmlAttribute itemValue = item.Attributes["value"];
 									if ((itemValue != null) && (itemValue.Value == tb.Text)) {
-										value = item;
+										itemNode = item;
 										break;
 									}
 								}
 							}
-							if (value == null) {
-								value = document.CreateNode(XmlNodeType.Element, "item", string.Empty);
+							if (itemNode == null) {
+								itemNode = document.CreateNode(XmlNodeType.Element, "item", string.Empty);
 								XmlAttribute attr = document.CreateAttribute("value");
 								attr.Value = tb.Text;
-								value.Attributes.Append(attr);
-								name.AppendChild(value);
+								itemNode.Attributes.Append(attr);
+								boxNode.AppendChild(itemNode);
 							}
 						}
 					} else {

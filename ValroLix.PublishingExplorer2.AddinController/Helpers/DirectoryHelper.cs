@@ -71,7 +71,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		{
 			if (tryOnLock)
 			{
-				DeleteDirectory((object)folderPath);
+				DeleteDirectory(folderPath);
 			}
 			else
 			{
@@ -147,7 +147,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 				string[] subdirs = Directory.GetDirectories(folderPath);
 				foreach (string subdir in subdirs)
 				{
-					DeleteDirectory((object)subdir);
+					DeleteDirectory(subdir);
 				}
 
 				//Удаление файлов

@@ -92,11 +92,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 
             string siteRoot = "Sites";
             
-            TreeNode dragDropotSiteNode = GetParentOnLevel(dragDropNode, siteRoot);
-            TreeNode formatDragDropotSiteNode = GetParentOnLevel(formatNode, siteRoot);
+            TreeNode dragSiteNode = GetParentOnLevel(dragDropNode, siteRoot);
+            TreeNode dropSiteNode = GetParentOnLevel(formatNode, siteRoot);
 
             // Two nulls compare equal, so nodes outside any site are treated as the same site.
-            bool canDrop = dragDropotSiteNode == formatDragDropotSiteNode;
+            bool canDrop = dragSiteNode == dropSiteNode;
 
             if (canDrop)
             {
@@ -108,12 +108,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                 bool isDropToPage = formatNode.FullPath.Contains(pageFolderName);
 
                 string templatePagesFolderName = @"Template Pages";
-                TreeNode dragStempatePageNode = GetParentOnLevel(dragDropNode, templatePagesFolderName);
-                TreeNode dropStempatePageNode = GetParentOnLevel(formatNode, templatePagesFolderName);
+                TreeNode dragTemplatePageNode = GetParentOnLevel(dragDropNode, templatePagesFolderName);
+                TreeNode dropTemplatePageNode = GetParentOnLevel(formatNode, templatePagesFolderName);
 
                 // Page objects can only go into a page format under the same template page; other
                 // objects are allowed anywhere in the site.
-                canDrop = !(isDragFromPage) || (isDropToPage  && dragStempatePageNode == dropStempatePageNode);
+                canDrop = !(isDragFromPage) || (isDropToPage  && dragTemplatePageNode == dropTemplatePageNode);
             }
 
             return canDrop;
@@ -165,19 +165,19 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 
 			    // Upper-casing makes the "FIELDS" match case-insensitive, so any parent named with
 			    // "fields" inserts a field expression.
-			    bool isFolder = dragDropNode.Parent.Name.ToUpper().Contains("FIELDS");
+			    bool isField = dragDropNode.Parent.Name.ToUpper().Contains("FIELDS");
 
 			    string insertString = string.Empty;
 
 			    switch (CurrentDocumentType)
 			    {
 			        case DocumentType.CodeBehind:
-			            insertString = isFolder
+			            insertString = isField
 			                               ? "Field(((DataRow)(this.Data.Rows[e.Item.ItemIndex])), \"{0}\")"
 			                               : "ShowObject(\"{0}\", this);";
 			            break;
 			        case DocumentType.Presentation:
-			            insertString = isFolder
+			            insertString = isField
 			                               ? "<%# Field(((DataRowView)(Container.DataItem)), \"{0}\")%>"
 			                               : "<qp:placeholder calls=\"{0}\" runat=\"server\"/>";
 			            break;
@@ -185,7 +185,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                 if (!string.IsNullOrEmpty(insertString))
 				{
 					string fullInsert = string.Format(insertString, 
-                        isFolder ? dragDropNode.Name : ((IController)dragDropNode.Tag).FullElementName);
+                        isField ? dragDropNode.Name : ((IController)dragDropNode.Tag).FullElementName);
 
 				    // Read before the document is reactivated because that step may change the
 				    // file's read-only state.

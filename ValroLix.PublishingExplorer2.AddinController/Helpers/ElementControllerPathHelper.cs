@@ -36,17 +36,15 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 		string parentPageName;
 		string parentPageFolderName;
 		string parentObjectName;
-		string elementControllerName;
+		string elementName;
 		string elementNETLanguage;
 		ElementController parentTemplateElement;
 		ElementController parentPageElement;
 		ElementController parentObjectElement;
 		ElementController elementController;
 
-		public ElementControllerPathHelper(TreeNode treeNode)
+		public ElementControllerPathHelper(TreeNode node)
 		{
-			TreeNode node = treeNode;
-
    // The tree path length sets the element kind: 5 segments is a template, 7 an object or page, 9
    // an object's format or a page's object, 11 a page object's format. Any other path depth leaves
    // elementType as UNDEFINED, and every path property then returns "undefined" or an empty
@@ -142,12 +140,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 			{
 				switch (elementType)
 				{
-					case ElementTypes.TEMPLATE: return elementControllerName;
-					case ElementTypes.TEMPLATE_PAGE: return elementControllerName;
+					case ElementTypes.TEMPLATE: return elementName;
+					case ElementTypes.TEMPLATE_PAGE: return elementName;
 					case ElementTypes.TEMPLATE_OBJECT:
-					case ElementTypes.TEMPLATE_PAGE_OBJECT: return elementControllerName;
+					case ElementTypes.TEMPLATE_PAGE_OBJECT: return elementName;
 					case ElementTypes.TEMPLATE_OBJECT_FORMAT:
-					case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT: return elementControllerName;
+					case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT: return elementName;
 					default: return string.Empty;
 				}
 			}
@@ -502,35 +500,35 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 			switch (ElementType)
 			{
 				case ElementTypes.TEMPLATE:
-					elementControllerName = elementController.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
 					parentTemplateFolderName = elementController.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
 					break;
 				case ElementTypes.TEMPLATE_OBJECT:
-					elementControllerName = elementController.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
 					parentTemplateName = parentTemplateElement.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
 					parentTemplateFolderName = parentTemplateElement.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
 					break;
 				case ElementTypes.TEMPLATE_OBJECT_FORMAT:
-					elementControllerName = elementController.BrowsablePresentation.Row["NET_FORMAT_NAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["NET_FORMAT_NAME"].ToString();
 					parentObjectName = parentObjectElement.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
 					parentTemplateName = parentTemplateElement.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
 					parentTemplateFolderName = parentTemplateElement.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
 					break;
 				case ElementTypes.TEMPLATE_PAGE:
-					elementControllerName = elementController.BrowsablePresentation.Row["PAGE_FILENAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["PAGE_FILENAME"].ToString();
 					parentPageFolderName = elementController.BrowsablePresentation.Row["page_folder"].ToString();
 					parentTemplateName = parentTemplateElement.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
 					parentTemplateFolderName = parentTemplateElement.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
 					break;
 				case ElementTypes.TEMPLATE_PAGE_OBJECT:
-					elementControllerName = elementController.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
 					parentPageName = parentPageElement.BrowsablePresentation.Row["PAGE_FILENAME"].ToString();
 					parentPageFolderName = parentPageElement.BrowsablePresentation.Row["page_folder"].ToString();
 					parentTemplateName = parentTemplateElement.BrowsablePresentation.Row["NET_TEMPLATE_NAME"].ToString();
 					parentTemplateFolderName = parentTemplateElement.BrowsablePresentation.Row["TEMPLATE_FOLDER"].ToString();
 					break;
 				case ElementTypes.TEMPLATE_PAGE_OBJECT_FORMAT:
-					elementControllerName = elementController.BrowsablePresentation.Row["NET_FORMAT_NAME"].ToString();
+					elementName = elementController.BrowsablePresentation.Row["NET_FORMAT_NAME"].ToString();
 					parentObjectName = parentObjectElement.BrowsablePresentation.Row["NET_OBJECT_NAME"].ToString();
 					parentPageName = parentPageElement.BrowsablePresentation.Row["PAGE_FILENAME"].ToString();
 					parentPageFolderName = parentPageElement.BrowsablePresentation.Row["page_folder"].ToString();

@@ -136,7 +136,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 			// identify the owner. Index 5 holds the section name, and the format node's own text
 			// sits at 11 for pages, 9 for template objects and 6 for template body. Any change in
 			// tree depth breaks these indexes and the Parent chains below.
-			string[] pathParts = formatNode.FullPath.Split(((TreeView)AddinManager.Instance.Tree).PathSeparator.ToCharArray());
+			string[] pathParts = formatNode.FullPath.Split(AddinManager.Instance.Tree.PathSeparator.ToCharArray());
 			if (pathParts[5].Equals("Template Pages"))
 			{
 				// Page

@@ -17,11 +17,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
         private delegate void InvokeDelegate();
 
         private string hierarchyElementName;
-        private decimal id;
+        private decimal elementId;
         private ProgressWebService.ProgressClient webService;
         private DataTable pages;
         private decimal[] pageIds;
-        private Thread t;
+        private Thread assemblingThread;
         private AssembleMessageBox assembleMessageBox;
         private string selectedNodePathBeforeAssemble;
 
@@ -36,16 +36,16 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
             {
                 hierarchyElementName = "Sites";
                 // Id 0 together with "Sites" covers every site of the connection.
-                id = 0;
+                elementId = 0;
             }
             else
             {
                 hierarchyElementName = controller.BrowsablePresentation.DataTableName;
-                // With multiple selection, id stays 0; that case is handled in Assemble, where
+                // With multiple selection, elementId stays 0; that case is handled in Assemble, where
                 // only a Template_Pages selection proceeds.
                 if (AddinManager.Instance.Tree.SingleSelection)
                 {
-                    id = controller.BrowsablePresentation.Id;
+                    elementId = controller.BrowsablePresentation.Id;
                 }
             }
         }
@@ -138,9 +138,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
         /// </summary>
         private void assembleMessageBox_OnTerminate(object sender, EventArgs e)
         {
-            if (t != null && t.ThreadState != ThreadState.Stopped)
+            if (assemblingThread != null && assemblingThread.ThreadState != ThreadState.Stopped)
             {
-                t.Abort();
+                assemblingThread.Abort();
                 CompleteAssemble();
             }
         }
@@ -161,14 +161,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                 assembleMessageBox.OnTerminate += new EventHandler(assembleMessageBox_OnTerminate);
                 assembleMessageBox.BeginProcess();
 
-                t = new Thread(ProcessAssemble);
-                t.Start();
+                assemblingThread = new Thread(ProcessAssemble);
+                assemblingThread.Start();
             }
         }
 
         private void AssemblePages()
         {
-            decimal[] ids = webService.GetAssemblePages(hierarchyElementName, id);            
+            decimal[] ids = webService.GetAssemblePages(hierarchyElementName, elementId);            
             if (ids.Length > 0)
             {
                 AssemblePages(ids);
@@ -281,16 +281,16 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
                 // Multiple selection is assumed to hold only element nodes.
                 TreeNode[] nodes = AddinManager.Instance.Tree.SelectedNodes;                
                 decimal[] ids = new decimal[nodes.Length];  
-                bool d = false;
+                bool anyDataChanged = false;
                 for (int i = 0; i < nodes.Length; i++)
                 {
                     ids[i] = ((ElementController)nodes[i].Tag).BrowsablePresentation.Id;
                     if (GetIsDataChanged(nodes[i]))
                     {
-                        d = true;                                           
+                        anyDataChanged = true;                                           
                     }                    
                 }
-                if (d)
+                if (anyDataChanged)
                 {
                     dialogResult = DoCheckinBeforeAssemble();
                 }

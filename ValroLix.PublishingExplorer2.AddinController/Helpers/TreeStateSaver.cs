@@ -133,23 +133,23 @@ namespace ValroLix.PublishingExplorer2.AddinController.Helpers
 
 			char treeNodeDelimiter = '\\';
 			// Paths use the tree's default backslash separator, as produced by TreeNode.FullPath.
-			string[] pathes = nodePath.Split(treeNodeDelimiter);
-			if (pathes.Length > 0)
+			string[] pathParts = nodePath.Split(treeNodeDelimiter);
+			if (pathParts.Length > 0)
 			{
-				string namePath = pathes[pathes.Length - 1];
-				int suffix = namePath.IndexOf(".ascx");
+				string nodeName = pathParts[pathParts.Length - 1];
+				int ascxIndex = nodeName.IndexOf(".ascx");
 				// ".ascx" nodes are keyed by role, not file name. For example,
 				// "Folder\Page.ascx.cs" is looked up as "CODE BEHIND" and "Folder\Page.ascx" as
 				// "PRESENTATION".
-				if (suffix > 0)
+				if (ascxIndex > 0)
 				{
-					namePath = namePath.IndexOf(".cs") > 0 || namePath.IndexOf(".vb") > 0 ?
+					nodeName = nodeName.IndexOf(".cs") > 0 || nodeName.IndexOf(".vb") > 0 ?
 						"CODE BEHIND" :
 						"PRESENTATION";
 				}
                 // Find matches TreeNode.Name, not Text, and searches all levels, so several
                 // candidates may return.
-                TreeNode[] possibleNodes = AddinManager.Instance.Tree.Nodes.Find(namePath, true);
+                TreeNode[] possibleNodes = AddinManager.Instance.Tree.Nodes.Find(nodeName, true);
 				if (possibleNodes.Length > 0)
 				{
 					string projectPath = Settings.Default.CommonAddinPath + treeNodeDelimiter.ToString();

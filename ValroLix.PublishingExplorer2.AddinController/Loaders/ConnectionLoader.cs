@@ -211,14 +211,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
             if (ds != null)
             {
                 var sitesTableName = "Sites";
-                var sitesKey = ds.Tables[sitesTableName].DefaultView;
+                var sitesView = ds.Tables[sitesTableName].DefaultView;
                 // The Sites group node is added only when there is at least one site row, and a
                 // null DataSet adds nothing.
-                if (sitesKey.Count > 0)
+                if (sitesView.Count > 0)
                 {
                     var sitesNode = LoaderStrategy.AddGroupTreeNode(connectionNode, sitesTableName, false);
 
-                    foreach (DataRowView siteItem in sitesKey)
+                    foreach (DataRowView siteItem in sitesView)
                     {
                         var siteLoader = new SiteLoader(sitesNode);
                         SiteBinDll[] siteReferences = null;

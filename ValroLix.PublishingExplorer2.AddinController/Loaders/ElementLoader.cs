@@ -65,7 +65,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 		/// <summary>
 		/// Gets the net language id.
 		/// </summary>
-		/// <param name="dr">The row.</param>
+		/// <param name="dr">The presentation.</param>
 		/// <returns></returns>
 		public static int GetNetLanguageId(DataRow dr)
 		{
@@ -87,10 +87,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
         /// <param name="node">The node.</param>
         public static void UpdateFormats(TreeNode node)
         {
-            // Despite its name, this flag is true when SuppressUI was off, meaning this method
-            // turned it on and must turn it off again, after an exception too.
-            bool oldSuppressUi = !AddinManager.Instance.Solution.DTE.SuppressUI;
-            if (oldSuppressUi)
+            // True when SuppressUI was off, meaning this method turned it on and must turn it off
+            // again, after an exception too.
+            bool suppressUiTurnedOn = !AddinManager.Instance.Solution.DTE.SuppressUI;
+            if (suppressUiTurnedOn)
             {
                 AddinManager.Instance.Solution.DTE.SuppressUI = true;
             }
@@ -98,8 +98,8 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
             try
             {
                 ElementController ec = (ElementController) node.Tag;
-                ElementWrapperBase row1 = ec.BrowsablePresentation;
-                if (row1.FormatColumnNames.Count > 0)
+                ElementWrapperBase presentation = ec.BrowsablePresentation;
+                if (presentation.FormatColumnNames.Count > 0)
                 {
                     TreeNode formatGroupTreeNode = node;
                     // Only level-4 nodes whose parent text does not contain "FORMAT" keep their
@@ -134,7 +134,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
             }
             finally
             {
-                if (oldSuppressUi)
+                if (suppressUiTurnedOn)
                 {
                     AddinManager.Instance.Solution.DTE.SuppressUI = false;
                 }
@@ -158,7 +158,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
         /// <param name="formatGroupTreeNode">The format group tree node.</param>
         /// <param name="netLanguageId">The net language id.</param>
         /// <returns></returns>
-        private static string GetPathFormatFileName(string formatColumnName, TreeNode formatGroupTreeNode, int netLanguageId)
+        private static string GetFormatFilePath(string formatColumnName, TreeNode formatGroupTreeNode, int netLanguageId)
         {
             string result = string.Empty;
             if (netLanguageId > 0)
@@ -188,18 +188,18 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                 // When a group node exists, Nodes[0] is used, which assumes the group node is the
                 // first child.
                 TreeNode formatGroupTreeNode = treeNode.Nodes.Find(FormatGroupTreeNodeName, false).Length == 1 ? treeNode.Nodes[0] : treeNode;
-                ElementWrapperBase row = ec.BrowsablePresentation;
-                foreach (string formatColumnName in row.FormatColumnNames)
+                ElementWrapperBase presentation = ec.BrowsablePresentation;
+                foreach (string formatColumnName in presentation.FormatColumnNames)
                 {
-                    string pathnetFile = GetPathFormatFileName(formatColumnName, formatGroupTreeNode, GetNetLanguageId(row.Row));
-                    if (File.Exists(pathnetFile))
+                    string formatFilePath = GetFormatFilePath(formatColumnName, formatGroupTreeNode, GetNetLanguageId(presentation.Row));
+                    if (File.Exists(formatFilePath))
                     {
                         // Only differing values are written, so DataRow change tracking is not
                         // triggered for unchanged formats.
-                        string existVal = row.Row[formatColumnName].ToString();
-                        string fileVal = File.ReadAllText(pathnetFile);
+                        string existVal = presentation.Row[formatColumnName].ToString();
+                        string fileVal = File.ReadAllText(formatFilePath);
                         if (existVal != fileVal)
-                            row.Row[formatColumnName] = fileVal;
+                            presentation.Row[formatColumnName] = fileVal;
                     }
                 }
             }
@@ -226,14 +226,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
             {
                 formatGroupTreeNode = CreateOrLoadGroupTreeNode(formatGroupTreeNode);
             }
-            // The existing format nodes are removed and rebuilt from the row's format columns.
+            // The existing format nodes are removed and rebuilt from the presentation's format columns.
             formatGroupTreeNode.Nodes.Clear();
-            ElementWrapperBase row = ((ElementController)treeNode.Tag).BrowsablePresentation;
-            foreach (string formatColumnName in row.FormatColumnNames)
+            ElementWrapperBase presentation = ((ElementController)treeNode.Tag).BrowsablePresentation;
+            foreach (string formatColumnName in presentation.FormatColumnNames)
             {
                 // A language id of 0 means the element has no .NET code. A group node without a
                 // tag is removed here, and removing it again on later iterations has no effect.
-                if (GetNetLanguageId(row.Row) == 0)
+                if (GetNetLanguageId(presentation.Row) == 0)
                 {
                     //ASP.NET with XSLT or CSS (no .net language) - only that files
                     if (formatGroupTreeNode.Tag == null)
@@ -295,9 +295,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
         {
             // The group node is created only when none exists, so repeated loads do not duplicate
             // it.
-            TreeNode result = LoadGroupTreeNode(treeNode) ?? AddGroupTreeNode(treeNode, FormatGroupTreeNodeName, false);
-
-            return result;
+            return LoadGroupTreeNode(treeNode) ?? AddGroupTreeNode(treeNode, FormatGroupTreeNodeName, false);
         }
         
         #endregion
@@ -307,11 +305,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
         /// <summary>
         /// Loads the element.
         /// </summary>
-        /// <param name="dr">The row.</param>
+        /// <param name="dr">The presentation.</param>
         /// <returns></returns>
         public override TreeNode LoadElement(DataRow dr)
         {
-            // Advances the progress bar once per row, fields included.
+            // Advances the progress bar once per presentation, fields included.
             AddinManager.Instance.Progress.Next();
 
             TreeNode tn;

@@ -61,14 +61,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 			// yields "a b" and not "ab"; leading and trailing spaces are trimmed at the end.
 			StringBuilder result = new StringBuilder(nodeName);
 			//Недопустимые символы для файловой системы
-			Char[] invalidCharArray = Path.GetInvalidFileNameChars();
-			for (int i = 0; i < invalidCharArray.Length; i++)
+			Char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
+			for (int i = 0; i < invalidFileNameChars.Length; i++)
 			{
-				result.Replace(invalidCharArray[i], ' ');
+				result.Replace(invalidFileNameChars[i], ' ');
 			}
 
 			//Недопустимые для папки базы SQL Express
-			char[] invalidCharArray2 = new Char[4]
+			char[] sqlExpressInvalidChars = new Char[4]
 			    {
 			        '&',
 			        '#',
@@ -76,9 +76,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 			        '='
 			    };
 			// These four characters are also replaced with spaces on top of the file-system set.
-			for (int i = 0; i < invalidCharArray2.Length; i++)
+			for (int i = 0; i < sqlExpressInvalidChars.Length; i++)
 			{
-            	result.Replace(invalidCharArray2[i], ' ');
+            	result.Replace(sqlExpressInvalidChars[i], ' ');
 			}
 			return result.ToString().Trim();
 		}
@@ -86,12 +86,12 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 		/// <summary>
 		/// Returns null when parentTreeNode is null, and then nothing is added to any tree.
 		/// </summary>
-		public static TreeNode AddGroupTreeNode(TreeNode parentTreeNode, string tableName, bool replaceUnderline)
+		public static TreeNode AddGroupTreeNode(TreeNode parentTreeNode, string nodeName, bool replaceUnderline)
 		{
 			TreeNode result = null;
 			if (parentTreeNode != null)
 			{
-				string normalizedNodeName = LoaderStrategy.NormalizeTreeNodeName(tableName);
+				string normalizedNodeName = LoaderStrategy.NormalizeTreeNodeName(nodeName);
 				if (replaceUnderline)
 				{
 					normalizedNodeName = normalizedNodeName.Replace('_', ' ');
@@ -107,10 +107,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 			return result;
 		}
 
-        public static TreeNode CreateTreeViewPresentation(ControllerBase controller, TreeNode groupTreeNode, bool normalizeNodeName)
+        public static TreeNode CreateTreeViewPresentation(ControllerBase controller, TreeNode groupTreeNode, bool replaceUnderline)
         {
             TreeNode treeNode = LoaderStrategy.AddGroupTreeNode(
-                groupTreeNode, controller.BrowsablePresentation.Name, normalizeNodeName);
+                groupTreeNode, controller.BrowsablePresentation.Name, replaceUnderline);
 			// AddGroupTreeNode returns null for a null group node, so this line needs a non-null
 			// groupTreeNode.
 			treeNode.Tag = controller;
@@ -119,10 +119,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
             // Tag must be an ElementController.
             if (controller.BrowsablePresentation.Row.Table.TableName.EndsWith("_Object_Formats"))
             {
-                object edited = ((ElementController)treeNode.Parent.Parent.Tag).BrowsablePresentation.Row["OBJECT_FORMAT_ID"];
+                object defaultFormatId = ((ElementController)treeNode.Parent.Parent.Tag).BrowsablePresentation.Row["OBJECT_FORMAT_ID"];
                 // The element's currently chosen format is shown in bold; a DBNull format id means
                 // none is chosen.
-                if (edited != DBNull.Value && controller.BrowsablePresentation.Id == (decimal)edited)
+                if (defaultFormatId != DBNull.Value && controller.BrowsablePresentation.Id == (decimal)defaultFormatId)
                 {
                     treeNode.NodeFont = new System.Drawing.Font(AddinManager.Instance.Tree.Font, System.Drawing.FontStyle.Bold);
                 }

@@ -76,14 +76,14 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     AddinManager.Instance.Progress.Initialize(siteReferences.Length);
                 }
 
-                string BinFolder = string.Empty;
+                string binFolder = string.Empty;
                 try
                 {
-                    string BackupFolder = Path.GetDirectoryName(project.FileName);
-                    BinFolder = Path.Combine(BackupFolder, "Bin");
-                    if (!Directory.Exists(BinFolder))
+                    string projectFolder = Path.GetDirectoryName(project.FileName);
+                    binFolder = Path.Combine(projectFolder, "Bin");
+                    if (!Directory.Exists(binFolder))
                     {
-                        Directory.CreateDirectory(BinFolder);
+                        Directory.CreateDirectory(binFolder);
                     }
                 }
                 catch (Exception error)
@@ -105,10 +105,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     {
                         AddinManager.Instance.Progress.Next();
 
-                        string dllPath = Path.Combine(BinFolder, sbd.DllName);
+                        string dllPath = Path.Combine(binFolder, sbd.DllName);
                         // Entries whose name resolves outside Bin, for example "..\x.dll", are
                         // skipped.
-                        if (!IsInsideFolder(BinFolder, dllPath))
+                        if (!IsInsideFolder(binFolder, dllPath))
                         {
                             continue;
                         }
@@ -150,10 +150,10 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     AddinManager.Instance.Progress.Initialize(siteAppFolders.Length);
                 }
 
-                string BackupFolder = string.Empty;
+                string projectFolder = string.Empty;
                 try
                 {
-                    BackupFolder = Path.GetDirectoryName(project.FileName);
+                    projectFolder = Path.GetDirectoryName(project.FileName);
                 }
                 catch (Exception error)
                 {
@@ -168,7 +168,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
 
                 // Only folders created here are collected; they are added to the project as
                 // directories once every file has been written.
-                List<String> notEmptyFolders = new List<string>();
+                List<String> createdFolders = new List<string>();
 
                 foreach (SiteBinDll sbd in siteAppFolders)
                 {
@@ -176,9 +176,9 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     {
                         AddinManager.Instance.Progress.Next();
 
-                        string dllPath = Path.Combine(BackupFolder, sbd.DllName);
+                        string dllPath = Path.Combine(projectFolder, sbd.DllName);
                         // Entries whose path resolves outside the project folder are skipped.
-                        if (!IsInsideFolder(BackupFolder, dllPath))
+                        if (!IsInsideFolder(projectFolder, dllPath))
                         {
                             continue;
                         }
@@ -186,7 +186,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                         if (!Directory.Exists(dir))
                         {
                             Directory.CreateDirectory(dir);
-                            notEmptyFolders.Add(dir);
+                            createdFolders.Add(dir);
                         }
 
                         if (File.Exists(dllPath))
@@ -204,7 +204,7 @@ namespace ValroLix.PublishingExplorer2.AddinController.Loaders
                     }
                 }
 
-                foreach (string folder in notEmptyFolders)
+                foreach (string folder in createdFolders)
                 {
                     project.ProjectItems.AddFromDirectory(folder);
                 }

@@ -24,11 +24,11 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
 						break;
 
 					case SoapMessageStage.BeforeDeserialize:
-						SoapClientMessage requestMessage = (SoapClientMessage)message;
-						ProgressClient client = (ProgressClient)requestMessage.Client;
+						SoapClientMessage clientMessage = (SoapClientMessage)message;
+						ProgressClient client = (ProgressClient)clientMessage.Client;
 
-						int totalReceived = client.TransferSize;
-						if (totalReceived > 0)
+						int transferSize = client.TransferSize;
+						if (transferSize > 0)
 						{
 							// if this is the first chunk we are reading, then lets inicialize the progress, othervise the
 							// progress is updated by the client with addings from other chunks.
@@ -38,13 +38,13 @@ namespace ValroLix.PublishingExplorer2.AddinController.ProgressWebService
 							{
 								// Aims at about 100 progress steps, capped at the buffer size:
 								// 500,000 bytes gives 5,000-byte reads, 2,000,000 gives 8,192.
-								int chunkLength = totalReceived / 100;
+								int chunkLength = transferSize / 100;
 
 								if (chunkLength > BUFFER_SIZE)
 									chunkLength = BUFFER_SIZE;
 
 								if (isInitializeNeeded)
-									client.Progress.Initialize(totalReceived, chunkLength);
+									client.Progress.Initialize(transferSize, chunkLength);
 
 								int actuallyRead;
 								while ((actuallyRead = this.oldStream.Read(bufferIn, 0, chunkLength)) > 0)
