@@ -194,8 +194,8 @@ namespace ValroLix.PublishingExplorer2.Forms
 					// The loop relies on both ends sharing a parent, which OnBeforeSelect enforces
 					// under Ctrl or Shift. If they did not, NextNode could reach null before
 					// finishNode and throw.
-					for (TreeNode i = startNode; (i.Index < finishNode.Index); i = i.NextNode)
-						selectedNodes.Add(i);
+					for (TreeNode node = startNode; (node.Index < finishNode.Index); node = node.NextNode)
+						selectedNodes.Add(node);
 
 					// Добавляем граничные узлы c проверкой на повторное добавление
 					// при выделении SHIFT в обратном порядке
