@@ -44,12 +44,12 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				// an earlier type 9 call.
 				comboContent.Enabled = cbGenerateScript.Enabled = comboSubmission.Enabled = false;
 				
-				if (objectParametersTypeId == 2 || objectParametersTypeId == 9)
+				if (objectParametersTypeId == ElementWrapperBase.PublishingContainerObjectTypeId || objectParametersTypeId == ElementWrapperBase.PublishingFormObjectTypeId)
 				{
-					CommonUtils.FillContent(dataSet, comboContent, objectParametersTypeId == 2, siteId, null);
+					CommonUtils.FillContent(dataSet, comboContent, objectParametersTypeId == ElementWrapperBase.PublishingContainerObjectTypeId, siteId, null);
 					comboContent.Enabled = true;
 					
-					if (objectParametersTypeId == 9)
+					if (objectParametersTypeId == ElementWrapperBase.PublishingFormObjectTypeId)
 					{
 						CommonUtils.FillSubmission(dataSet, comboSubmission, siteId, null);
 						cbGenerateScript.Enabled = comboSubmission.Enabled = true;

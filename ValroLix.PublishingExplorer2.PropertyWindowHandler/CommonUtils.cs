@@ -69,8 +69,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				// A detached table is built so the list can start with a "Not selected" entry
 				// whose value is DBNull, letting the form have no response page.
 				DataTable submissionResponsePageTable = new DataTable();
-				DataColumnCollection columnCollection = submissionResponsePageTable.Columns;
-				columnCollection.AddRange(
+				submissionResponsePageTable.Columns.AddRange(
 					new DataColumn[2]
 					{ 
 						new DataColumn("page_id", typeof(decimal)),

@@ -98,14 +98,14 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				DataRow oldParametersRow = null;
 				// Rows.Find below needs a primary key on CONTAINER and CONTENT_FORM; without one
 				// it throws.
-				DataTable CONTAINER = row.Table.DataSet.Tables["CONTAINER"];
-				DataTable CONTENT_FORM = row.Table.DataSet.Tables["CONTENT_FORM"];
+				DataTable containerTable = row.Table.DataSet.Tables["CONTAINER"];
+				DataTable contentFormTable = row.Table.DataSet.Tables["CONTENT_FORM"];
 				if (currentValue == PublishingContainerObjectTypeId)
 				{
 					// When the type stays a container, only a missing settings row needs the
 					// dialog. When the type moves away from container, the old settings row is
 					// dropped once the change is accepted (below).
-					DataRow containerRow = CONTAINER.Rows.Find(objectId);
+					DataRow containerRow = containerTable.Rows.Find(objectId);
 					if (newValue == PublishingContainerObjectTypeId)
 					{
 						checkPresence = containerRow == null;
@@ -117,7 +117,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 				}
 				else if (currentValue == PublishingFormObjectTypeId)
 				{
-					DataRow formRow = CONTENT_FORM.Rows.Find(objectId);
+					DataRow formRow = contentFormTable.Rows.Find(objectId);
 					if (newValue == PublishingFormObjectTypeId)
 					{
 						checkPresence = formRow == null;
@@ -141,7 +141,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 					{
 						if (newValue == PublishingContainerObjectTypeId)
 						{
-							DataRow containerRow = CONTAINER.NewRow();
+							DataRow containerRow = containerTable.NewRow();
 							containerRow["OBJECT_ID"] = objectId;
 							containerRow["CONTENT_ID"] = dialog.comboContent.SelectedValue;
 							// New container settings start with schedule dependence on and
@@ -150,11 +150,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 							containerRow["ROTATE_CONTENT"] = 0;
 							containerRow["APPLY_SECURITY"] = 0;
 							containerRow["SHOW_ARCHIVED"] = 0;
-							CONTAINER.Rows.Add(containerRow);
+							containerTable.Rows.Add(containerRow);
 						}
 						else if (newValue == PublishingFormObjectTypeId)
 						{
-							DataRow formRow = CONTENT_FORM.NewRow();
+							DataRow formRow = contentFormTable.NewRow();
 							formRow["OBJECT_ID"] = objectId;
 							formRow["content_id"] = dialog.comboContent.SelectedValue;
 							formRow["generate_update_script"] = (dialog.cbGenerateScript.Checked) ? 1 : 0;
@@ -162,7 +162,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler
 							// New forms default to language id 1, the same fallback the format
 							// wrappers use for an empty NET_LANGUAGE_ID.
 							formRow["NET_LANGUAGE_ID"] = 1;
-							CONTENT_FORM.Rows.Add(formRow);
+							contentFormTable.Rows.Add(formRow);
 						}
 					}
 					else

@@ -10,7 +10,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 	{
 		public CommonDialog() : base()
 		{
-			FormClosing += new FormClosingEventHandler(CommonEditor_FormClosing);
+			FormClosing += new FormClosingEventHandler(CommonDialog_FormClosing);
 		}
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 		/// Листенер события закрытия формы. В случае, если окно закрывается кнопкой Ok перехватываются исключения и запускается валидация (ValidateForm)
 		/// </summary>
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
-		private void CommonEditor_FormClosing(object sender, FormClosingEventArgs e)
+		private void CommonDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Validation runs only when the form closes with OK; Cancel, the close box and other
 			// results close without checks.

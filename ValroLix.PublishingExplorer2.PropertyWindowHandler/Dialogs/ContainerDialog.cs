@@ -70,7 +70,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     private CheckBox cbUseBackendSecurity;
     private CheckBox cbReturnLastModified;
     private DataTable objectValues;
-    private bool objectDataChanged;
+    private bool objectValuesChanged;
     private bool statusesDataChanged;
     /// <summary> 
     /// Clean up any resources being used.
@@ -982,7 +982,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     
     private void ObjectValuesDataChanged()
     {
-      objectDataChanged = true;
+      objectValuesChanged = true;
     }
 
     private void btnCopy_Click(object sender, EventArgs e)
@@ -1149,7 +1149,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 
     /// <summary>
     /// Rebuilds the default-order grid from the stored ORDER_STATIC text, reversing what
-    /// GetStatisOrder writes. Each comma-separated element must be exactly "field direction";
+    /// GetStaticOrder writes. Each comma-separated element must be exactly "field direction";
     /// anything else is skipped. For example, "c.created desc,[title] asc" gives the rows (created,
     /// desc) and (title, asc).
     /// </summary>
@@ -1164,7 +1164,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
         string[] sortInfo = element.Trim().Split(' ');
         if (sortInfo.Length == 2)
         {
-          string field = sortInfo[0].ToString().Trim();
+          string field = sortInfo[0].Trim();
           int pos = field.IndexOf('.');
           // A qualified name keeps only the part after the first dot, so "c.created" becomes
           // "created".
@@ -1177,7 +1177,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
             // A bracketed name loses its brackets, so "[title]" becomes "title".
             field = field.Substring(1, field.Length - 2);
           }
-          string direction = sortInfo[1].ToString();
+          string direction = sortInfo[1];
           this.dgvDefaultOrder.Rows.Add(field, direction);
         }
       }
@@ -1217,7 +1217,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     /// (created, desc) and (title, asc) give "c.created desc,[title] asc". An empty grid gives an
     /// empty string.
     /// </summary>
-    private string GetStatisOrder()
+    private string GetStaticOrder()
     {
       StringBuilder staticOrder = new StringBuilder();
       foreach (DataGridViewRow row in dgvDefaultOrder.Rows)
@@ -1273,11 +1273,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     {
       if (dgv.DataSource != null)
       {
-        DataView objectVieW = (dgv.DataSource as DataView);
-        DataTable objectTable = objectVieW.Table;
-        while (objectVieW.Count > 0)
+        DataView objectView = (dgv.DataSource as DataView);
+        DataTable objectTable = objectView.Table;
+        while (objectView.Count > 0)
         {
-          objectTable.Rows.Remove(objectVieW[0].Row);
+          objectTable.Rows.Remove(objectView[0].Row);
         }
       }
       dgv.DataSource = null;
@@ -1350,7 +1350,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
     {
       if(ObjectRow != null)
       {
-        if (objectDataChanged || objectValues.GetChanges() != null)
+        if (objectValuesChanged || objectValues.GetChanges() != null)
         {
           ObjectRow["USE_DEFAULT_VALUES"] = cbUseDefaultValues.Checked ? 1 : 0;
           DataTable tableCurrentObjectValue = ObjectRow.Table.DataSet.Tables["OBJECT_VALUES"];
@@ -1513,7 +1513,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
         this.Enabled = false;
       }
       SetObjectParametersDataUnchanged();
-      objectDataChanged = false;
+      objectValuesChanged = false;
     }
 
     protected override void CancelEdit()
@@ -1535,7 +1535,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
       EndSuccessEditStatuses();
       if (ObjectParametersRow != null)
       {
-        string staticOrder = GetStatisOrder();
+        string staticOrder = GetStaticOrder();
         // ORDER_STATIC is compared first so an unchanged order does not mark the row modified. It
         // is written even when no other parameter changed.
         if (ObjectParametersRow["ORDER_STATIC"].ToString() != staticOrder)
@@ -1659,8 +1659,8 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
         error = string.Format(pattern, "default values", " or uncheck 'Use default values' checkbox");
       }
 
-      bool returnValue = !string.IsNullOrEmpty(error);
-      if (returnValue)
+      bool hasError = !string.IsNullOrEmpty(error);
+      if (hasError)
       {
         MessageBox.Show(error, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
       }
@@ -1669,7 +1669,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
         // The working copy is disposed only when validation passes.
         objectValues.Dispose();
       }
-      return !returnValue;
+      return !hasError;
     }
   }
 }

@@ -13,9 +13,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 	internal class OnScreenDialog : CommonDialog
 	{
 		private System.Windows.Forms.GroupBox gbFieldBorder;
-		private System.Windows.Forms.RadioButton rbFileBorderNever;
-		private System.Windows.Forms.RadioButton rbFileBorderOnMouseOver;
-		private System.Windows.Forms.RadioButton rbFileBorderAlways;
+		private System.Windows.Forms.RadioButton rbFieldBorderNever;
+		private System.Windows.Forms.RadioButton rbFieldBorderOnMouseOver;
+		private System.Windows.Forms.RadioButton rbFieldBorderAlways;
 		private System.Windows.Forms.CheckBox cbASPObject;
 		private System.Windows.Forms.CheckBox cbPublishingContainer;
 		private System.Windows.Forms.GroupBox gbAllowForObjects;
@@ -54,9 +54,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 		private void InitializeComponent()
 		{
 			this.gbFieldBorder = new System.Windows.Forms.GroupBox();
-			this.rbFileBorderNever = new System.Windows.Forms.RadioButton();
-			this.rbFileBorderOnMouseOver = new System.Windows.Forms.RadioButton();
-			this.rbFileBorderAlways = new System.Windows.Forms.RadioButton();
+			this.rbFieldBorderNever = new System.Windows.Forms.RadioButton();
+			this.rbFieldBorderOnMouseOver = new System.Windows.Forms.RadioButton();
+			this.rbFieldBorderAlways = new System.Windows.Forms.RadioButton();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.btnOK = new System.Windows.Forms.Button();
 			this.cbASPObject = new System.Windows.Forms.CheckBox();
@@ -73,9 +73,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 			// 
 			// gbFieldBorder
 			// 
-			this.gbFieldBorder.Controls.Add(this.rbFileBorderNever);
-			this.gbFieldBorder.Controls.Add(this.rbFileBorderOnMouseOver);
-			this.gbFieldBorder.Controls.Add(this.rbFileBorderAlways);
+			this.gbFieldBorder.Controls.Add(this.rbFieldBorderNever);
+			this.gbFieldBorder.Controls.Add(this.rbFieldBorderOnMouseOver);
+			this.gbFieldBorder.Controls.Add(this.rbFieldBorderAlways);
 			this.gbFieldBorder.Location = new System.Drawing.Point(12, 75);
 			this.gbFieldBorder.Name = "gbFieldBorder";
 			this.gbFieldBorder.Size = new System.Drawing.Size(257, 57);
@@ -83,44 +83,44 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Dialogs
 			this.gbFieldBorder.TabStop = false;
 			this.gbFieldBorder.Text = "Field Border";
 			// 
-			// rbFileBorderNever
+			// rbFieldBorderNever
 			// 
-			this.rbFileBorderNever.AutoSize = true;
-			this.rbFileBorderNever.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.rbFileBorderNever.Location = new System.Drawing.Point(189, 20);
-			this.rbFileBorderNever.Name = "rbFileBorderNever";
-			this.rbFileBorderNever.Size = new System.Drawing.Size(56, 17);
-			this.rbFileBorderNever.TabIndex = 2;
-			this.rbFileBorderNever.TabStop = true;
-			this.rbFileBorderNever.Tag = "0";
-			this.rbFileBorderNever.Text = " Never";
-			this.rbFileBorderNever.UseVisualStyleBackColor = true;
+			this.rbFieldBorderNever.AutoSize = true;
+			this.rbFieldBorderNever.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.rbFieldBorderNever.Location = new System.Drawing.Point(189, 20);
+			this.rbFieldBorderNever.Name = "rbFieldBorderNever";
+			this.rbFieldBorderNever.Size = new System.Drawing.Size(56, 17);
+			this.rbFieldBorderNever.TabIndex = 2;
+			this.rbFieldBorderNever.TabStop = true;
+			this.rbFieldBorderNever.Tag = "0";
+			this.rbFieldBorderNever.Text = " Never";
+			this.rbFieldBorderNever.UseVisualStyleBackColor = true;
 			// 
-			// rbFileBorderOnMouseOver
+			// rbFieldBorderOnMouseOver
 			// 
-			this.rbFileBorderOnMouseOver.AutoSize = true;
-			this.rbFileBorderOnMouseOver.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.rbFileBorderOnMouseOver.Location = new System.Drawing.Point(79, 20);
-			this.rbFileBorderOnMouseOver.Name = "rbFileBorderOnMouseOver";
-			this.rbFileBorderOnMouseOver.Size = new System.Drawing.Size(99, 17);
-			this.rbFileBorderOnMouseOver.TabIndex = 1;
-			this.rbFileBorderOnMouseOver.TabStop = true;
-			this.rbFileBorderOnMouseOver.Tag = "1";
-			this.rbFileBorderOnMouseOver.Text = "On Mouse Over";
-			this.rbFileBorderOnMouseOver.UseVisualStyleBackColor = true;
+			this.rbFieldBorderOnMouseOver.AutoSize = true;
+			this.rbFieldBorderOnMouseOver.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.rbFieldBorderOnMouseOver.Location = new System.Drawing.Point(79, 20);
+			this.rbFieldBorderOnMouseOver.Name = "rbFieldBorderOnMouseOver";
+			this.rbFieldBorderOnMouseOver.Size = new System.Drawing.Size(99, 17);
+			this.rbFieldBorderOnMouseOver.TabIndex = 1;
+			this.rbFieldBorderOnMouseOver.TabStop = true;
+			this.rbFieldBorderOnMouseOver.Tag = "1";
+			this.rbFieldBorderOnMouseOver.Text = "On Mouse Over";
+			this.rbFieldBorderOnMouseOver.UseVisualStyleBackColor = true;
 			// 
-			// rbFileBorderAlways
+			// rbFieldBorderAlways
 			// 
-			this.rbFileBorderAlways.AutoSize = true;
-			this.rbFileBorderAlways.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.rbFileBorderAlways.Location = new System.Drawing.Point(15, 20);
-			this.rbFileBorderAlways.Name = "rbFileBorderAlways";
-			this.rbFileBorderAlways.Size = new System.Drawing.Size(57, 17);
-			this.rbFileBorderAlways.TabIndex = 0;
-			this.rbFileBorderAlways.TabStop = true;
-			this.rbFileBorderAlways.Tag = "2";
-			this.rbFileBorderAlways.Text = "Always";
-			this.rbFileBorderAlways.UseVisualStyleBackColor = true;
+			this.rbFieldBorderAlways.AutoSize = true;
+			this.rbFieldBorderAlways.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.rbFieldBorderAlways.Location = new System.Drawing.Point(15, 20);
+			this.rbFieldBorderAlways.Name = "rbFieldBorderAlways";
+			this.rbFieldBorderAlways.Size = new System.Drawing.Size(57, 17);
+			this.rbFieldBorderAlways.TabIndex = 0;
+			this.rbFieldBorderAlways.TabStop = true;
+			this.rbFieldBorderAlways.Tag = "2";
+			this.rbFieldBorderAlways.Text = "Always";
+			this.rbFieldBorderAlways.UseVisualStyleBackColor = true;
 			// 
 			// cbASPObject
 			// 

@@ -19,7 +19,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Editors
 		/// Both dialogs are created once per editor and reused for every edit; Dispose releases
 		/// them.
 		/// </summary>
-		private ContainerDialog сontainerDialog = new ContainerDialog();
+		private ContainerDialog containerDialog = new ContainerDialog();
 		private ContentFormDialog contentFormDialog = new ContentFormDialog();
 
         #region GetEditStyle
@@ -58,7 +58,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Editors
 
 						if (containerRow != null)
 						{
-							dlg = сontainerDialog;
+							dlg = containerDialog;
 						}
 						else if (contentFormRow != null)
 						{
@@ -80,7 +80,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Editors
 							//Если объект имел свойства типа BUILDER или ARTICLE, а потом его переопределили, то объект теряет свои свойства. 
 							//Данный код возвращает объекту свойства типа BUILDER или ARTICLE.
 							decimal objectTypeId = Convert.ToDecimal(ew.Row["OBJECT_TYPE_ID"]);
-							if (objectTypeId == 2 || objectTypeId == 9)
+							if (objectTypeId == ElementWrapperBase.PublishingContainerObjectTypeId || objectTypeId == ElementWrapperBase.PublishingFormObjectTypeId)
 							{
 								Page_Objects pageObject = ew as Page_Objects;
 								if (pageObject != null)
@@ -114,9 +114,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.Editors
         {
             if (disposing)
             {
-                if (сontainerDialog != null)
+                if (containerDialog != null)
                 {
-                    сontainerDialog.Dispose();
+                    containerDialog.Dispose();
                 }
 
                 if (contentFormDialog != null)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 
@@ -11,15 +10,15 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 	/// </summary>
 	internal class ProxyCacheConverter : DecimalConverter
 	{
-		private Dictionary<decimal, string> casheTypes;
+		private Dictionary<decimal, string> cacheTypes;
 
 		public ProxyCacheConverter():base()
 		{
-			casheTypes = new Dictionary<decimal, string>();
-			casheTypes[0] = "None";
-			casheTypes[1] = "Proxy caching";
-			casheTypes[2] = "Browser caching";
-			casheTypes[3] = "Proxy and Browser caching";
+			cacheTypes = new Dictionary<decimal, string>();
+			cacheTypes[0] = "None";
+			cacheTypes[1] = "Proxy caching";
+			cacheTypes[2] = "Browser caching";
+			cacheTypes[3] = "Proxy and Browser caching";
 		}
 
 		public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
@@ -29,9 +28,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
-			ICollection c = casheTypes.Keys;
-			TypeConverter.StandardValuesCollection svc = new TypeConverter.StandardValuesCollection(c);
-			return svc;
+			return new TypeConverter.StandardValuesCollection(cacheTypes.Keys);
 		}
 
 		/// <summary>
@@ -46,12 +43,12 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		{
 			// Any value outside 0 to 3 throws KeyNotFoundException, and destinationType is
 			// ignored, so a name is always returned.
-			return casheTypes[Convert.ToDecimal(value)];
+			return cacheTypes[Convert.ToDecimal(value)];
 		}
 
 		public override object ConvertFrom(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value)
 		{
-			foreach(KeyValuePair<decimal, string> kvp in casheTypes)
+			foreach(KeyValuePair<decimal, string> kvp in cacheTypes)
 			{
 				// Matching is exact and case-sensitive; text that is not one of the four names
 				// falls through to ordinary decimal parsing.

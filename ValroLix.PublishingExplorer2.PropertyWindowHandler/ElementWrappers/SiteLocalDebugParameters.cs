@@ -18,8 +18,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
         /// </summary>
         private static DataTable propertiesTable(DataSet localDataCache, UInt64 siteId)
         {
-            DataTable table = null;
-            table = localDataCache.Tables["SITES_CUSTOM_PROPS"];
+            DataTable table = localDataCache.Tables["SITES_CUSTOM_PROPS"];
             if (table == null)
             {
                 table = new DataTable("SITES_CUSTOM_PROPS");
@@ -45,12 +44,12 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
             DataRow[] rows = table.Select("SITE_ID = " + siteId.ToString());
             if (rows.Length == 0)
             {
-                List<object> newRow = new List<object>();
-                newRow.Add(siteId);
-                newRow.Add(String.Empty);
+                List<object> newRowValues = new List<object>();
+                newRowValues.Add(siteId);
+                newRowValues.Add(String.Empty);
                 // The new row gets an empty LOCAL_UPLOAD_URL. The other columns start as DBNull,
                 // which the getters read as an empty string or false.
-                row = table.Rows.Add(newRow.ToArray());
+                row = table.Rows.Add(newRowValues.ToArray());
             }
             else
             {

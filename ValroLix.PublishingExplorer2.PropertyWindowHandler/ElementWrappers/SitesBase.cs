@@ -363,13 +363,9 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		protected override bool IS_LIVE
 		{
 			get {
-				bool res = false;
 				// Only the exact text "1" reads as live. DBNull, "0", "true" and any other text
 				// read as false.
-				if(Row["IS_LIVE"] != DBNull.Value && Row["IS_LIVE"].ToString() == "1")
-					res = true;
-
-				return res;
+				return Row["IS_LIVE"] != DBNull.Value && Row["IS_LIVE"].ToString() == "1";
 			}
 			// The value is written as "1" or "0" so the overridden getter can read it back.
 			set { Row["IS_LIVE"] = (value)?("1"):("0"); }

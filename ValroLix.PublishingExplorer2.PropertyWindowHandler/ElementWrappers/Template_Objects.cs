@@ -161,7 +161,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 			get { return base.ENABLE_VIEWSTATE; } 
 			// The change is measured before the write so that setting the same value raises no
 			// event.
-			set { bool IsChange = (base.ENABLE_VIEWSTATE != value); base.ENABLE_VIEWSTATE = value; if (IsChange) {FireChangeObjectParametersEvent();} }
+			set { bool changed = (base.ENABLE_VIEWSTATE != value); base.ENABLE_VIEWSTATE = value; if (changed) {FireChangeObjectParametersEvent();} }
 		}
 		
 		[DisplayName("Custom Class")]
@@ -174,11 +174,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 			get { return base.control_custom_class; } 
 			// The value is trimmed before comparing, so "  X " against a stored "X" counts as no
 			// change; a null value throws here before anything else runs.
-			set { string temp = value.Trim(); if (base.control_custom_class != temp) { 
+			set { string trimmedValue = value.Trim(); if (base.control_custom_class != trimmedValue) { 
 			// The length is checked on the trimmed text, so trailing spaces do not count toward
 			// the 255 limit.
-			CheckStringField(GetType(), "control_custom_class", temp);
-			base.control_custom_class = temp; FireChangeObjectParametersEvent();} }
+			CheckStringField(GetType(), "control_custom_class", trimmedValue);
+			base.control_custom_class = trimmedValue; FireChangeObjectParametersEvent();} }
 		}
 		
 		[DisplayName("Disable Auto Data Binding")]
@@ -186,7 +186,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		[Browsable(true)]
 		public bool DISABLE_DATABIND { 
 			get { return base.DISABLE_DATABIND; } 
-			set { bool IsChange = (base.DISABLE_DATABIND != value); base.DISABLE_DATABIND = value; if (IsChange) {FireChangeObjectParametersEvent();} }
+			set { bool changed = (base.DISABLE_DATABIND != value); base.DISABLE_DATABIND = value; if (changed) {FireChangeObjectParametersEvent();} }
 		}
 		#endregion
 	}

@@ -24,17 +24,17 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		protected virtual decimal OBJECT_ID { 
 			// A null id reads as 0, so a row with no id yet looks like id 0 to any lookup that
 			// uses it.
-			get { return Row["OBJECT_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["OBJECT_ID"]); } 
+			get { return Row["OBJECT_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["OBJECT_ID"]); } 
 			set { Row["OBJECT_ID"] = value; }
 		}
 		
 		protected virtual decimal PAGE_TEMPLATE_ID { 
-			get { return Row["PAGE_TEMPLATE_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["PAGE_TEMPLATE_ID"]); } 
+			get { return Row["PAGE_TEMPLATE_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["PAGE_TEMPLATE_ID"]); } 
 			set { Row["PAGE_TEMPLATE_ID"] = value; }
 		}
 		
 		protected virtual decimal PAGE_ID { 
-			get { return Row["PAGE_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["PAGE_ID"]); } 
+			get { return Row["PAGE_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["PAGE_ID"]); } 
 			set { Row["PAGE_ID"] = value; }
 		}
 		
@@ -49,7 +49,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		}
 		
 		protected virtual decimal OBJECT_TYPE_ID { 
-			get { return Row["OBJECT_TYPE_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["OBJECT_TYPE_ID"]); } 
+			get { return Row["OBJECT_TYPE_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["OBJECT_TYPE_ID"]); } 
 			set { Row["OBJECT_TYPE_ID"] = value; }
 		}
 		
@@ -59,7 +59,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		}
 		
 		protected virtual decimal OBJECT_FORMAT_ID { 
-			get { return Row["OBJECT_FORMAT_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["OBJECT_FORMAT_ID"]); } 
+			get { return Row["OBJECT_FORMAT_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["OBJECT_FORMAT_ID"]); } 
 			set { Row["OBJECT_FORMAT_ID"] = value; }
 		}
 		
@@ -83,11 +83,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		/// table.
 		/// </summary>
 		protected virtual decimal LAST_MODIFIED_BY { 
-			get { return Row["LAST_MODIFIED_BY"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LAST_MODIFIED_BY"]); } 
+			get { return Row["LAST_MODIFIED_BY"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LAST_MODIFIED_BY"]); } 
 		}
 		
 		protected virtual decimal LOCKED_BY { 
-			get { return Row["LOCKED_BY"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LOCKED_BY"]); } 
+			get { return Row["LOCKED_BY"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LOCKED_BY"]); } 
 		}
 		
 		protected virtual DateTime LOCKED { 

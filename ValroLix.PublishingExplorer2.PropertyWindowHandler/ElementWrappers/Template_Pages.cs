@@ -245,11 +245,11 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 			{
 				// Trimming comes first, so "  Foo " and "Foo" compare equal and a whitespace-only
 				// change is a no-op with no event. A null value throws here.
-				string value_Trim = value.Trim();
-				if (base.page_custom_class != value_Trim)
+				string trimmedValue = value.Trim();
+				if (base.page_custom_class != trimmedValue)
 				{
-					CheckStringField(GetType(), "page_custom_class", value_Trim);
-					base.page_custom_class = value_Trim;
+					CheckStringField(GetType(), "page_custom_class", trimmedValue);
+					base.page_custom_class = trimmedValue;
 					FireChangePagePropertyEvent();
 				}
 			}

@@ -21,12 +21,12 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		/// A null id reads as 0, the same as a stored 0.
 		/// </summary>
 		protected virtual decimal PAGE_ID { 
-			get { return Row["PAGE_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["PAGE_ID"]); } 
+			get { return Row["PAGE_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["PAGE_ID"]); } 
 			set { Row["PAGE_ID"] = value; }
 		}
 		
 		protected virtual decimal PAGE_TEMPLATE_ID { 
-			get { return Row["PAGE_TEMPLATE_ID"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["PAGE_TEMPLATE_ID"]); } 
+			get { return Row["PAGE_TEMPLATE_ID"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["PAGE_TEMPLATE_ID"]); } 
 			set { Row["PAGE_TEMPLATE_ID"] = value; }
 		}
 		
@@ -60,7 +60,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		/// from a zero one.
 		/// </summary>
 		protected virtual decimal PROXY_CACHE { 
-			get { return Row["PROXY_CACHE"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["PROXY_CACHE"]); } 
+			get { return Row["PROXY_CACHE"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["PROXY_CACHE"]); } 
 			set { Row["PROXY_CACHE"] = value; }
 		}
 		
@@ -68,7 +68,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		/// A missing value reads as 0 hours.
 		/// </summary>
 		protected virtual decimal CACHE_HOURS { 
-			get { return Row["CACHE_HOURS"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["CACHE_HOURS"]); } 
+			get { return Row["CACHE_HOURS"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["CACHE_HOURS"]); } 
 			set { Row["CACHE_HOURS"] = value; }
 		}
 		
@@ -81,7 +81,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		/// Kept as a number, not text; DBNull reads as 0.
 		/// </summary>
 		protected virtual decimal LOCALE { 
-			get { return Row["LOCALE"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LOCALE"]); } 
+			get { return Row["LOCALE"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LOCALE"]); } 
 			set { Row["LOCALE"] = value; }
 		}
 		
@@ -99,7 +99,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		}
 		
 		protected virtual decimal LAST_MODIFIED_BY { 
-			get { return Row["LAST_MODIFIED_BY"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LAST_MODIFIED_BY"]); } 
+			get { return Row["LAST_MODIFIED_BY"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LAST_MODIFIED_BY"]); } 
 		}
 		
 		/// <summary>
@@ -111,7 +111,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		}
 		
 		protected virtual decimal LAST_ASSEMBLED_BY { 
-			get { return Row["LAST_ASSEMBLED_BY"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LAST_ASSEMBLED_BY"]); } 
+			get { return Row["LAST_ASSEMBLED_BY"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LAST_ASSEMBLED_BY"]); } 
 		}
 		
 		/// <summary>
@@ -122,7 +122,7 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 		}
 		
 		protected virtual decimal LOCKED_BY { 
-			get { return Row["LOCKED_BY"] == DBNull.Value ? (decimal)0 : Convert.ToDecimal(Row["LOCKED_BY"]); } 
+			get { return Row["LOCKED_BY"] == DBNull.Value ? 0 : Convert.ToDecimal(Row["LOCKED_BY"]); } 
 		}
 		
 		/// <summary>

@@ -97,17 +97,17 @@ namespace ValroLix.PublishingExplorer2.PropertyWindowHandler.ElementWrappers
 				ElementWrapperBase.CheckStringField(this.GetType(), "TEMPLATE_FOLDER", value);
 				// The old value must be captured before the write so the transition can be
 				// classified.
-				string temp = base.TEMPLATE_FOLDER;
+				string oldValue = base.TEMPLATE_FOLDER;
 				base.TEMPLATE_FOLDER = value;
 				// The three checks cover exclusive cases: set to empty, set from empty, and
 				// renamed between two non-empty values. Null and empty count the same, and an
 				// unchanged value raises nothing.
-				if (!String.IsNullOrEmpty(temp) && String.IsNullOrEmpty(value))
+				if (!String.IsNullOrEmpty(oldValue) && String.IsNullOrEmpty(value))
 					FireChangeFolderNameToEmptyEvent();
-				if (String.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(value))
+				if (String.IsNullOrEmpty(oldValue) && !String.IsNullOrEmpty(value))
 					FireChangeFolderNameFromEmptyEvent();
 				// Equals is ordinal and case-sensitive, so "Main" to "main" counts as a rename.
-				if (!String.IsNullOrEmpty(temp) && !String.IsNullOrEmpty(value) && !temp.Equals(value))
+				if (!String.IsNullOrEmpty(oldValue) && !String.IsNullOrEmpty(value) && !oldValue.Equals(value))
 					FireChangeFolderNameEvent();
 			}
 		}
