@@ -11,11 +11,11 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2
     ///<summary>The object for implementing an Add-in.</summary>
     public partial class Connect : IDTExtensibility2, IDTCommandTarget
     {
-        // Add-in class name
-        private const string PUBLISHING_ADDIN_CLASS_NAME = "ValroLix.PublishingExplorer2.PublishingAddin2";
+        // Add-in namespace
+        private const string PUBLISHING_ADDIN_NAMESPACE = "ValroLix.PublishingExplorer2.PublishingAddin2";
 
         // Menu command name
-        private const string PUBLISHING_ADDIN_COMMAND_NAME = PUBLISHING_ADDIN_CLASS_NAME + ".Connect.PublishingAddin2";
+        private const string PUBLISHING_ADDIN_COMMAND_NAME = PUBLISHING_ADDIN_NAMESPACE + ".Connect.PublishingAddin2";
 
         // Tools menu name
         private const string TOOLS_MENU_NAME = "Tools";
@@ -85,7 +85,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2
                 if (CmdName == PUBLISHING_ADDIN_COMMAND_NAME)
                 {
                     // Enabled (2) plus Supported (1) gives 3, so both states are set at once.
-                    StatusOption = (vsCommandStatus)vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
+                    StatusOption = vsCommandStatus.vsCommandStatusEnabled + (int)vsCommandStatus.vsCommandStatusSupported;
                 }
             }
         }

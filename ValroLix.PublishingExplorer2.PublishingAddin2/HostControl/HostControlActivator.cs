@@ -146,7 +146,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
 
                         // Проверяем не ридонли ли файл? Если ридонли, то активная разметка не может быть изменена
                         // запоминаем буфер обмена
-                        bool isWrite = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) !=
+                        bool isWritable = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) !=
                                        FileAttributes.ReadOnly;
                         // The caret offset and clipboard text are captured before the check so the
                         // refused edit can be restored at the same position.
@@ -154,7 +154,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                         // True means the edit is refused, which cancels the command.
                         CancelDefault = ProcessKeyPressedInDocument();
                         string data = Clipboard.GetText();
-                        if (!isWrite)
+                        if (!isWritable)
                         {
                             // For a read-only file nothing is restored.
                             data = string.Empty;
@@ -269,11 +269,11 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                     {
                         // Проверяем не ридонли ли файл? Если ридонли, то активная разметка не может быть изменена
                         // запоминаем буфер обмена
-                        bool isWrite = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
+                        bool isWritable = (File.GetAttributes(_dte.ActiveDocument.FullName) & FileAttributes.ReadOnly) != FileAttributes.ReadOnly;
                         int offset = GetCharOffsetOfActiveDocument();
                         CancelKeypress = ProcessKeyPressedInDocument();
                         string data = Keypress;
-                        if (!isWrite)
+                        if (!isWritable)
                         {
                             data = string.Empty;
                         }
@@ -431,7 +431,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                     {
                         // The other window is activated first and focus then returns to the tool
                         // window, so that window is shown while the explorer keeps focus.
-                        Window prpWin = (Window)_dte.Windows.Item("{EEFA5220-E298-11D0-8F78-00A0C9110057}");
+                        Window prpWin = _dte.Windows.Item("{EEFA5220-E298-11D0-8F78-00A0C9110057}");
                         prpWin.Activate();
                         _toolWin.Activate();
                     }
@@ -467,8 +467,8 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             AddinManager.Instance.SetBlockCommands(Settings.Default.BlockCommands);
             if (Settings.Default.BlockCommands)
             {
-                Window mySolutionExplorer = (Window)_dte.Windows.Item("{C9C0AE26-AA77-11D2-B3F0-0000F87570EE}");
-                mySolutionExplorer.Visible = false;
+                Window classView = _dte.Windows.Item("{C9C0AE26-AA77-11D2-B3F0-0000F87570EE}");
+                classView.Visible = false;
 
                 // Only one locker is created, and it is registered only once.
                 if (_commandLocker == null)

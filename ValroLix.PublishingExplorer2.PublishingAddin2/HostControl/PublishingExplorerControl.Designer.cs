@@ -25,7 +25,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             this.openSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.getLatestVersion = new System.Windows.Forms.ToolStripMenuItem();
             this.checkout = new System.Windows.Forms.ToolStripMenuItem();
-            this.checkoutReсursive = new System.Windows.Forms.ToolStripMenuItem();
+            this.checkoutRecursive = new System.Windows.Forms.ToolStripMenuItem();
             this.checkin = new System.Windows.Forms.ToolStripMenuItem();
             this.undoCheckout = new System.Windows.Forms.ToolStripMenuItem();
             this.updateReferencesSeparator = new System.Windows.Forms.ToolStripSeparator();
@@ -100,7 +100,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             this.openSeparator,
             this.getLatestVersion,
             this.checkout,
-            this.checkoutReсursive,
+            this.checkoutRecursive,
             this.checkin,
             this.undoCheckout,
             this.updateReferencesSeparator,
@@ -152,12 +152,12 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             this.checkout.Text = "Check out";
             this.checkout.Click += new System.EventHandler(this.checkout_Click);
             // 
-            // checkoutReсursive
+            // checkoutRecursive
             // 
-            this.checkoutReсursive.Name = "checkoutReсursive";
-            this.checkoutReсursive.Size = new System.Drawing.Size(197, 22);
-            this.checkoutReсursive.Text = "Check out recursive";
-            this.checkoutReсursive.Click += new System.EventHandler(this.checkout_Click);
+            this.checkoutRecursive.Name = "checkoutRecursive";
+            this.checkoutRecursive.Size = new System.Drawing.Size(197, 22);
+            this.checkoutRecursive.Text = "Check out recursive";
+            this.checkoutRecursive.Click += new System.EventHandler(this.checkout_Click);
             // 
             // checkin
             // 
@@ -573,7 +573,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
         private System.Windows.Forms.ToolStripButton btnCheckout;
         private System.Windows.Forms.ToolStripButton btnCheckin;
         private System.Windows.Forms.ToolStripButton btnUndoCheckout;
-        private System.Windows.Forms.ToolStripMenuItem checkoutReсursive;
+        private System.Windows.Forms.ToolStripMenuItem checkoutRecursive;
         private System.Windows.Forms.ToolStripMenuItem openArticlesListInBackend;
         private System.Windows.Forms.ToolStripMenuItem openFormatHistory;
         private System.Windows.Forms.ToolStripSeparator openWebConfigSeparator;

@@ -43,7 +43,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             // In multiple-selection mode, while the selected node is a group node (null Tag),
             // every new selection is cancelled, so the selection cannot extend from a group node
             // to other nodes.
-            if (((TreeView)this.treeView).SelectedNode != null && ((TreeView)this.treeView).SelectedNode.Tag == null)
+            if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Tag == null)
             {
                 e.Cancel = true;
                 return;
@@ -138,7 +138,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             // NoOperation and every source-control and assemble button is disabled.
             ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations allowedOperations = ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.None;
 
-            TreeNode selectedNode = ((TreeView)this.treeView).SelectedNode;
+            TreeNode selectedNode = this.treeView.SelectedNode;
             
             if (selectedNode != null)
             {
@@ -159,7 +159,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             bool canCheckIn = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Checkin) > 0;
             bool canCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Checkout) > 0;
             bool canUndoCheckOut = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UndoCheckout) > 0;
-            bool canRebuildDll = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Assemble) > 0;
+            bool canAssemble = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Assemble) > 0;
 
             this.btnGetLatestVersion.Enabled = canGetVersion;
             this.btnCheckin.Enabled = canCheckIn;
@@ -167,7 +167,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             this.btnUndoCheckout.Enabled = canUndoCheckOut;
 
             this.btnDeleteConnection.Enabled = allowDeleteConnection;
-            this.btnAssemble.Enabled = canRebuildDll;
+            this.btnAssemble.Enabled = canAssemble;
         }
         #endregion
 
@@ -175,7 +175,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
 
         private void contextMenuStrip_Opening(object sender, CancelEventArgs e)
         {            
-            TreeNode selectedNode = ((TreeView)this.treeView).SelectedNode;
+            TreeNode selectedNode = this.treeView.SelectedNode;
             if (selectedNode == null)
             {
                 e.Cancel = true;
@@ -186,9 +186,9 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             // The tree does not move the selection on a right-click, so a click away from the
             // selected node's bounds must not open that node's menu. The menu is also refused for
             // nodes whose Tag is null or is not an IController.
-            bool bForceSelection = !bounds.Contains(treeView.PointToClient(Cursor.Position)) || selectedNode.Tag == null || !(selectedNode.Tag is ValroLix.PublishingExplorer2.AddinController.Controllers.IController);
+            bool refuseMenu = !bounds.Contains(treeView.PointToClient(Cursor.Position)) || selectedNode.Tag == null || !(selectedNode.Tag is ValroLix.PublishingExplorer2.AddinController.Controllers.IController);
 
-            if (bForceSelection)
+            if (refuseMenu)
             {
                 e.Cancel = true;
                 // A right-click on a group node hands control to ProcessGroupTreeNode instead of
@@ -215,7 +215,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
                     return;
                 }
 
-                bool canEdit = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Open) > 0;
+                bool canOpen = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Open) > 0;
                 bool canUpdateReferences = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UpdateReferences) > 0;
                 bool canUpdateApp = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.UpdateAppFolders) > 0;
                 bool canPreview = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.Preview) > 0;
@@ -232,7 +232,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
 
                 bool canCheckOutRecursive = (allowedOperations & ValroLix.PublishingExplorer2.AddinController.Controllers.StandartOperations.CheckoutRecursive) > 0;
 
-                this.open.Visible = canEdit;
+                this.open.Visible = canOpen;
                 // These four items copy the toolbar buttons' Enabled state, so they are only
                 // correct if UpdateToolbarButtons has already run for the current selection, as
                 // treeView_AfterSelect does.
@@ -242,17 +242,17 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
 
                 // Recursive check-out is hidden by default and offered only for a single
                 // selection.
-                this.checkoutReсursive.Visible = false;
+                this.checkoutRecursive.Visible = false;
                 if (this.treeView.SingleSelection && canCheckOutRecursive)
                 {
-                    this.checkoutReсursive.Visible = true;
+                    this.checkoutRecursive.Visible = true;
                 }
 
                 this.undoCheckout.Visible = this.btnUndoCheckout.Enabled;
 
                 // The separator after Open only appears when both Open and Get latest version are
                 // visible.
-                this.openSeparator.Visible = canEdit && this.btnGetLatestVersion.Enabled;
+                this.openSeparator.Visible = canOpen && this.btnGetLatestVersion.Enabled;
 
                 this.updateReferences.Visible = this.updateReferencesSeparator.Visible = canUpdateReferences;
                 this.updateAppFolders.Visible = canUpdateApp;
@@ -362,7 +362,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
             {
                 // This handler serves the checkout menu item, the toolbar button and the recursive
                 // item. Only the recursive item, matched by reference, sends true.
-                ValroLix.PublishingExplorer2.AddinController.AddinManager.CheckOut(sender == checkoutReсursive);
+                ValroLix.PublishingExplorer2.AddinController.AddinManager.CheckOut(sender == checkoutRecursive);
                 UpdateToolbarButtons();
             }
             catch (Exception ex)
@@ -614,7 +614,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
 
         private void treeView_KeyDown(object sender, KeyEventArgs e)
         {
-            TreeNode selectedNode = ((TreeView)this.treeView).SelectedNode;
+            TreeNode selectedNode = this.treeView.SelectedNode;
             if (e.KeyCode == Keys.Delete && selectedNode != null)
             {
                 ValroLix.PublishingExplorer2.AddinController.Controllers.IController controller = selectedNode.Tag as ValroLix.PublishingExplorer2.AddinController.Controllers.IController;

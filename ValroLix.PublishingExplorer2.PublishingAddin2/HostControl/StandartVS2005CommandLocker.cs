@@ -303,7 +303,7 @@ namespace ValroLix.PublishingExplorer2.PublishingAddin2.HostControl
         {
             // The interface GUID is used both as the service ID and as the interface ID. Both
             // arguments are ref, so a local copy is required.
-            Guid SIDSVsRegisterPriorityCommandTarget = new Guid(typeof(IVsRegisterPriorityCommandTarget).GUID.ToString());
+            Guid SIDSVsRegisterPriorityCommandTarget = typeof(IVsRegisterPriorityCommandTarget).GUID;
 
             // Get VsRegisterPriorityCommandTarget service
             serviceProvider = (Microsoft.VisualStudio.OLE.Interop.IServiceProvider)application;
